@@ -1,0 +1,6 @@
+using NorvoRa;
+
+#pragma warning disable 1591
+namespace NorvoRa {
+}
+#pragma warning restore 1591
