@@ -137,6 +137,42 @@ namespace Lorvolin.GMProgrammer.GMCommon.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Communication setting.
+        /// </summary>
+        public static string COMMUNICATIONSETTING_CMD {
+            get {
+                return ResourceManager.GetString("COMMUNICATIONSETTING_CMD", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0}  [{1}]  {2}  V{3}.
+        /// </summary>
+        public static string COMMUNICATIONSETTING_DEVICE {
+            get {
+                return ResourceManager.GetString("COMMUNICATIONSETTING_DEVICE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gateway:.
+        /// </summary>
+        public static string COMMUNICATIONSETTING_GATEWAY {
+            get {
+                return ResourceManager.GetString("COMMUNICATIONSETTING_GATEWAY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Scan network.
+        /// </summary>
+        public static string COMMUNICATIONSETTING_SCAN {
+            get {
+                return ResourceManager.GetString("COMMUNICATIONSETTING_SCAN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The default result is not one of the results of this choice..
         /// </summary>
         public static string DefaultResultNotInResult {

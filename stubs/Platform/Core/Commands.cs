@@ -21,11 +21,11 @@ namespace _3S.CoDeSys.Core.Commands
 		void AddedToUI();
 		void RemovedFromUI();
 		void ExecuteBatch(string[] arguments);
+		bool IsVisible(bool bContextMenu);
 	}
 
 	public interface IStandardCommand : ICommand
 	{
-		bool IsVisible(bool bContextMenu);
 		string[] CreateBatchArguments();
 	}
 
