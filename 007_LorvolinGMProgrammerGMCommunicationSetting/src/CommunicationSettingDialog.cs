@@ -30,7 +30,7 @@ namespace Lorvolin.GMProgrammer.GMCommunicationSetting
             Text = Resources.COMMUNICATIONSETTING_CMD;
             ClientSize = new Size(500, 250);
             FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             MaximizeBox = MinimizeBox = false;
             Button scanButton = new Button { Text = Resources.COMMUNICATIONSETTING_SCAN, Location = new Point(388, 10), Size = new Size(100, 24) };
             Button cancelButton = new Button { Text = Resources.Option_Cancel, DialogResult = DialogResult.Cancel, Location = new Point(404, 214), Size = new Size(84, 24) };
