@@ -116,11 +116,9 @@ namespace _3S.CoDeSys.Core.Components
 		internal void Load()
 		{
 			_plugIns.Clear();
-			List<Assembly> assemblies = new List<Assembly>();
-			Assembly entry = Assembly.GetEntryAssembly();
-			if (entry != null)
-				assemblies.Add(entry);
-			assemblies.Add(typeof(PlugInCache).Assembly);
+			List<Assembly> assemblies = new List<Assembly> { typeof(PlugInCache).Assembly };
+			foreach (string file in Directory.GetFiles(ComponentManager.ProgramDirectory, "*.exe"))
+				assemblies.Add(Assembly.LoadFrom(file));
 			string folder = Path.Combine(ComponentManager.ProgramDirectory, "PlugIns");
 			if (Directory.Exists(folder))
 			{
@@ -211,13 +209,10 @@ namespace _3S.CoDeSys.Core.Components
 
 		public static ComponentManager Singleton { get; private set; }
 
+		/// <summary>The folder of the program and the platform.</summary>
 		internal static string ProgramDirectory
 		{
-			get
-			{
-				Assembly entry = Assembly.GetEntryAssembly() ?? typeof(ComponentManager).Assembly;
-				return Path.GetDirectoryName(entry.Location);
-			}
+			get { return Path.GetDirectoryName(new Uri(typeof(ComponentManager).Assembly.CodeBase).LocalPath); }
 		}
 
 		public static void SetSetShadowCopyFiles(bool value)
