@@ -12,5 +12,41 @@ namespace Lorvolin.GMProgrammer.GMCommon
 
         /// <summary>The script message category, whose texts are a console run's output.</summary>
         public static readonly Guid GUIDSCRIPTMESSAGECATEGORY = new Guid("{F3B9D4A4-2C55-4F0C-9E2B-6E1E8B2B4C71}");
+
+        /// <summary>The language model service provider.</summary>
+        public static readonly Guid GUIDSERVICEPROVIDER = new Guid("{3C1E9A57-4D0B-4E7A-9B41-6F0D2A1C5B10}");
+
+        /// <summary>The application object.</summary>
+        public static readonly Guid GUIDAPPLICATIONOBJECT = new Guid("{3C1E9A57-4D0B-4E7A-9B41-6F0D2A1C5B02}");
+
+        /// <summary>The GVL object.</summary>
+        public static readonly Guid GUIDGVLOBJECT = new Guid("{3C1E9A57-4D0B-4E7A-9B41-6F0D2A1C5B03}");
+
+        /// <summary>The library manager object.</summary>
+        public static readonly Guid GUIDLIBMANOBJECT = new Guid("{3C1E9A57-4D0B-4E7A-9B41-6F0D2A1C5B04}");
+
+        /// <summary>The POU object.</summary>
+        public static readonly Guid GUIDPOUOBJECT = new Guid("{3C1E9A57-4D0B-4E7A-9B41-6F0D2A1C5B05}");
+
+        /// <summary>The task configuration object.</summary>
+        public static readonly Guid GUIDTASKCONFIGOBJECT = new Guid("{3C1E9A57-4D0B-4E7A-9B41-6F0D2A1C5B06}");
+
+        /// <summary>The task object.</summary>
+        public static readonly Guid GUIDTASKOBJECT = new Guid("{3C1E9A57-4D0B-4E7A-9B41-6F0D2A1C5B07}");
+
+        /// <summary>The task configuration object's factory.</summary>
+        public static readonly Guid GUIDTASKCONFIGOBJECTFACTORY = new Guid("{3C1E9A57-4D0B-4E7A-9B41-6F0D2A1C5B08}");
+
+        /// <summary>The folder object.</summary>
+        public static readonly Guid GUIDFOLDEROBJECT = new Guid("{3C1E9A57-4D0B-4E7A-9B41-6F0D2A1C5B09}");
+
+        /// <summary>The trace object.</summary>
+        public static readonly Guid GUIDTRACEOBJECT = new Guid("{3C1E9A57-4D0B-4E7A-9B41-6F0D2A1C5B0A}");
+
+        /// <summary>The device navigator (its view factory).</summary>
+        public static readonly Guid GUIDDEVICENAVIGATORFACTORY = new Guid("{7A4F2C1D-8B3E-4E59-A0D2-5C6B7E8F9A10}");
+
+        /// <summary>The project command category.</summary>
+        public static readonly Guid GUIDPROJECTCOMMANDCATEGORY = new Guid("{7A4F2C1D-8B3E-4E59-A0D2-5C6B7E8F9A11}");
     }
 }

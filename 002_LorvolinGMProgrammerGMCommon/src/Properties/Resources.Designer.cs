@@ -346,6 +346,15 @@ namespace Lorvolin.GMProgrammer.GMCommon.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to All {0} unit slots hold a unit..
+        /// </summary>
+        public static string MSG_UNIT_LIMIT {
+            get {
+                return ResourceManager.GetString("MSG_UNIT_LIMIT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to A multiple-choice prompt needs at least two items..
         /// </summary>
         public static string MultipleChoicePromptHasZeroOrSingleChoose {
@@ -599,6 +608,24 @@ namespace Lorvolin.GMProgrammer.GMCommon.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Add.
+        /// </summary>
+        public static string UNIT_ADD {
+            get {
+                return ResourceManager.GetString("UNIT_ADD", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Remove.
+        /// </summary>
+        public static string UNIT_REMOVE {
+            get {
+                return ResourceManager.GetString("UNIT_REMOVE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Unknown licence scheme {0}. {1}.
         /// </summary>
         public static string UnknownLicenseSchemeX0 {
@@ -622,6 +649,42 @@ namespace Lorvolin.GMProgrammer.GMCommon.Properties {
         public static string Warning {
             get {
                 return ResourceManager.GetString("Warning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Device.
+        /// </summary>
+        public static string WIZARD_DEVICE {
+            get {
+                return ResourceManager.GetString("WIZARD_DEVICE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Programming language.
+        /// </summary>
+        public static string WIZARD_LANGUAGE {
+            get {
+                return ResourceManager.GetString("WIZARD_LANGUAGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Template.
+        /// </summary>
+        public static string WIZARD_TEMPLATE {
+            get {
+                return ResourceManager.GetString("WIZARD_TEMPLATE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unit slots.
+        /// </summary>
+        public static string WIZARD_UNIT_SLOT {
+            get {
+                return ResourceManager.GetString("WIZARD_UNIT_SLOT", resourceCulture);
             }
         }
     }

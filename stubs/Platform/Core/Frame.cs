@@ -33,6 +33,7 @@ namespace _3S.CoDeSys.Core.Views
 			Controls.Add(StatusBar);
 			Controls.Add(MenuBar);
 			MainMenuStrip = MenuBar;
+			BuildProjectUI();
 			BuildCommandMenus();
 			OnCreated();
 			string closeAfter = Environment.GetEnvironmentVariable("GMPROGRAMMER_CLOSE_AFTER_MS");
