@@ -51,10 +51,15 @@ namespace _3S.CoDeSys.Core.Views
 			_tree.SelectedNode = Find(_tree.Nodes, objectGuid);
 		}
 
+		/// <summary>Expands the object's node and the nodes above it.</summary>
 		public void Expand(Guid objectGuid)
 		{
-			_expanded.Add(objectGuid);
-			Find(_tree.Nodes, objectGuid)?.Expand();
+			for (IMetaObject meta = Project != null ? SystemInstances.ObjectMgr.GetObjectToRead(Project.Handle, objectGuid) : null; meta != null;
+				meta = SystemInstances.ObjectMgr.GetObjectToRead(meta.ProjectHandle, meta.ParentObjectGuid))
+			{
+				_expanded.Add(meta.ObjectGuid);
+				Find(_tree.Nodes, meta.ObjectGuid)?.Expand();
+			}
 		}
 
 		/// <summary>The project's objects as nodes; a device shows its description's name.</summary>
