@@ -13,7 +13,7 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
     /// </summary>
     public class LibraryWizardForm : Form
     {
-        private readonly ListBox lstTemplate = new ListBox { Name = "lstTemplate" };
+        private readonly ListBox lstTemplate = new ListBox { Name = "lstTemplate", FormattingEnabled = true };
 
         public LibraryWizardForm()
         {
