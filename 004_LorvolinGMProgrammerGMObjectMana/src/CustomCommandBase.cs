@@ -71,7 +71,7 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
         /// </summary>
         protected IMetaObject GetSelectedObject(bool bPrimaryProjectOnly)
         {
-            INavigatorView navigator = SystemInstances.Engine.Frame?.ActiveView as INavigatorView;
+            INavigatorView navigator = GMCommonUtil.GetNavigator();
             if (navigator == null || navigator.Project == null || navigator.SelectedObjectGuids.Length != 1)
             {
                 return null;

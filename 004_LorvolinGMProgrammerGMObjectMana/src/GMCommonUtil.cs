@@ -22,11 +22,19 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
     public static class GMCommonUtil
     {
         /// <summary>
-        /// Whether the device navigator is the active view
+        /// Whether the device navigator has the focus
         /// </summary>
         public static bool IsNavigatorFocused()
         {
-            return SystemInstances.Engine.Frame?.ActiveView is INavigatorView;
+            return GetNavigator()?.Focused == true;
+        }
+
+        /// <summary>
+        /// The main window's device navigator, or null
+        /// </summary>
+        public static INavigatorView GetNavigator()
+        {
+            return SystemInstances.Engine.Frame?.GetViews(GMProgrammerGuidDefine.GUIDDEVICENAVIGATORFACTORY).OfType<INavigatorView>().FirstOrDefault();
         }
 
         /// <summary>

@@ -12,14 +12,10 @@ using _3S.CoDeSys.DeviceObject;
 
 namespace _3S.CoDeSys.Core.Views
 {
-	public interface IView
-	{
-		Control[] Panes { get; }
-	}
-
 	public interface INavigatorView : IView
 	{
 		IProject Project { get; }
+		bool Focused { get; }
 		Guid[] SelectedObjectGuids { get; }
 		void Select(Guid objectGuid);
 		void Expand(Guid objectGuid);
@@ -35,12 +31,14 @@ namespace _3S.CoDeSys.Core.Views
 		{
 			ProjectManager projects = (ProjectManager)SystemInstances.Engine.Projects;
 			projects.Changed += delegate { Rebuild(); };
-			_tree.Enter += delegate { if (SystemInstances.Engine.Frame != null) SystemInstances.Engine.Frame.ActiveView = this; };
 			_tree.AfterExpand += (s, e) => _expanded.Add((Guid)e.Node.Tag);
 			_tree.AfterCollapse += (s, e) => _expanded.Remove((Guid)e.Node.Tag);
 		}
 
 		public Control[] Panes => new Control[] { _tree };
+
+		/// <summary>Whether the tree is its window's active control (it stays so while a menu is open).</summary>
+		public bool Focused => _tree.FindForm() != null && _tree.FindForm().ActiveControl == _tree;
 
 		public IProject Project => SystemInstances.Engine.Projects.PrimaryProject;
 

@@ -12,25 +12,22 @@ namespace _3S.CoDeSys.Core.Views
 {
 	public partial interface IFrame
 	{
-		IView ActiveView { get; set; }
 		IView[] GetViews(Guid factoryGuid);
 	}
 
 	public partial class Frame
 	{
-		private readonly List<IView> _views = new List<IView>();
-
-		public IView ActiveView { get; set; }
+		private readonly List<IView> _navigators = new List<IView>();
 
 		public IView[] GetViews(Guid factoryGuid)
 		{
-			return _views.Where(v => TypeGuidAttribute.FromObject(v).Guid == factoryGuid).ToArray();
+			return _navigators.Where(v => TypeGuidAttribute.FromObject(v).Guid == factoryGuid).ToArray();
 		}
 
 		private void BuildProjectUI()
 		{
 			DeviceNavigator navigator = new DeviceNavigator();
-			_views.Add(navigator);
+			_navigators.Add(navigator);
 			foreach (Control pane in navigator.Panes)
 			{
 				Controls.Add(pane);
