@@ -1,5 +1,7 @@
-// Stand-in engine, part: the projects, only the primary project (the projects stand-in proper
-// replaces this part).
+// Stand-in engine, part: the projects and the object manager (SystemInstances.ObjectMgr), the
+// device repository and the main window's form.
+using System.Windows.Forms;
+using _3S.CoDeSys.Core.Objects;
 using _3S.CoDeSys.Core.Projects;
 
 namespace _3S.CoDeSys.Core
@@ -8,22 +10,25 @@ namespace _3S.CoDeSys.Core
 	{
 		IProjects Projects { get; }
 	}
-}
 
-namespace _3S.CoDeSys.Core.Projects
-{
-	public partial interface IProject
+	public static partial class SystemInstances
 	{
-	}
+		private static readonly ObjectManager _objectMgr = new ObjectManager();
 
-	public partial interface IProjects
-	{
-		IProject PrimaryProject { get; }
-	}
+		public static IObjectManager ObjectMgr
+		{
+			get { return _objectMgr; }
+		}
 
-	public partial class ProjectManager : IProjects
-	{
-		public IProject PrimaryProject { get; internal set; }
+		public static Form FrameForm
+		{
+			get { return Engine.Frame != null ? Engine.Frame.Form : null; }
+		}
+
+		public static Device.IDeviceRepository DeviceRepository
+		{
+			get { return (Device.IDeviceRepository)Components.ComponentManager.Singleton.GetSharedInstance(typeof(Device.DeviceRepository)); }
+		}
 	}
 }
 
