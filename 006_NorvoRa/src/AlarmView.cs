@@ -11,6 +11,7 @@ using _3S.CoDeSys.Core.Views;
 using _3S.CoDeSys.Controls.Common;
 using _3S.CoDeSys.Utilities;
 using NorvoRa.Properties;
+using Welvarex.Editors;
 
 namespace NorvoRa
 {

@@ -5,10 +5,10 @@ namespace NorvoRa {
     /// </summary>
     internal enum ControlMode : byte {
         NoControl = 0x00,
-        TorqueControl = 0x01,
-        VelocityControl = 0x02,
-        PositionControl = 0x03,
-        FullClosedControl = 0x04,
+        Torque = 0x01,
+        Velocity = 0x02,
+        Position = 0x03,
+        Fullclosed = 0x04,
         Unknown = 0xff
     }
 }

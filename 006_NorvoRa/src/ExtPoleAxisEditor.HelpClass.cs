@@ -1,4 +1,6 @@
 namespace NorvoRa {
+	using System;
+	using Welvarex.Editors;
 	using _3S.CoDeSys.Utilities;
 
 	internal class MonitorData {

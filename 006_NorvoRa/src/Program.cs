@@ -553,7 +553,7 @@ namespace NorvoRa
                         decimals = 0;
                     }
                     // The cell accepts a sign only when one of the bounds is negative.
-                    return new CustomRange32CellTreeTableViewCellData(value, min, max, min < 0 || max < 0, step, decimals);
+                    return new CustomRange32CellTreeTableViewCellData(value, min, max, min < 0 || max < 0, step, decimals, null);
                 }
             }
             else if (nColumnIndex == ParametersTreeTableModel.COLUMNIDX_UNIT)

@@ -13,6 +13,7 @@ using _3S.CoDeSys.Core.Views;
 using _3S.CoDeSys.Core.Options;
 
 using NorvoRa.Properties;
+using NorvoRa;
 using System.Runtime.CompilerServices;
 
 namespace Welvarex

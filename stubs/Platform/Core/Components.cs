@@ -45,7 +45,7 @@ namespace _3S.CoDeSys.Core.Components
 		public string[] Data { get; private set; }
 	}
 
-	public sealed class PlugInName
+	public sealed partial class PlugInName
 	{
 		public PlugInName(string name)
 		{
@@ -102,7 +102,7 @@ namespace _3S.CoDeSys.Core.Components
 	public delegate void InitializeComponentsProgressChangedHandler(PlugInName plugInName, Guid typeGuid, int completedJobs, int totalJobs);
 
 	/// <summary>The plug-ins: the program, the stubs, and the assemblies in the PlugIns folder.</summary>
-	public class PlugInCache
+	public partial class PlugInCache
 	{
 		private readonly List<PlugInInformation> _plugIns = new List<PlugInInformation>();
 
@@ -195,7 +195,7 @@ namespace _3S.CoDeSys.Core.Components
 	}
 
 	/// <summary>The component manager: type lookup by TypeGuid, instances, profiles and settings.</summary>
-	public class ComponentManager
+	public partial class ComponentManager
 	{
 		private static bool s_shadowCopyFiles;
 		private readonly Dictionary<Guid, Type> _types = new Dictionary<Guid, Type>();

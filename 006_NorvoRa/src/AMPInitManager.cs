@@ -1,0 +1,7 @@
+namespace NorvoRa
+{
+	/// <summary>Placeholder until its own issue fills it: only the members its callers use.</summary>
+	internal class AMPInitManager
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+using _3S.CoDeSys.Core.Online;
+using _3S.CoDeSys.Utilities;
+
+namespace NorvoRa
+{
+	/// <summary>Placeholder until the monitor issue fills it: only the members its callers use.</summary>
+	internal class ReadLogicalAndPhysicalIOAsyncResult : AxisSpecificAsyncResult
+	{
+	}
+}

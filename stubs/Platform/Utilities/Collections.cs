@@ -1,0 +1,19 @@
+// Stand-in for the platform's collections (_3S.CoDeSys.Utilities.LList, LDictionary): the plain
+// framework list and dictionary under the platform's names.
+using System.Collections.Generic;
+
+namespace _3S.CoDeSys.Utilities
+{
+	public class LList<T> : List<T>
+	{
+		public LList() { }
+		public LList(int capacity) : base(capacity) { }
+		public LList(IEnumerable<T> items) : base(items) { }
+	}
+
+	public class LDictionary<TKey, TValue> : Dictionary<TKey, TValue>
+	{
+		public LDictionary() { }
+		public LDictionary(IDictionary<TKey, TValue> items) : base(items) { }
+	}
+}
