@@ -3,5 +3,8 @@ namespace NorvoRa
 	/// <summary>Placeholder until its own issue fills it: only the members its callers use.</summary>
 	internal class AMPInitManager
 	{
+		internal string[] GetAMPInfo() { return null; }
+
+		internal static void Disconnect() { }
 	}
 }

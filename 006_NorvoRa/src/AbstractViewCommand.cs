@@ -7,6 +7,7 @@ using _3S.CoDeSys.Core;
 using _3S.CoDeSys.Core.Commands;
 using _3S.CoDeSys.Core.Components;
 using _3S.CoDeSys.Core.Memory;
+using _3S.CoDeSys.Core.Views;
 
 namespace NorvoRa
 {

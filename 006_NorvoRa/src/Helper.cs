@@ -9,6 +9,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Lorvolin.GMProgrammer.GMCommon;
 
 namespace NorvoRa
 {

@@ -8,6 +8,7 @@ using _3S.CoDeSys.Core.Commands;
 using _3S.CoDeSys.Core.Components;
 using _3S.CoDeSys.Core.Messages;
 using _3S.CoDeSys.Core.Options;
+using Lorvolin.GMProgrammer.GMCommon;
 
 namespace NorvoRa
 {

@@ -14,6 +14,7 @@ using _3S.CoDeSys.Utilities;
 using _3S.CoDeSys.Views;
 
 using Welvarex.OnlineCommunicationHandler;
+using Welvarex.Editors;
 
 namespace NorvoRa
 {

@@ -2,12 +2,19 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using _3S.CoDeSys.Core.Views;
+using _3S.CoDeSys.Utilities;
 
 namespace NorvoRa
 {
 	/// <summary>Placeholder until its own issue fills it: only the members its callers use.</summary>
 	public class ParameterView : UserControl, IView
 	{
+		internal ParameterData ParameterData { get; set; }
+		internal LDictionary<string, object> Values { get; } = new LDictionary<string, object>();
+		internal ValuesSelection ValuesSelection { get; set; }
+		internal bool DisplaySetValueDescription { get; set; }
+		internal bool UploadInProgress { get; set; }
+		internal void WriteParameterValue(DriveParameter parameter, string value) { }
 		public string Caption => Name;
 		public Control Control => this;
 		public Control[] Panes => null;

@@ -8,7 +8,6 @@ namespace _3S.CoDeSys.Core.Objects.FileFormat { internal static class NamespaceM
 namespace _3S.CoDeSys.Core.Win32 { internal static class NamespaceMarker { } }
 namespace _3S.CoDeSys.ComponentModel { internal static class NamespaceMarker { } }
 namespace _3S.CoDeSys.ComponentModelWin { internal static class NamespaceMarker { } }
-namespace _3S.CoDeSys.Compression.Zip { internal static class NamespaceMarker { } }
 namespace _3S.CoDeSys.DeviceObject { internal static class NamespaceMarker { } }
 namespace _3S.CoDeSys.Engine { internal static class NamespaceMarker { } }
 namespace _3S.CoDeSys.Engine.Online { internal static class NamespaceMarker { } }

@@ -43,7 +43,7 @@ namespace _3S.CoDeSys.Controls.Controls
 		bool OneClickEdit(TreeTableViewNode node, int nColumnIndex);
 	}
 
-	public enum CellBoundsPortion { Entire, Text }
+	public enum CellBoundsPortion { Entire, Cell, Text }
 
 	public class TreeTableModelEventArgs : EventArgs
 	{

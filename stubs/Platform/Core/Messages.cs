@@ -16,7 +16,8 @@ namespace _3S.CoDeSys.Core
 		YesNo,
 		YesNoCancel,
 		RetryCancel,
-		AbortRetryIgnore
+		AbortRetryIgnore,
+		OKCancel = OkCancel
 	}
 
 	public enum PromptResult
@@ -27,10 +28,11 @@ namespace _3S.CoDeSys.Core
 		No,
 		Abort,
 		Retry,
-		Ignore
+		Ignore,
+		OK = Ok
 	}
 
-	public interface IMessageService
+	public partial interface IMessageService
 	{
 		void Error(string message);
 		void Warning(string message);

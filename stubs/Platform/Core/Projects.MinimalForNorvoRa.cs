@@ -6,14 +6,17 @@ using System.Collections.Generic;
 using _3S.CoDeSys.Core.Components;
 using _3S.CoDeSys.Core.Projects;
 
-namespace _3S.CoDeSys.Core.Projects
+namespace _3S.CoDeSys.Core
 {
 	public static class ProjectAttributes
 	{
 		public static readonly Guid Primary = new Guid("{B3D7C9A1-0E2F-4A6B-8C5D-1F3E5A7B9C01}");
 		public static readonly Guid ProvidesLanguageModel = new Guid("{B3D7C9A1-0E2F-4A6B-8C5D-1F3E5A7B9C02}");
 	}
+}
 
+namespace _3S.CoDeSys.Core.Projects
+{
 	public interface IProject
 	{
 		int Handle { get; }

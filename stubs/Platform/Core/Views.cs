@@ -140,3 +140,22 @@ namespace _3S.CoDeSys.Core.Views
 		}
 	}
 }
+
+namespace _3S.CoDeSys.Core.Views
+{
+	public enum ViewVisibility { Hidden, Shown }
+
+	public interface IFrame9 : IFrame
+	{
+		ViewVisibility GetVisibility(IView view);
+	}
+
+	public partial class Frame : IFrame9
+	{
+		/// <summary>Shown while the view is open and its window or tab is visible.</summary>
+		public ViewVisibility GetVisibility(IView view)
+		{
+			return _views.Any(v => v.Value == view) && view.Control.Visible ? ViewVisibility.Shown : ViewVisibility.Hidden;
+		}
+	}
+}
