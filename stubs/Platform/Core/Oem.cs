@@ -44,3 +44,16 @@ namespace _3S.CoDeSys.Core
 		}
 	}
 }
+
+namespace _3S.CoDeSys.Core.Views
+{
+	public partial class Frame
+	{
+		/// <summary>The window shows the provider's product name and icon.</summary>
+		private void ApplyOemCustomization()
+		{
+			Text = OEMCustomization.GetValue(null, "ProductName") as string ?? Text;
+			Icon = OEMCustomization.GetValue(null, "Icon") as Icon ?? Icon;
+		}
+	}
+}

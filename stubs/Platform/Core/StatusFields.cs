@@ -83,6 +83,7 @@ namespace _3S.CoDeSys.Core.Views
 			base.OnHandleCreated(e);
 			if (_statusFields.Count > 0)
 				return;
+			ApplyOemCustomization();
 			List<ICustomizedStatusField> customs = ComponentManager.Singleton.CreateInstances<ICustomizedStatusField>().ToList();
 			foreach (KeyValuePair<Guid, string> own in PlatformStatusField.All)
 				_statusFields.Add(new KeyValuePair<IStatusField, ICustomizedStatusField>(new PlatformStatusField(own.Value),

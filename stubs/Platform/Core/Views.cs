@@ -76,7 +76,7 @@ namespace _3S.CoDeSys.Core.Views
 			view.Control.Dock = DockStyle.Fill;
 			if (view.DefaultDockingPosition == DockingPosition.Float)
 			{
-				Form host = new Form { Text = view.Caption, Owner = this, ClientSize = new Size(300, 400), ShowInTaskbar = false };
+				Form host = new Form { Text = OEMCustomization.GetCaption(view), Owner = this, ClientSize = new Size(300, 400), ShowInTaskbar = false };
 				host.Controls.Add(view.Control);
 				host.FormClosed += delegate { Forget(view); };
 				host.Show();
@@ -88,7 +88,7 @@ namespace _3S.CoDeSys.Core.Views
 					_tabs = new TabControl { Dock = DockStyle.Fill };
 					ViewArea.Controls.Add(_tabs);
 				}
-				TabPage page = new TabPage(view.Caption);
+				TabPage page = new TabPage(OEMCustomization.GetCaption(view));
 				page.Controls.Add(view.Control);
 				_tabs.TabPages.Add(page);
 				_tabs.SelectedTab = page;
