@@ -76,7 +76,7 @@ namespace _3S.CoDeSys.Core.Views
 			view.Control.Dock = DockStyle.Fill;
 			if (view.DefaultDockingPosition == DockingPosition.Float)
 			{
-				Form host = new Form { Text = OEMCustomization.GetCaption(view), Owner = this, ClientSize = new Size(300, 400), ShowInTaskbar = false };
+				Form host = new Form { Text = OEMCustomization.GetCaption(view), Owner = this, ClientSize = new Size(300, 400), ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Location = new Point(Right - 340, Top + 60) };
 				host.Controls.Add(view.Control);
 				host.FormClosed += delegate { Forget(view); };
 				host.Show();
