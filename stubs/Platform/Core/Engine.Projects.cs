@@ -13,11 +13,10 @@ namespace _3S.CoDeSys.Core
 
 	public static partial class SystemInstances
 	{
-		private static readonly ObjectManager _objectMgr = new ObjectManager();
-
+		/// <summary>One object manager, the same that the component model injects.</summary>
 		public static IObjectManager ObjectMgr
 		{
-			get { return _objectMgr; }
+			get { return (IObjectManager)Components.ComponentManager.Singleton.GetSharedInstance(typeof(ObjectManager)); }
 		}
 
 		public static Form FrameForm
@@ -25,9 +24,9 @@ namespace _3S.CoDeSys.Core
 			get { return Engine.Frame != null ? Engine.Frame.Form : null; }
 		}
 
-		public static Device.IDeviceRepository DeviceRepository
+		public static DeviceEditor.IDeviceRepository DeviceRepository
 		{
-			get { return (Device.IDeviceRepository)Components.ComponentManager.Singleton.GetSharedInstance(typeof(Device.DeviceRepository)); }
+			get { return (DeviceEditor.IDeviceRepository)Components.ComponentManager.Singleton.GetSharedInstance(typeof(Device.DeviceRepository)); }
 		}
 	}
 }

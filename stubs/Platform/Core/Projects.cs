@@ -6,14 +6,17 @@ using System.IO;
 using System.Linq;
 using _3S.CoDeSys.Core.Objects;
 
-namespace _3S.CoDeSys.Core.Projects
+namespace _3S.CoDeSys.Core
 {
 	public static class ProjectAttributes
 	{
 		public static readonly Guid Primary = new Guid("{5E2A6C1B-94E3-4F0E-8E53-0E4B1D0F6A01}");
 		public static readonly Guid ProvidesLanguageModel = new Guid("{5E2A6C1B-94E3-4F0E-8E53-0E4B1D0F6A02}");
 	}
+}
 
+namespace _3S.CoDeSys.Core.Projects
+{
 	public interface IProjectWizard
 	{
 		IProject Execute(string stProjectName, string stProjectLocation);

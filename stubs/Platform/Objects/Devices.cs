@@ -9,14 +9,21 @@ using System.Xml.Linq;
 using _3S.CoDeSys.Core.Objects;
 using _3S.CoDeSys.DeviceObject;
 
-namespace _3S.CoDeSys.Core.Device
+namespace _3S.CoDeSys.DeviceEditor
 {
+	using _3S.CoDeSys.Core.Device;
+
 	public interface IDeviceRepository
 	{
 		IDeviceDescription[] GetAllDevices();
 		IDeviceDescription GetDevice(IDeviceIdentification identification);
 		IDeviceObject CreateDevice(IDeviceIdentification identification);
 	}
+}
+
+namespace _3S.CoDeSys.Core.Device
+{
+	using _3S.CoDeSys.DeviceEditor;
 
 	public class DeviceDescription : IDeviceDescription, IDeviceInfo, IDeviceIdentification
 	{

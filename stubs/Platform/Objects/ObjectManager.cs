@@ -67,6 +67,7 @@ namespace _3S.CoDeSys.Core.Objects
 		Guid[] GetRootObjects(int nProjectHandle);
 		IUndoManager GetUndoManager(int nProjectHandle);
 		IStructuredView GetStructuredView(int nProjectHandle, Guid viewFactoryGuid);
+		void FinishLoadProject(int nProjectHandle);
 	}
 
 	/// <summary>An object's place in its project: name, parent, children.</summary>
@@ -179,6 +180,12 @@ namespace _3S.CoDeSys.Core.Objects
 		public IUndoManager GetUndoManager(int nProjectHandle)
 		{
 			return Projects.Get(nProjectHandle).UndoManager;
+		}
+
+		/// <summary>A project's loading is done: what was added while loading can't be undone.</summary>
+		public void FinishLoadProject(int nProjectHandle)
+		{
+			Projects.Get(nProjectHandle).UndoManager.Clear();
 		}
 
 		public IStructuredView GetStructuredView(int nProjectHandle, Guid viewFactoryGuid)

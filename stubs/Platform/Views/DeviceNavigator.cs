@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using _3S.CoDeSys.Controls.Controls;
 using _3S.CoDeSys.Core.Components;
 using _3S.CoDeSys.Core.Objects;
 using _3S.CoDeSys.Core.Projects;
@@ -24,7 +23,7 @@ namespace _3S.CoDeSys.Core.Views
 	[TypeGuid("{7A4F2C1D-8B3E-4E59-A0D2-5C6B7E8F9A10}")]
 	public class DeviceNavigator : INavigatorView
 	{
-		private readonly TreeTableView _tree = new TreeTableView { Dock = DockStyle.Left, Width = 280, HideSelection = false };
+		private readonly TreeView _tree = new TreeView { Dock = DockStyle.Left, Width = 280, HideSelection = false };
 		private readonly HashSet<Guid> _expanded = new HashSet<Guid>();
 
 		public DeviceNavigator()
@@ -36,6 +35,15 @@ namespace _3S.CoDeSys.Core.Views
 		}
 
 		public Control[] Panes => new Control[] { _tree };
+		public Control Control => _tree;
+		public string Caption => "Devices";
+		public string Description => Caption;
+		public System.Drawing.Icon SmallIcon => null;
+		public System.Drawing.Icon LargeIcon => null;
+		public DockingPosition DefaultDockingPosition => DockingPosition.Left;
+		public DockingPosition PossibleDockingPositions => DockingPosition.Left;
+		public bool CanExecuteStandardCommand(Guid commandGuid) => false;
+		public void ExecuteStandardCommand(Guid commandGuid) { }
 
 		/// <summary>Whether the tree is its window's active control (it stays so while a menu is open).</summary>
 		public bool Focused => _tree.FindForm() != null && _tree.FindForm().ActiveControl == _tree;
