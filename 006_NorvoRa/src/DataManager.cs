@@ -12,7 +12,7 @@ namespace NorvoRa
 	/// The connection state shared by every command and view: online with the axes read from the
 	/// drives behind the controller, or offline with one axis of the chosen drive series.
 	/// </summary>
-	public class DataManager
+	public partial class DataManager
 	{
 		/// <summary>Commands sent to a drive in one batch.</summary>
 		internal const byte MAX_EXECUTECOMMANDS = 10;

@@ -12,7 +12,7 @@ using Welvarex.OnlineCommunicationHandler;
 
 namespace _3S.CoDeSys.Devices.Simulation
 {
-	public sealed class SimulatedDrive : IDriveAxis
+	public sealed partial class SimulatedDrive : IDriveAxis
 	{
 		private static List<SimulatedDrive> s_all;
 		private readonly Dictionary<Tuple<byte, ushort, ushort>, byte[]> _memory = new Dictionary<Tuple<byte, ushort, ushort>, byte[]>();

@@ -97,7 +97,7 @@ namespace Welvarex.OnlineCommunicationHandler
 	}
 
 	[TypeGuid("{5B0C7E1A-2D4F-4C61-9E3A-7F2B8D9C0A14}")]
-	public class OnlineCommunicationHandler : IOnlineCommunicationHandler
+	public partial class OnlineCommunicationHandler : IOnlineCommunicationHandler
 	{
 		private sealed class Answer : IExecuteCommandReply, ICurrentErrorAndWarning, IDriveStates
 		{
