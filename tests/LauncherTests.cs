@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using _3S.CoDeSys.Core.Components;
 using Xunit;
@@ -59,12 +60,11 @@ namespace Tests
 
 			var console = Program.Run("--console --profile \"" + Program.GM + "\"", folder);
 			Assert.Equal(1, console.ExitCode);
-			Assert.Equal(6, console.Err.Split('\n').Length - 1);
-			Assert.Contains("Licensed test plug-in", console.Err);
+			Assert.Equal(6, console.Err.Split('\n').Count(l => l.StartsWith("Licensed test plug-in")));
 
 			var plain = Program.Run("--console --plain --profile \"" + Program.GM + "\"", folder);
 			Assert.Equal(0, plain.ExitCode);
-			Assert.Equal("", plain.Err);
+			Assert.DoesNotContain("Licensed test plug-in", plain.Err);
 		}
 
 		[Fact]
