@@ -34,6 +34,8 @@ namespace _3S.CoDeSys.Core.Views
 						item.Enabled = cmd.Enabled;
 					}
 				};
+				// A category none of whose commands shows in menus gets no menu.
+				menu.Visible = group.Any(c => c.IsVisible(false));
 				MenuBar.Items.Add(menu);
 			}
 		}
