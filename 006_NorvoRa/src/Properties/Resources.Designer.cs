@@ -374,6 +374,42 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to USB communication error (0x{0:X8})..
+        /// </summary>
+        internal static string AMPInit_Error {
+            get {
+                return ResourceManager.GetString("AMPInit_Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No amplifier is connected on USB..
+        /// </summary>
+        internal static string AMPInit_NotFound {
+            get {
+                return ResourceManager.GetString("AMPInit_NotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to More than one amplifier is connected on USB..
+        /// </summary>
+        internal static string AMPInit_NotUnique {
+            get {
+                return ResourceManager.GetString("AMPInit_NotUnique", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to USB.
+        /// </summary>
+        internal static string AMPInit_SourceUSB {
+            get {
+                return ResourceManager.GetString("AMPInit_SourceUSB", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
         internal static System.Drawing.Icon AxesView {
@@ -480,6 +516,24 @@ namespace NorvoRa.Properties {
             get {
                 object obj = ResourceManager.GetObject("ConnectDialog", resourceCulture);
                 return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shows the detailed version information..
+        /// </summary>
+        internal static string DetailedAbout_CmdDesc {
+            get {
+                return ResourceManager.GetString("DetailedAbout_CmdDesc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Detailed about....
+        /// </summary>
+        internal static string DetailedAbout_CmdName {
+            get {
+                return ResourceManager.GetString("DetailedAbout_CmdName", resourceCulture);
             }
         }
         
@@ -1050,6 +1104,42 @@ namespace NorvoRa.Properties {
         internal static string ObjectView_PrintTitleObjectList {
             get {
                 return ResourceManager.GetString("ObjectView_PrintTitleObjectList", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Default.
+        /// </summary>
+        internal static string ParameterSetting_ColumnDefault {
+            get {
+                return ResourceManager.GetString("ParameterSetting_ColumnDefault", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Amplifier.
+        /// </summary>
+        internal static string ParameterSetting_ColumnRead {
+            get {
+                return ResourceManager.GetString("ParameterSetting_ColumnRead", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Default setting of parameters.
+        /// </summary>
+        internal static string ParameterSetting_Title {
+            get {
+                return ResourceManager.GetString("ParameterSetting_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Write defaults.
+        /// </summary>
+        internal static string ParameterSetting_Write {
+            get {
+                return ResourceManager.GetString("ParameterSetting_Write", resourceCulture);
             }
         }
         

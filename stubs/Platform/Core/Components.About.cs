@@ -38,20 +38,6 @@ namespace _3S.CoDeSys.Core.Components
 		}
 	}
 
-	public partial class Profile
-	{
-		/// <summary>Every plug-in found belongs to the profile, none as an extension.</summary>
-		public VersionConstraint GetVersionConstraint(Guid plugInGuid)
-		{
-			return ComponentManager.Singleton.PlugInCache.GetPlugInsFast().Contains(plugInGuid) ? new VersionConstraint() : null;
-		}
-
-		public bool IsExtension(Guid plugInGuid)
-		{
-			return false;
-		}
-	}
-
 	public partial class ComponentManager
 	{
 		/// <summary>The folder the program runs from; its data folders (e.g. WELVAREX) sit beside it.</summary>
