@@ -1,40 +1,48 @@
 // Stand-in for the servo drives behind the controller: each keeps its objects/variables, current error
 // and warning, alarm history and multi-turn data in memory and answers the handler's commands from
-// them. Which drives exist comes from the simulated devices file (<Drive .../> under <Controller>):
-// GMPROGRAMMER_DEVICES names it, else SimulatedDevices.xml beside the program.
+// them. Which drives exist comes from the simulated devices file (SimulatedDevices.cs): the
+// <Drive Name=".." Type="RTEX|EtherCAT" Model=".." Serial=".." .../> children of each <Controller>.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using DriveType = Welvarex.OnlineCommunicationHandler.DriveType;
 using System.Linq;
 using System.Xml.Linq;
 using Welvarex.OnlineCommunicationHandler;
+using Simulation;
 
 namespace _3S.CoDeSys.Devices.Simulation
 {
 	public sealed partial class SimulatedDrive : IDriveAxis
 	{
-		private static List<SimulatedDrive> s_all;
+		private static readonly Dictionary<string, List<SimulatedDrive>> s_byController = new Dictionary<string, List<SimulatedDrive>>();
 		private readonly Dictionary<Tuple<byte, ushort, ushort>, byte[]> _memory = new Dictionary<Tuple<byte, ushort, ushort>, byte[]>();
 
-		/// <summary>The drives of the devices file, read once; none when there is no file.</summary>
+		/// <summary>The drives of every controller in the devices file.</summary>
 		public static IList<SimulatedDrive> All
 		{
-			get
+			get { return SimulatedDevices.Load().SelectMany(Of).ToList(); }
+		}
+
+		/// <summary>The drives behind the controller (its &lt;Drive&gt; elements), read once a controller address; none for null.</summary>
+		public static IList<SimulatedDrive> Of(SimulatedController controller)
+		{
+			if (controller == null)
+				return new List<SimulatedDrive>();
+			lock (s_byController)
 			{
-				if (s_all == null)
-				{
-					string path = Environment.GetEnvironmentVariable("GMPROGRAMMER_DEVICES")
-						?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SimulatedDevices.xml");
-					s_all = !File.Exists(path) ? new List<SimulatedDrive>()
-						: XDocument.Load(path).Descendants("Controller").Elements("Drive").Select((e, i) => new SimulatedDrive(e, (byte)i)).ToList();
-				}
-				return s_all;
+				List<SimulatedDrive> drives;
+				if (!s_byController.TryGetValue(controller.ToString(), out drives))
+					s_byController[controller.ToString()] = drives = controller.Element.Elements("Drive").Select((e, i) => new SimulatedDrive(e, (byte)i)).ToList();
+				return drives;
 			}
 		}
 
 		/// <summary>Forgets the drives read, so the next use reads the devices file again (tests).</summary>
-		public static void Reset() { s_all = null; }
+		public static void Reset()
+		{
+			lock (s_byController)
+				s_byController.Clear();
+		}
 
 		private SimulatedDrive(XElement e, byte indexList)
 		{

@@ -113,10 +113,19 @@ namespace Welvarex.OnlineCommunicationHandler
 			if (onlineDevice == null)
 				throw new InvalidOperationException("No device is connected.");
 			object index = axis == null ? null : axis.GetType().GetProperty("IndexList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(axis, null);
-			SimulatedDrive drive = SimulatedDrive.All.FirstOrDefault(d => (object)d.IndexList is byte && d.IndexList.Equals(index));
+			SimulatedDrive drive = DrivesOf(onlineDevice).FirstOrDefault(d => (object)d.IndexList is byte && d.IndexList.Equals(index));
 			if (drive == null)
 				throw new InvalidOperationException("The drive does not answer.");
 			return drive;
+		}
+
+		/// <summary>The drives behind the device's controller; throws when no controller answers at its address.</summary>
+		private static IList<SimulatedDrive> DrivesOf(IOnlineDevice onlineDevice)
+		{
+			Simulation.SimulatedController controller = ((OnlineDevice)onlineDevice).Gateway.Find(onlineDevice.DeviceAddress);
+			if (controller == null)
+				throw new TimeoutException("No device answers at " + onlineDevice.DeviceAddress + ".");
+			return SimulatedDrive.Of(controller);
 		}
 
 		private static IAsyncResult Start(AsyncCallback callback, object state, Func<object> work)
@@ -156,7 +165,7 @@ namespace Welvarex.OnlineCommunicationHandler
 			{
 				if (onlineDevice == null)
 					throw new InvalidOperationException("No device is connected.");
-				return SimulatedDrive.All.Cast<IDriveAxis>().ToList();
+				return DrivesOf(onlineDevice).Cast<IDriveAxis>().ToList();
 			});
 		}
 
