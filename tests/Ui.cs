@@ -25,6 +25,7 @@ namespace Tests
 		private static Form Start()
 		{
 			Environment.SetEnvironmentVariable("GMPROGRAMMER_UNATTENDED", "1");
+			Environment.SetEnvironmentVariable("GMPROGRAMMER_SETTINGS", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gmset-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id));
 			Form frame = null;
 			var ready = new ManualResetEvent(false);
 			var thread = new Thread(() =>
