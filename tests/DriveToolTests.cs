@@ -19,6 +19,11 @@ namespace Tests
 	[Collection("Ui")]
 	public class DriveToolTests
 	{
+		public DriveToolTests()
+		{
+			Assert.NotNull(Ui.Frame);
+		}
+
 		private static DataManager Data
 		{
 			get { return APEnvironment.DataManager; }
