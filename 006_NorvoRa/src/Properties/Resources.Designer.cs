@@ -765,6 +765,15 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Clear multi-turn data.
+        /// </summary>
+        internal static string MonitorView_ClearMultiTurnData {
+            get {
+                return ResourceManager.GetString("MonitorView_ClearMultiTurnData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Opens the monitor view..
         /// </summary>
         internal static string MonitorView_CmdDesc {
@@ -806,6 +815,15 @@ namespace NorvoRa.Properties {
         internal static string MonitorView_ErrorReadMonitorDataReason {
             get {
                 return ResourceManager.GetString("MonitorView_ErrorReadMonitorDataReason", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The monitor needs an online connection..
+        /// </summary>
+        internal static string MonitorView_InfoOffline {
+            get {
+                return ResourceManager.GetString("MonitorView_InfoOffline", resourceCulture);
             }
         }
         
@@ -887,6 +905,15 @@ namespace NorvoRa.Properties {
         internal static string MonitorView_PrintTitlePulsesummation {
             get {
                 return ResourceManager.GetString("MonitorView_PrintTitlePulsesummation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Clear the multi-turn data of the drive?.
+        /// </summary>
+        internal static string MonitorView_PromptClearMultiTurnData {
+            get {
+                return ResourceManager.GetString("MonitorView_PromptClearMultiTurnData", resourceCulture);
             }
         }
         

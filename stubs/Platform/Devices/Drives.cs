@@ -47,6 +47,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 			Error = Convert.ToUInt16((string)e.Attribute("Error") ?? "0", 16);
 			Warning = Convert.ToUInt16((string)e.Attribute("Warning") ?? "0", 16);
 			ControlMode = (ushort?)(int?)e.Attribute("ControlMode") ?? 3;
+			ReadMonitorSettings(e);
 		}
 
 		public byte IndexList { get; private set; }
@@ -81,7 +82,9 @@ namespace _3S.CoDeSys.Devices.Simulation
 					_memory[key] = (byte[])data.Clone();
 					return new byte[0];
 				}
-				byte[] value;
+				byte[] value = MonitorReply(command, index, subindex, key);
+				if (value != null)
+					return value;
 				return _memory.TryGetValue(key, out value) ? (byte[])value.Clone() : new byte[data == null ? 0 : data.Length];
 			}
 		}
