@@ -3,7 +3,7 @@ using _3S.CoDeSys.Core.Online;
 
 namespace NorvoRa
 {
-	/// <summary>Placeholder until the monitor issue fills it: only the members its callers use.</summary>
+	/// <summary>One read of the internal state variables: the step it is at and the values read so far.</summary>
 	internal class ReadInternalStateVariablesAsyncResult : AxisSpecificAsyncResult
 	{
 		internal enum ReadMonitorInfoStep

@@ -5,7 +5,7 @@ using Welvarex.Editors;
 
 namespace NorvoRa
 {
-	/// <summary>Placeholder until the monitor issue fills it: only the members its callers use.</summary>
+	/// <summary>One read of the control mode, the pin-assignment parameters and the I/O signal words: the step it is at and the values read so far.</summary>
 	internal class ReadLogicalAndPhysicalIOAsyncResult : AxisSpecificAsyncResult
 	{
 		internal enum ReadMonitorValuesStep

@@ -17,7 +17,7 @@ namespace NorvoRa
 		private readonly Font _font;
 		private int _nextRow = -1;
 
-		internal TablePrintPainter(string title, LList<byte> columnPercentWidths, LList<StringAlignment> cellsAlignment, LList<StringAlignment> headersAlignment, LList<LList<string>> rows, Font font)
+		internal TablePrintPainter(string title, LList<byte> columnPercentWidths, LList<StringAlignment> headersAlignment, LList<StringAlignment> cellsAlignment, LList<LList<string>> rows, Font font)
 		{
 			_title = title;
 			_columnPercentWidths = columnPercentWidths;
