@@ -248,6 +248,10 @@ namespace Tests
 				Ui.Invoke(() => Call(view, "OnClearMultiTurnDataButtonClick", null, EventArgs.Empty));
 				Assert.Equal(0, SimulatedDrive.All[0].MultiTurnData);
 				Assert.Equal(0, Get(ReadInternalState(0), "MultiRotationData"));
+				// The view reads the drive again while it is visible.
+				for (int i = 0; i < 100 && Cell(view, "_dgvEncoderExternalScale", 1, 1) != "0"; i++)
+					Thread.Sleep(50);
+				Assert.Equal("0", Cell(view, "_dgvEncoderExternalScale", 1, 1));
 			}
 			finally
 			{

@@ -291,6 +291,8 @@ namespace NorvoRa
 				else
 					dgv.Rows.Add(newRowValues[iRow]);
 			}
+			// A new row must not take the selection while the grid has no focus.
+			if (!dgv.Focused) dgv.ClearSelection();
 		}
 
 		/// <summary>The pin-assignment parameters of every input and output pin, each once.</summary>
