@@ -627,7 +627,6 @@ namespace NorvoRa
                     {
                         throw new WelvarexEditorException("Invalid selection.");
                     }
-                    sValue = ((CustomFixedChoiceCellTreeTableViewCellData)value).Selection.ToString();
                 }
                 _model.View.WriteParameterValue(_driveParameter, sValue);
 

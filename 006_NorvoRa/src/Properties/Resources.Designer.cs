@@ -1064,6 +1064,69 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Bit/hex.
+        /// </summary>
+        internal static string ParameterView_BtnBinHex {
+            get {
+                return ResourceManager.GetString("ParameterView_BtnBinHex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Set value description.
+        /// </summary>
+        internal static string ParameterView_BtnDescription {
+            get {
+                return ResourceManager.GetString("ParameterView_BtnDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open file.
+        /// </summary>
+        internal static string ParameterView_BtnOpen {
+            get {
+                return ResourceManager.GetString("ParameterView_BtnOpen", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Print.
+        /// </summary>
+        internal static string ParameterView_BtnPrint {
+            get {
+                return ResourceManager.GetString("ParameterView_BtnPrint", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Read from drive.
+        /// </summary>
+        internal static string ParameterView_BtnRead {
+            get {
+                return ResourceManager.GetString("ParameterView_BtnRead", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save file.
+        /// </summary>
+        internal static string ParameterView_BtnSave {
+            get {
+                return ResourceManager.GetString("ParameterView_BtnSave", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Write to EEPROM.
+        /// </summary>
+        internal static string ParameterView_BtnWriteEEPROM {
+            get {
+                return ResourceManager.GetString("ParameterView_BtnWriteEEPROM", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Caption value selection copied.
         /// </summary>
         internal static string ParameterView_CaptionValueSelectionCopied {
@@ -1190,6 +1253,33 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The file could not be read or saved: {0}.
+        /// </summary>
+        internal static string ParameterView_ErrorFileWithReason {
+            get {
+                return ResourceManager.GetString("ParameterView_ErrorFileWithReason", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Writing the parameter failed: {0}.
+        /// </summary>
+        internal static string ParameterView_ErrorWriteParameterWithReason {
+            get {
+                return ResourceManager.GetString("ParameterView_ErrorWriteParameterWithReason", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Parameter files (*.prm)|*.prm.
+        /// </summary>
+        internal static string ParameterView_FileFilter {
+            get {
+                return ResourceManager.GetString("ParameterView_FileFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Parameter View.
         /// </summary>
         internal static string ParameterView_Name {
@@ -1204,6 +1294,15 @@ namespace NorvoRa.Properties {
         internal static string ParameterView_PrintTitleParameterList {
             get {
                 return ResourceManager.GetString("ParameterView_PrintTitleParameterList", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Theme.
+        /// </summary>
+        internal static string ParameterView_Theme {
+            get {
+                return ResourceManager.GetString("ParameterView_Theme", resourceCulture);
             }
         }
         

@@ -153,7 +153,7 @@ namespace _3S.CoDeSys.Controls.Controls
 		public HorizontalAlignment TextAlign { get; set; }
 	}
 
-	public class TreeTableView : Control
+	public partial class TreeTableView : Control
 	{
 		private ITreeTableModel _model;
 		private List<TreeTableViewNode> _rows = new List<TreeTableViewNode>();

@@ -1,0 +1,172 @@
+using System;
+using System.Globalization;
+using System.IO;
+using _3S.CoDeSys.Core.Messages;
+using _3S.CoDeSys.Utilities;
+using Welvarex.Editors;
+using Welvarex.OnlineCommunicationHandler;
+using DriveType = Welvarex.OnlineCommunicationHandler.DriveType;
+
+namespace NorvoRa
+{
+	/// <summary>
+	/// The parameter definitions of the drive series (read once per standard spreadsheet) and the
+	/// commands that read and write a parameter on a drive.
+	/// </summary>
+	public partial class DataManager
+	{
+		private static readonly string WORKSHEETNAME_PARAMETER = "PARAMETER";
+		/// <summary>Value written to StoreParameters (0x1010) sub 1: "save" in little-endian ASCII.</summary>
+		private const uint ECAT_STORE_SIGNATURE = 0x65766173;
+
+		private readonly LDictionary<string, ParameterData> _allParameterData = new LDictionary<string, ParameterData>();
+
+		/// <summary>
+		/// The standard spreadsheet of the active axis: online the series of its model number
+		/// ("MINAS-A6NE standard.xlsx" in the MINAS-A6N folder), offline the model chosen (AmpKind).
+		/// </summary>
+		internal string ParameterFilePath
+		{
+			get
+			{
+				if (ActiveAxis == null || string.IsNullOrEmpty(ActiveSeries))
+					return null;
+				string folder;
+				string series = Online ? Helper.TranslateAMPNo(ActiveAxis.ModelNumber, out folder) : AmpKind.Replace(" standard", string.Empty);
+				if (string.IsNullOrEmpty(series))
+					series = ActiveSeries;
+				return Path.Combine(Helper.INIDEFBASEDIR, ActiveSeries, series + " standard." + EXCEL_FILE_TYPE);
+			}
+		}
+
+		/// <summary>
+		/// The definitions for the active axis, read at the first call; the import errors go to the
+		/// message storage under the parameter view's category.
+		/// </summary>
+		internal ParameterData GetParameterData()
+		{
+			string path = ParameterFilePath;
+			if (path == null)
+				return null;
+			lock (_allParameterData)
+			{
+				if (!_allParameterData.ContainsKey(path))
+				{
+					ParameterData data = ReadParameterDataXlsx(path);
+					APEnvironment.MessageStorage.ClearMessages(ParameterViewMessageCategory.Singleton);
+					foreach (string error in data.ExcelErrors)
+						APEnvironment.MessageStorage.AddMessage(ParameterViewMessageCategory.Singleton, new WelvarexMessage(error, Severity.Error));
+					_allParameterData[path] = data;
+				}
+				return _allParameterData[path];
+			}
+		}
+
+		/// <summary>
+		/// Row 1 is the header; columns: A theme, B subtheme, C class, D no, E name, F min, G max,
+		/// H default, I increase, J decimals, K unit, L attributes (hex), M enum items ("code:text",
+		/// one a line). A bad row is reported and skipped; a missing file or sheet gives empty data.
+		/// </summary>
+		internal static ParameterData ReadParameterDataXlsx(string path)
+		{
+			LList<DriveParameterTheme> themes = new LList<DriveParameterTheme>();
+			LList<DriveParameter> parameters = new LList<DriveParameter>();
+			ParameterData data = new ParameterData(themes, parameters);
+			string file = Path.GetFileName(path);
+			try
+			{
+				if (!File.Exists(path))
+					throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelFileMissing, path));
+				XlsxWorkbook workbook = new XlsxWorkbook();
+				workbook.ReadFromFile(path);
+				XlsxWorksheet sheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PARAMETER);
+				if (sheet == null)
+					throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, file, WORKSHEETNAME_PARAMETER));
+				for (int i = 1; i < sheet.Rows.Count; i++)
+				{
+					XlsxRow row = sheet.Rows[i];
+					Func<string, string> cell = c => row.Cells.ContainsKey(c + row.Index) ? row.Cells[c + row.Index].Trim() : string.Empty;
+					try
+					{
+						DriveParameter parameter = new DriveParameter(ParseCell<byte>(cell, "C"), ParseCell<byte>(cell, "D"), cell("E"),
+							ParseCell<long>(cell, "F"), ParseCell<long>(cell, "G"), ParseCell<long>(cell, "H"),
+							cell("I") == string.Empty ? (decimal?)null : ParseCell<decimal>(cell, "I"),
+							cell("J") == string.Empty ? (int?)null : ParseCell<int>(cell, "J"), cell("K"),
+							(DriveParameterAttributeFlags)(cell("L") == string.Empty ? 0 : int.Parse(cell("L").Replace("0x", string.Empty), NumberStyles.HexNumber)));
+						foreach (string item in cell("M").Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries))
+							parameter.EnumValues.Add(item.Trim());
+						parameters.Add(parameter);
+
+						DriveParameterTheme theme = themes.Find(x => x.Name == cell("A"));
+						if (theme == null)
+							themes.Add(theme = new DriveParameterTheme(cell("A")));
+						DriveParameterSubtheme subtheme = theme.Subthemes.Find(x => x.Name == cell("B"));
+						if (subtheme == null)
+							theme.Subthemes.Add(subtheme = new DriveParameterSubtheme(cell("B")));
+						subtheme.Parameters.Add(Tuple.Create(parameter.Assortment, parameter.No));
+					}
+					catch (Exception exception)
+					{
+						data.ExcelErrors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, file, WORKSHEETNAME_PARAMETER, i + 1, exception.Message));
+					}
+				}
+			}
+			catch (Exception exception)
+			{
+				data.ExcelErrors.Add(exception.Message);
+			}
+			return data;
+		}
+
+		private static T ParseCell<T>(Func<string, string> cell, string column)
+		{
+			try
+			{
+				return (T)Convert.ChangeType(decimal.Parse(cell(column), NumberStyles.Float, CultureInfo.InvariantCulture), typeof(T), CultureInfo.InvariantCulture);
+			}
+			catch
+			{
+				throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, column, typeof(T).Name, cell(column)));
+			}
+		}
+
+		/// <summary>
+		/// RTEX: command 6 (ReadParameter) with the address class &lt;&lt; 8 | no as subindex.
+		/// EtherCAT: an SDO read at 0x3000 | class &lt;&lt; 8 | the no's decimal digits, sub 0.
+		/// </summary>
+		internal static IExecuteCommand ReadParameterCommand(DriveType driveType, byte assortment, byte no)
+		{
+			if (driveType == DriveType.MINAS_E)
+				return new ExecuteCommand((byte)EcatCmdIds.SdoRead, EcatParameterIndex(assortment, no), 0, new byte[4]);
+			return new ExecuteCommand(6, (ushort)RtexParameterCmdTypeCodes.ReadParameter, (ushort)((assortment << 8) | no), new byte[4]);
+		}
+
+		internal static IExecuteCommand WriteParameterCommand(DriveType driveType, byte assortment, byte no, long value)
+		{
+			byte[] data = BitConverter.GetBytes((int)value);
+			if (driveType == DriveType.MINAS_E)
+				return new ExecuteCommand((byte)EcatCmdIds.SdoWrite, EcatParameterIndex(assortment, no), 0, data);
+			return new ExecuteCommand(6, (ushort)RtexParameterCmdTypeCodes.WriteParameter, (ushort)((assortment << 8) | no), data);
+		}
+
+		internal static IExecuteCommand WriteEEPROMCommand(DriveType driveType)
+		{
+			if (driveType == DriveType.MINAS_E)
+				return new ExecuteCommand((byte)EcatCmdIds.SdoWrite, (ushort)EcatObjectIds.StoreParameters, 1, BitConverter.GetBytes(ECAT_STORE_SIGNATURE));
+			return new ExecuteCommand(6, (ushort)RtexParameterCmdTypeCodes.WriteEEPROM, 0, new byte[4]);
+		}
+
+		private static ushort EcatParameterIndex(byte assortment, byte no)
+		{
+			return (ushort)(0x3000 | (assortment << 8) | ((no / 10) << 4) | (no % 10));
+		}
+
+		/// <summary>A reply holds the value as a little-endian 32-bit signed number.</summary>
+		internal static long ParameterValueOf(byte[] reply)
+		{
+			if (reply == null || reply.Length < 4)
+				throw new WelvarexEditorException(Properties.Resources.ErrorExecuteCommand);
+			return BitConverter.ToInt32(reply, 0);
+		}
+	}
+}
