@@ -63,10 +63,11 @@ namespace NorvoRa
 			AddButton(toolStrip, Resources.ParameterView_BtnPrint, delegate { Helper.Print(this); });
 			_btnRead.Enabled = _btnEEPROM.Enabled = online;
 
-			SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 180 };
-			_subthemesTree.Dock = _parametersTable.Dock = DockStyle.Fill;
+			_subthemesTree.Dock = DockStyle.Left;
+			_subthemesTree.Width = 200;
+			_parametersTable.Dock = DockStyle.Fill;
 			_subthemesTree.Model = _subthemesModel;
-			_subthemesTree.Columns2[0].Width = 180;
+			_subthemesTree.Columns2[0].Width = 200;
 			_subthemesTree.Click += delegate { ShowSubtheme(); };
 			_parametersTable.Model = _parametersModel;
 			_parametersTable.Columns2[ParametersTreeTableModel.COLUMNIDX_CLASS].Width = 45;
@@ -74,9 +75,9 @@ namespace NorvoRa
 			_parametersTable.Columns2[ParametersTreeTableModel.COLUMNIDX_NAME].Width = 260;
 			_parametersTable.Columns2[ParametersTreeTableModel.COLUMNIDX_RANGE].Width = 150;
 			_parametersTable.Columns2[ParametersTreeTableModel.COLUMNIDX_VALUE].Width = 160;
-			split.Panel1.Controls.Add(_subthemesTree);
-			split.Panel2.Controls.Add(_parametersTable);
-			Controls.Add(split);
+			Controls.Add(_parametersTable);
+			Controls.Add(new Splitter { Dock = DockStyle.Left });
+			Controls.Add(_subthemesTree);
 			Controls.Add(toolStrip);
 
 			foreach (DriveParameterTheme theme in ParameterData.Groups)
