@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using _3S.CoDeSys.Core;
+using _3S.CoDeSys.Core.Online;
+using _3S.CoDeSys.Devices.Simulation;
+using NorvoRa;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The parameter view on the simulated RTEX and EtherCAT drives and offline.</summary>
+	[Collection("Ui")]
+	public class ParameterTests
+	{
+		/// <summary>Online with the drives of a devices file (an RTEX and an EtherCAT drive), the axis given active.</summary>
+		private static SimulatedDrive GoOnline(int axis)
+		{
+			string path = Path.Combine(Path.GetTempPath(), "gm-parameter-devices.xml");
+			XDocument doc = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SimulatedDevices.xml"));
+			doc.Root.Element("Controller").Add(
+				new XElement("Drive", new XAttribute("Model", "MADLN15NE"), new XAttribute("Serial", "RT1"), new XAttribute("Type", "RTEX")),
+				new XElement("Drive", new XAttribute("Model", "MADLN15BE"), new XAttribute("Serial", "EC2"), new XAttribute("Type", "EtherCAT")));
+			doc.Save(path);
+			Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", path);
+			SimulatedDrive.Reset();
+			Ui.Invoke(() =>
+			{
+				IGateway gateway = APEnvironment.OnlineMgr.Gateways[0];
+				Assert.True(APEnvironment.DataManager.SetOnline(gateway.Name, APEnvironment.OnlineMgr.CreateOnlineDevice(gateway.Guid, gateway.ScanNetwork()[0].Address)));
+				APEnvironment.DataManager.ActiveAxisIndex = axis;
+			});
+			return SimulatedDrive.All[axis];
+		}
+
+		/// <summary>Opens the view through its command; online it waits until the drive was read.</summary>
+		private static ParameterView Open()
+		{
+			ParameterView view = Ui.Invoke(() =>
+			{
+				foreach (ParameterView open in SystemInstances.Engine.Frame.GetViews().OfType<ParameterView>())
+					SystemInstances.Engine.Frame.CloseView(open);
+				new ParameterViewCommand().ExecuteBatch(new string[0]);
+				return SystemInstances.Engine.Frame.GetViews().OfType<ParameterView>().Single();
+			});
+			for (int i = 0; i < 400 && Ui.Invoke(() => view.UploadInProgress); i++)
+				System.Threading.Thread.Sleep(25);
+			return view;
+		}
+
+		private static ParameterTreeTableNode Node(ParameterView view, byte assortment, byte no)
+		{
+			return new ParameterTreeTableNode(view.ParametersModel, view.ParameterData.Parameters.Single(p => p.Assortment == assortment && p.No == no));
+		}
+
+		private static string Shown(ParameterView view, byte assortment, byte no)
+		{
+			return Ui.Invoke(() => Node(view, assortment, no).GetValue(ParametersTreeTableModel.COLUMNIDX_VALUE).ToString());
+		}
+
+		[Fact]
+		public void OpensOnTheRtexDriveShowingWaitThenTheDrivesValues()
+		{
+			GoOnline(0);
+			string waiting = Ui.Invoke(() =>
+			{
+				new ParameterViewCommand().ExecuteBatch(new string[0]);
+				ParameterView opened = SystemInstances.Engine.Frame.GetViews().OfType<ParameterView>().Single();
+				return Node(opened, 0, 4).GetValue(ParametersTreeTableModel.COLUMNIDX_VALUE).ToString();
+			});
+			Assert.Equal("<please wait>", waiting);
+			ParameterView view = Open();
+			Assert.Equal("180", Shown(view, 0, 4));
+			Assert.Equal("2:Positioning", Shown(view, 0, 2));
+			Assert.Equal("Parameter View (drive)", Ui.Invoke(() => OEMCustomization.GetCaption(view)));
+			Assert.Equal(System.Drawing.Color.Yellow, Ui.Invoke(() => Node(view, 0, 1).Color));
+			Assert.Equal(System.Drawing.Color.Orange, Ui.Invoke(() => Node(view, 7, 0).Color));
+			Assert.False(Ui.Invoke(() => Node(view, 7, 0).IsEditable(ParametersTreeTableModel.COLUMNIDX_VALUE)));
+		}
+
+		[Fact]
+		public void EditsOnTheEtherCatDriveWriteTheEnumCodeAndTheRawValue()
+		{
+			SimulatedDrive drive = GoOnline(1);
+			ParameterView view = Open();
+			Assert.Equal("32.0", Shown(view, 1, 0));
+			Ui.Invoke(() =>
+			{
+				ParameterTreeTableNode unit = Node(view, 5, 20);
+				var choice = (CustomFixedChoiceCellTreeTableViewCellData)unit.GetValue(ParametersTreeTableModel.COLUMNIDX_VALUE);
+				unit.SetValue(ParametersTreeTableModel.COLUMNIDX_VALUE, new CustomFixedChoiceCellTreeTableViewCellData(0, choice.Items));
+				Assert.Equal(0, drive.Parameters[5 << 8 | 20]);
+				unit.SetValue(ParametersTreeTableModel.COLUMNIDX_VALUE, new CustomFixedChoiceCellTreeTableViewCellData(1, choice.Items));
+				Node(view, 1, 0).SetValue(ParametersTreeTableModel.COLUMNIDX_VALUE, new CustomRange32CellTreeTableViewCellData("48.5", 0, 3000, false, 0.1m, 1, null));
+			});
+			Assert.Equal(2, drive.Parameters[5 << 8 | 20]);
+			Assert.Equal(485, drive.Parameters[1 << 8 | 0]);
+			Assert.Equal("48.5", Shown(view, 1, 0));
+			Ui.Invoke(() => view.DisplaySetValueDescription = false);
+			Assert.Equal("485", Shown(view, 1, 0));
+			Assert.Equal("0.1/s", Ui.Invoke(() => Node(view, 1, 0).GetValue(ParametersTreeTableModel.COLUMNIDX_UNIT)));
+			Ui.Invoke(() => view.DisplaySetValueDescription = true);
+		}
+
+		[Fact]
+		public void ScaledTextsConvertToRawValuesAndOutOfRangeInputIsRefused()
+		{
+			var gain = new DriveParameter(1, 0, "gain", 0, 30000, 480, 0.1m, 1, "1/s", 0);
+			Assert.Equal(485, ParameterView.ToRawValue(gain, "48.5", true));
+			Assert.Equal(48, ParameterView.ToRawValue(gain, "48", false));
+			var cell = new CustomRange32CellTreeTableViewCellData("48.5", 0, 3000, false, 0.1m, 1, null);
+			Assert.Throws<CustomRange32CellOutOfRangeException>(() => Ui.Invoke(() =>
+				CustomGenericCellTreeTableViewEditor.Prompt.AcceptEdit(null, new NumericUpDown { Tag = cell, Maximum = 100000, Text = "4000" })));
+		}
+
+		[Fact]
+		public void EepromListsTheChangedParametersAndCancelWritesNothing()
+		{
+			SimulatedDrive drive = GoOnline(0);
+			ParameterView view = Open();
+			Ui.Invoke(() => view.WriteParameterValue(view.ParameterData.Parameters.Single(p => p.Assortment == 0 && p.No == 4), "300"));
+			foreach (bool ok in new[] { false, true })
+			{
+				var started = Ui.Begin(view.WriteEEPROM);
+				int rows = Ui.OnForm<EEPROMCheckDialog, int>(dialog =>
+				{
+					int count = dialog.Controls.OfType<DataGridView>().Single(g => g.Visible).Rows.Count;
+					dialog.Controls.OfType<Button>().Single(b => b.Text == (ok ? "OK" : "Cancel")).PerformClick();
+					return count;
+				});
+				Ui.Wait(started);
+				Assert.Equal(1, rows);
+				Assert.Equal(ok ? 300 : 180, drive.Eeprom[4]);
+			}
+		}
+
+		[Fact]
+		public void OfflineShowsDefaultsAndValuesGoToAFileAndBack()
+		{
+			Ui.Invoke(() =>
+			{
+				APEnvironment.DataManager.AmpKind = "MINAS-A6B standard";
+				APEnvironment.DataManager.SetOffline("MINAS-A6B");
+			});
+			ParameterView view = Open();
+			Assert.Equal("250", Shown(view, 0, 4));
+			Assert.Equal("Parameter View (default)", Ui.Invoke(() => OEMCustomization.GetCaption(view)));
+			string file = Path.Combine(Path.GetTempPath(), "gm-parameters.prm");
+			Ui.Invoke(() =>
+			{
+				view.WriteParameterValue(view.ParameterData.Parameters.Single(p => p.Assortment == 0 && p.No == 4), "300");
+				view.SaveValues(file);
+			});
+			view = Open();
+			Assert.Equal("250", Shown(view, 0, 4));
+			Ui.Invoke(() => view.LoadValues(file));
+			Assert.Equal("300", Shown(view, 0, 4));
+			Assert.Equal("Parameter View (file)", Ui.Invoke(() => OEMCustomization.GetCaption(view)));
+		}
+
+		[Fact]
+		public void PrintDrawsTheParameterListToPageImages()
+		{
+			Ui.Invoke(() =>
+			{
+				APEnvironment.DataManager.AmpKind = "MINAS-A6NE standard";
+				APEnvironment.DataManager.SetOffline("MINAS-A6N");
+			});
+			ParameterView view = Open();
+			string folder = Path.Combine(Path.GetTempPath(), "gm-parameter-print");
+			if (Directory.Exists(folder))
+				Directory.Delete(folder, true);
+			Environment.SetEnvironmentVariable("GMPROGRAMMER_PRINT_DIR", folder);
+			Ui.Invoke(() => APEnvironment.CreatePrintEngine().Print(view));
+			Assert.NotEmpty(Directory.GetFiles(folder, "*.png"));
+		}
+
+		[Fact]
+		public void AMissingSpreadsheetGivesAnImportError()
+		{
+			ParameterData data = DataManager.ReadParameterDataXlsx(Path.Combine(Path.GetTempPath(), "none standard.xlsx"));
+			Assert.Empty(data.Parameters);
+			Assert.Single(data.ExcelErrors);
+		}
+	}
+}
