@@ -19,19 +19,22 @@ namespace Tests
 		private static SimulatedDrive GoOnline(int axis)
 		{
 			string path = Path.Combine(Path.GetTempPath(), "gm-parameter-devices.xml");
-			XDocument doc = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SimulatedDevices.xml"));
-			doc.Root.Element("Controller").Add(
+			new XDocument(new XElement("SimulatedDevices", new XElement("Controller", new XAttribute("name", "GM1 Controller"), new XAttribute("address", "0301.1000"),
+				new XAttribute("deviceType", "4096"), new XAttribute("deviceId", "16A9 0001"), new XAttribute("version", "2.0.1.0"), new XAttribute("answersEcho", "true"),
 				new XElement("Drive", new XAttribute("Model", "MADLN15NE"), new XAttribute("Serial", "RT1"), new XAttribute("Type", "RTEX")),
-				new XElement("Drive", new XAttribute("Model", "MADLN15BE"), new XAttribute("Serial", "EC2"), new XAttribute("Type", "EtherCAT")));
-			doc.Save(path);
+				new XElement("Drive", new XAttribute("Model", "MADLN15BE"), new XAttribute("Serial", "EC2"), new XAttribute("Type", "EtherCAT"))))).Save(path);
+			string old = Environment.GetEnvironmentVariable("GMPROGRAMMER_DEVICES");
 			Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", path);
 			SimulatedDrive.Reset();
+			Assert.Equal(2, SimulatedDrive.All.Count);
 			Ui.Invoke(() =>
 			{
-				IGateway gateway = APEnvironment.OnlineMgr.Gateways[0];
-				Assert.True(APEnvironment.DataManager.SetOnline(gateway.Name, APEnvironment.OnlineMgr.CreateOnlineDevice(gateway.Guid, gateway.ScanNetwork()[0].Address)));
+				IOnlineManager manager = new OnlineManager();
+				IGateway gateway = manager.Gateways[0];
+				Assert.True(APEnvironment.DataManager.SetOnline(gateway.Name, manager.CreateOnlineDevice(gateway.Guid, gateway.ScanNetwork()[0].Address)));
 				APEnvironment.DataManager.ActiveAxisIndex = axis;
 			});
+			Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", old);
 			return SimulatedDrive.All[axis];
 		}
 
@@ -66,6 +69,8 @@ namespace Tests
 			GoOnline(0);
 			string waiting = Ui.Invoke(() =>
 			{
+				foreach (ParameterView open in SystemInstances.Engine.Frame.GetViews().OfType<ParameterView>())
+					SystemInstances.Engine.Frame.CloseView(open);
 				new ParameterViewCommand().ExecuteBatch(new string[0]);
 				ParameterView opened = SystemInstances.Engine.Frame.GetViews().OfType<ParameterView>().Single();
 				return Node(opened, 0, 4).GetValue(ParametersTreeTableModel.COLUMNIDX_VALUE).ToString();
@@ -111,8 +116,8 @@ namespace Tests
 			Assert.Equal(485, ParameterView.ToRawValue(gain, "48.5", true));
 			Assert.Equal(48, ParameterView.ToRawValue(gain, "48", false));
 			var cell = new CustomRange32CellTreeTableViewCellData("48.5", 0, 3000, false, 0.1m, 1, null);
-			Assert.Throws<CustomRange32CellOutOfRangeException>(() => Ui.Invoke(() =>
-				CustomGenericCellTreeTableViewEditor.Prompt.AcceptEdit(null, new NumericUpDown { Tag = cell, Maximum = 100000, Text = "4000" })));
+			Assert.IsType<CustomRange32CellOutOfRangeException>(Ui.Invoke(() => Record.Exception(() =>
+				CustomGenericCellTreeTableViewEditor.Prompt.AcceptEdit(null, new NumericUpDown { Tag = cell, Maximum = 100000, Text = "4000" }))));
 		}
 
 		[Fact]

@@ -26,13 +26,21 @@ namespace _3S.CoDeSys.Devices.Simulation
 		/// <summary>The parameters as the drive runs with them, keyed class &lt;&lt; 8 | number.</summary>
 		public IDictionary<ushort, int> Parameters
 		{
-			get { return _parameters ?? (_parameters = s_factoryParameters.ToDictionary(p => (ushort)(p[0] << 8 | p[1]), p => p[2])); }
+			get
+			{
+				if (_parameters == null)
+				{
+					_parameters = s_factoryParameters.ToDictionary(p => (ushort)(p[0] << 8 | p[1]), p => p[2]);
+					_eeprom = new Dictionary<ushort, int>(_parameters);
+				}
+				return _parameters;
+			}
 		}
 
 		/// <summary>The parameters kept over a power cycle: the factory values until the EEPROM is written.</summary>
 		public IDictionary<ushort, int> Eeprom
 		{
-			get { return _eeprom ?? (_eeprom = new Dictionary<ushort, int>(Parameters)); }
+			get { return Parameters == null ? null : _eeprom; }
 		}
 
 		/// <summary>Answers a parameter command from the parameter memory; false for anything else.</summary>
