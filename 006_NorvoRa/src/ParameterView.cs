@@ -312,7 +312,16 @@ namespace NorvoRa
 			using (EEPROMCheckDialog dialog = new EEPROMCheckDialog(_values, s_valuesAtRead.ContainsKey(_axis.SerialNumber ?? string.Empty) ? s_valuesAtRead : null, this))
 			{
 				if (dialog.Haschangedparameter && dialog.ShowDialog(APEnvironment.FrameForm) != DialogResult.OK)
+				{
+					// Cancel disposes the dialog while it is shown; Mono then leaves the other
+					// windows disabled, so they are enabled again here.
+					foreach (Form form in Application.OpenForms)
+					{
+						form.Enabled = false;
+						form.Enabled = true;
+					}
 					return;
+				}
 			}
 			try
 			{

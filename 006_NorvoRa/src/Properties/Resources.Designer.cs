@@ -520,7 +520,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Eepromobject label.
+        ///   Looks up a localized string similar to These objects changed since they were read. Write all to the EEPROM?.
         /// </summary>
         internal static string EEPROMObjectLabel {
             get {
@@ -529,7 +529,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Eepromparameter label.
+        ///   Looks up a localized string similar to These parameters changed since they were read. Write all to the EEPROM?.
         /// </summary>
         internal static string EEPROMParameterLabel {
             get {
