@@ -107,7 +107,7 @@ namespace _3S.CoDeSys.Core.Views
 				((Form)host).Close();
 			else if (host is TabPage)
 			{
-				if (host.ContainsFocus) ActiveControl = null; // Mono's TabControl throws when focus moves to it as its last page goes
+				_tabs.Select(); // Mono's TabControl throws when focus moves to it as its last page goes
 				_tabs.TabPages.Remove((TabPage)host);
 				host.Dispose();
 			}
