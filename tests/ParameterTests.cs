@@ -178,7 +178,7 @@ namespace Tests
 			if (Directory.Exists(folder))
 				Directory.Delete(folder, true);
 			Environment.SetEnvironmentVariable("GMPROGRAMMER_PRINT_DIR", folder);
-			Ui.Invoke(() => APEnvironment.CreatePrintEngine().Print(view));
+			Ui.Invoke(() => Helper.Print(view));
 			Assert.NotEmpty(Directory.GetFiles(folder, "*.png"));
 		}
 

@@ -103,7 +103,7 @@ namespace _3S.CoDeSys.Core.ComponentModel
 		internal static object FindShared(Type t)
 		{
 			IEngine engine = SystemInstances.Engine;
-			foreach (object part in new object[] { engine, engine == null ? null : engine.MessageStorage })
+			foreach (object part in new object[] { engine, engine == null ? null : engine.MessageStorage, SystemInstances.ObjectMgr })
 				if (part != null && t.IsInstanceOfType(part))
 					return part;
 			Type type = !t.IsInterface && !t.IsAbstract ? t
