@@ -95,29 +95,18 @@ namespace NorvoRa
 		}
 
 		/// <summary>
-		/// The parameter definitions of the amplifier's series: the first sheet of its "standard" spreadsheet,
-		/// columns Class, No, Name, Min, Max, Default, Unit. (Until the parameter view's reading of ParameterData
-		/// takes its place.)
+		/// The parameter definitions of the amplifier's series: its "standard" spreadsheet, read as the
+		/// parameter view reads it.
 		/// </summary>
 		private static ParameterData ReadDefinitions(string ampKind)
 		{
 			string folder;
 			string series = Helper.TranslateAMPNo(ampKind, out folder);
 			string file = Path.Combine(Helper.INIDEFBASEDIR, folder, series + " standard.xlsx");
-			if (!File.Exists(file))
-				throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelFileMissing, file));
-			XlsxWorkbook workbook = new XlsxWorkbook();
-			workbook.ReadFromFile(file);
-			LList<DriveParameter> parameters = new LList<DriveParameter>();
-			XlsxWorksheet sheet = workbook.Worksheets[0];
-			for (int i = 1; i < sheet.Rows.Count; i++)
-			{
-				XlsxRow row = sheet.Rows[i];
-				Func<string, string> cell = column => row.Cells.ContainsKey(column + row.Index) ? row.Cells[column + row.Index] : string.Empty;
-				parameters.Add(new DriveParameter { Assortment = byte.Parse(cell("A")), No = byte.Parse(cell("B")), Name = cell("C"),
-					Min = long.Parse(cell("D")), Max = long.Parse(cell("E")), DefaultValue = long.Parse(cell("F")), Unit = cell("G") });
-			}
-			return new ParameterData(new LList<DriveParameterTheme>(), parameters);
+			ParameterData data = DataManager.ReadParameterDataXlsx(file);
+			if (data.ExcelErrors.Count > 0)
+				throw new WelvarexEditorException(data.ExcelErrors[0]);
+			return data;
 		}
 	}
 }
