@@ -13,6 +13,8 @@ namespace _3S.CoDeSys.Core.Online
 
 	public interface IOnlineManager11 : IOnlineManager { }
 
+	public partial class OnlineManager : IOnlineManager11 { }
+
 	public partial class OnlineDevice
 	{
 		public bool IsConnected { get; private set; }
