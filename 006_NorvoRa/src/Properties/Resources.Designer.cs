@@ -982,7 +982,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Caption value selection default.
+        ///   Looks up a localized string similar to default.
         /// </summary>
         internal static string ObjectView_CaptionValueSelectionDefault {
             get {
@@ -991,7 +991,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Caption value selection from driver.
+        ///   Looks up a localized string similar to drive.
         /// </summary>
         internal static string ObjectView_CaptionValueSelectionFromDriver {
             get {
@@ -1000,7 +1000,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Caption value selection from file.
+        ///   Looks up a localized string similar to file.
         /// </summary>
         internal static string ObjectView_CaptionValueSelectionFromFile {
             get {
@@ -1027,7 +1027,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Column name attributes.
+        ///   Looks up a localized string similar to Access.
         /// </summary>
         internal static string ObjectView_ColumnNameAttributes {
             get {
@@ -1036,7 +1036,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Column name data type.
+        ///   Looks up a localized string similar to Type.
         /// </summary>
         internal static string ObjectView_ColumnNameDataType {
             get {
@@ -1045,7 +1045,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Column name main index.
+        ///   Looks up a localized string similar to Index.
         /// </summary>
         internal static string ObjectView_ColumnNameMainIndex {
             get {
@@ -1054,7 +1054,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Column name max.
+        ///   Looks up a localized string similar to Max.
         /// </summary>
         internal static string ObjectView_ColumnNameMax {
             get {
@@ -1063,7 +1063,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Column name min.
+        ///   Looks up a localized string similar to Min.
         /// </summary>
         internal static string ObjectView_ColumnNameMin {
             get {
@@ -1072,7 +1072,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Column name name.
+        ///   Looks up a localized string similar to Name.
         /// </summary>
         internal static string ObjectView_ColumnNameName {
             get {
@@ -1081,7 +1081,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Column name sub index.
+        ///   Looks up a localized string similar to Sub.
         /// </summary>
         internal static string ObjectView_ColumnNameSubIndex {
             get {
@@ -1090,7 +1090,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Column name unit.
+        ///   Looks up a localized string similar to Unit.
         /// </summary>
         internal static string ObjectView_ColumnNameUnit {
             get {
@@ -1099,7 +1099,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Column name value.
+        ///   Looks up a localized string similar to Value.
         /// </summary>
         internal static string ObjectView_ColumnNameValue {
             get {
@@ -1117,6 +1117,33 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Format.
+        /// </summary>
+        internal static string ObjectView_DisplayFormat {
+            get {
+                return ResourceManager.GetString("ObjectView_DisplayFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Writing the object failed: {0}.
+        /// </summary>
+        internal static string ObjectView_ErrorWriteObjectWithReason {
+            get {
+                return ResourceManager.GetString("ObjectView_ErrorWriteObjectWithReason", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Object files (*.obj)|*.obj.
+        /// </summary>
+        internal static string ObjectView_FileFilter {
+            get {
+                return ResourceManager.GetString("ObjectView_FileFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Object View.
         /// </summary>
         internal static string ObjectView_Name {
@@ -1126,7 +1153,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Print title object list.
+        ///   Looks up a localized string similar to Object list.
         /// </summary>
         internal static string ObjectView_PrintTitleObjectList {
             get {

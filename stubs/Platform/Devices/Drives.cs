@@ -80,6 +80,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 			{
 				byte[] answer;
 				if (ExecuteParameter(command, index, subindex, data, out answer)) return answer;
+				if (ExecuteObject(command, index, subindex, data, out answer)) return answer;
 				byte kind = command == ExecuteCommand.EXECUTE_COMMAND_WRITE_SDO ? ExecuteCommand.EXECUTE_COMMAND_READ_SDO : command;
 				Tuple<byte, ushort, ushort> key = Tuple.Create(kind, index, subindex);
 				if (command == 5 && index == 17)
