@@ -597,7 +597,7 @@ namespace NorvoRa
                             resultStr = Convert.ToString((uint)value, 2).PadLeft(32, '0') + "b";
                             break;
                         case DriveObjectDataType.I8:
-                            resultStr = Convert.ToString((sbyte)value, 2).PadLeft(8, '0') + "b";
+                            resultStr = Convert.ToString((byte)value, 2).PadLeft(8, '0') + "b";
                             break;
                         case DriveObjectDataType.I16:
                             resultStr = Convert.ToString((short)value, 2).PadLeft(16, '0') + "b";
