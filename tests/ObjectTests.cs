@@ -15,8 +15,14 @@ namespace Tests
 {
 	/// <summary>The object view on the simulated EtherCAT drive and offline.</summary>
 	[Collection("Ui")]
-	public class ObjectTests
+	public class ObjectTests : IDisposable
 	{
+		/// <summary>Each test leaves the program offline, so the next class connects to its own drives.</summary>
+		public void Dispose()
+		{
+			Ui.Invoke(() => APEnvironment.DataManager.SetOffline("MINAS-A6B"));
+		}
+
 		/// <summary>Online with an RTEX and an EtherCAT drive, the axis given active.</summary>
 		private static SimulatedDrive GoOnline(int axis)
 		{
