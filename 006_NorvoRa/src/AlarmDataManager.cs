@@ -825,7 +825,7 @@ namespace NorvoRa
                     (readCurrentErrorAndWarningResult.Step == ReadCurrentErrorAndWarningEcatAsyncResult.ReadCurrentErrorAndWarningEcatStep.ReadAlarmAccessoryInformation))
                     readCurrentErrorAndWarningResult.SetCompleted(false, null);
                 else
-                    readCurrentErrorAndWarningResult.Exception = new WelvarexEditorException(exception.Message, exception);
+                    readCurrentErrorAndWarningResult.SetCompleted(false, new WelvarexEditorException(exception.Message, exception));
             }
         }
 
@@ -1304,7 +1304,7 @@ namespace NorvoRa
                             // Index steps by a full batch, and the limit of 14 is inclusive.
                             if (result.Index > RTEX__ALMMGR_ALMHIS_ADDRESS_STOP)
                             {
-                                if ((result.Alarms.Count > 0) && ((result.Alarms[0].MainNumber != 0) || (result.Alarms[0].SubNumber != 0)))
+                                if ((result.Alarms.Count > 0) && (result.Alarms[0] != null) && ((result.Alarms[0].MainNumber != 0) || (result.Alarms[0].SubNumber != 0)))
                                 {
                                     result.Step = ReadAlarmHistoryRtexAsyncResult.ReadAlarmHistoryRtexStep.ReadAlarmAccessoryInformation1;
                                     result.Index = RTEX__ALARM_ALARMACCESSORYINFORMATION_ADDRESS_START;
@@ -1321,7 +1321,7 @@ namespace NorvoRa
                             result.Index += DataManager.MAX_EXECUTECOMMANDS;
                             if (result.Index > RTEX__ALARM_ALARMACCESSORYINFORMATION_ADDRESS_STOP)
                             {
-                                if ((result.Alarms.Count > 1) && ((result.Alarms[1].MainNumber != 0) || (result.Alarms[1].SubNumber != 0)))
+                                if ((result.Alarms.Count > 1) && (result.Alarms[1] != null) && ((result.Alarms[1].MainNumber != 0) || (result.Alarms[1].SubNumber != 0)))
                                 {
                                     result.Step = ReadAlarmHistoryRtexAsyncResult.ReadAlarmHistoryRtexStep.ReadAlarmAccessoryInformation2;
                                     result.Index = RTEX__ALARM_ALARMACCESSORYINFORMATION_ADDRESS_START;
@@ -1338,7 +1338,7 @@ namespace NorvoRa
                             result.Index += DataManager.MAX_EXECUTECOMMANDS;
                             if (result.Index > RTEX__ALARM_ALARMACCESSORYINFORMATION_ADDRESS_STOP)
                             {
-                                if ((result.Alarms.Count > 2) && ((result.Alarms[2].MainNumber != 0) || (result.Alarms[2].SubNumber != 0)))
+                                if ((result.Alarms.Count > 2) && (result.Alarms[2] != null) && ((result.Alarms[2].MainNumber != 0) || (result.Alarms[2].SubNumber != 0)))
                                 {
                                     result.Step = ReadAlarmHistoryRtexAsyncResult.ReadAlarmHistoryRtexStep.ReadAlarmAccessoryInformation3;
                                     result.Index = RTEX__ALARM_ALARMACCESSORYINFORMATION_ADDRESS_START;

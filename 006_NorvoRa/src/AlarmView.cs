@@ -240,7 +240,7 @@ namespace NorvoRa
             else if (APEnvironment.MessageStorage.GetMessages(AlarmViewMessageCategory.Singleton).Length > 0)
             {
                 LList<string> errorDetails = new LList<string>();
-                IMessage[] messages = APEnvironment.MessageStorage.GetMessages(ParameterViewMessageCategory.Singleton);
+                IMessage[] messages = APEnvironment.MessageStorage.GetMessages(AlarmViewMessageCategory.Singleton);
                 foreach (IMessage message in messages)
                 {
                     errorDetails.Add(message.Text);

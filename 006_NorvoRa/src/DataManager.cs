@@ -49,6 +49,7 @@ namespace NorvoRa
 			set
 			{
 				_activeAxisIndex = value;
+				LoadAlarmData();
 				if (ActiveAxisChanged != null)
 					ActiveAxisChanged(this, EventArgs.Empty);
 			}

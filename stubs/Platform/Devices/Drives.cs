@@ -47,6 +47,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 			Error = Convert.ToUInt16((string)e.Attribute("Error") ?? "0", 16);
 			Warning = Convert.ToUInt16((string)e.Attribute("Warning") ?? "0", 16);
 			ControlMode = (ushort?)(int?)e.Attribute("ControlMode") ?? 3;
+			ReadAlarms(e);
 		}
 
 		public byte IndexList { get; private set; }
@@ -67,6 +68,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 		/// </summary>
 		public byte[] Execute(byte command, ushort index, ushort subindex, byte[] data)
 		{
+			byte[] alarmReply; if (AnswerAlarm(command, index, subindex, data, out alarmReply)) return alarmReply;
 			lock (_memory)
 			{
 				byte kind = command == ExecuteCommand.EXECUTE_COMMAND_WRITE_SDO ? ExecuteCommand.EXECUTE_COMMAND_READ_SDO : command;
@@ -89,6 +91,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 		/// <summary>The current error and warning go to the alarm history, then are cleared.</summary>
 		public void ClearCurrentErrorAndWarning()
 		{
+			RefuseClear();
 			if (Error != 0)
 				AlarmHistory.Insert(0, Error);
 			Error = 0;
