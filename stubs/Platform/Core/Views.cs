@@ -90,8 +90,8 @@ namespace _3S.CoDeSys.Core.Views
 				}
 				TabPage page = new TabPage(OEMCustomization.GetCaption(view));
 				page.Controls.Add(view.Control);
-				_tabs.TabPages.Add(page);
-				_tabs.SelectedTab = page;
+				TabsFor(view).TabPages.Add(page);
+				((TabControl)page.Parent).SelectedTab = page;
 			}
 			INotifyOnVisibilityChanged notify = view as INotifyOnVisibilityChanged;
 			if (notify != null)
@@ -107,7 +107,7 @@ namespace _3S.CoDeSys.Core.Views
 				((Form)host).Close();
 			else if (host is TabPage)
 			{
-				_tabs.TabPages.Remove((TabPage)host);
+				((TabControl)host.Parent).TabPages.Remove((TabPage)host);
 				host.Dispose();
 			}
 		}
@@ -135,7 +135,7 @@ namespace _3S.CoDeSys.Core.Views
 				if (host is Form)
 					((Form)host).Activate();
 				else if (host is TabPage)
-					_tabs.SelectedTab = (TabPage)host;
+					((TabControl)host.Parent).SelectedTab = (TabPage)host;
 			}
 		}
 	}
