@@ -149,6 +149,8 @@ namespace NorvoRa
         {
             if (result is AxisSpecificAsyncResult asyncResult)
             {
+                // The clear is ended right after it began: wait for it before looking at its failure.
+                asyncResult.AsyncWaitHandle.WaitOne();
                 if (asyncResult.Exception != null)
                     throw asyncResult.Exception;
                 asyncResult.Validate();
@@ -219,6 +221,8 @@ namespace NorvoRa
         {
             if (result is AxisSpecificAsyncResult asyncResult)
             {
+                // The clear is ended right after it began: wait for it before looking at its failure.
+                asyncResult.AsyncWaitHandle.WaitOne();
                 if (asyncResult.Exception != null)
                     throw asyncResult.Exception;
                 asyncResult.Validate();

@@ -109,6 +109,7 @@ namespace _3S.CoDeSys.Core.Objects
 		public void Clear() => _actions.Clear();
 	}
 
+	[TypeGuid("{EDC14A52-8BEB-4ADA-B151-BB8A310C86F8}")]
 	public class ObjectManager : IObjectManager, IObjectFactoryManager
 	{
 		public IObjectFactoryManager ObjectFactoryManager => this;
