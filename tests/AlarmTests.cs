@@ -106,6 +106,11 @@ namespace Tests
 			return dgv;
 		}
 
+		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+		{
+			return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+		}
+
 		private static string[] Row(DataGridView dgv, int row)
 		{
 			return Ui.Invoke(() => dgv.Rows[row].Cells.Cast<DataGridViewCell>().Select(c => (string)c.Value).ToArray());
@@ -238,18 +243,33 @@ namespace Tests
 		{
 			Online();
 			AlarmView view = Open();
-			string file = Path.Combine(Path.GetTempPath(), "alarmshot-" + Guid.NewGuid() + ".png");
-			IAsyncResult started = Ui.Begin(() => Static("Helper", "SaveScreenshot", view));
-			Form dialog = null;
-			WaitFor(() => (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != Ui.Frame && Ui.Find<ComboBox>(f) != null)) != null);
-			Ui.Invoke(() =>
+			// The save dialog is answered from its own modal loop: Save, under the name it proposes.
+			System.Windows.Forms.Timer timer = null;
+			IAsyncResult started = Ui.Begin(() =>
 			{
-				Ui.Find<ComboBox>(dialog).Text = file;
-				Ui.Find<Button>(dialog).Parent.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+				timer = new System.Windows.Forms.Timer { Interval = 100 };
+				timer.Tick += delegate
+				{
+					Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Save As");
+					// The timer goes on ticking: the dialog's loop ends on a message after the click.
+					if (dialog == null || dialog.Tag != null)
+						return;
+					dialog.Tag = dialog;
+					Descendants(dialog).OfType<Button>().First(c => c.Text == "Save").PerformClick();
+				};
+				timer.Start();
+				Static("Helper", "SaveScreenshot", view);
+				timer.Dispose();
 			});
 			Ui.Wait(started);
-			using (Image image = Image.FromFile(file))
+			// Saved under the name the dialog proposes, in the current folder.
+			string file = Directory.GetFiles(Environment.CurrentDirectory, view.Caption + "_*.png").OrderBy(File.GetLastWriteTime).Last();
+			using (Bitmap image = new Bitmap(file))
+			{
 				Assert.Equal(Ui.Invoke(() => view.Height) + 25, image.Height);
+				Assert.Equal(SystemColors.ActiveCaption.ToArgb(), image.GetPixel(image.Width - 2, 2).ToArgb());
+			}
+			File.Delete(file);
 			Close(view);
 		}
 
@@ -277,7 +297,7 @@ namespace Tests
 		{
 			Online();
 			AlarmView view = Open();
-			Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "none.xml"));
+			Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "AlarmNoDrives.xml"));
 			SimulatedDrive.Reset();
 			TextBox info = Ui.Invoke(() => (TextBox)Get(view, "_tbCurrentErrorInfo"));
 			Ui.Invoke(() => view.GetType().GetField("_lastMonitoringTicks", All).SetValue(view, 0L));
