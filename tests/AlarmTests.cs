@@ -162,7 +162,7 @@ namespace Tests
 			Assert.Equal(new[] { "Position deviation", "-20", "pulse" }, Row(recorded, 6));
 			Assert.StartsWith("The torque command exceeded", Row((DataGridView)Get(view, "_dgvCurrentErrorHelp"), 0)[0]);
 
-			// The poll follows the drive: its warning gone, the next read shows the drive without one.
+			// The poll follows the drive: a new warning shows on the next read.
 			Drive(0).GetType().GetProperty("Warning").SetValue(Drive(0), (ushort)0xA1);
 			Assert.Equal(new[] { "Over-regeneration warning", "A1" }, Row(Poll(view, "_dgvCurrentWarning"), 0));
 			Close(view);
