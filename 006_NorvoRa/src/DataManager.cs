@@ -50,6 +50,7 @@ namespace NorvoRa
 			{
 				_activeAxisIndex = value;
 				LoadMonitorData();
+				LoadAlarmData();
 				if (ActiveAxisChanged != null)
 					ActiveAxisChanged(this, EventArgs.Empty);
 			}

@@ -90,8 +90,8 @@ namespace _3S.CoDeSys.Core.Views
 				}
 				TabPage page = new TabPage(OEMCustomization.GetCaption(view));
 				page.Controls.Add(view.Control);
-				_tabs.TabPages.Add(page);
-				_tabs.SelectedTab = page;
+				TabsFor(view).TabPages.Add(page);
+				((TabControl)page.Parent).SelectedTab = page;
 			}
 			INotifyOnVisibilityChanged notify = view as INotifyOnVisibilityChanged;
 			if (notify != null)
@@ -107,8 +107,9 @@ namespace _3S.CoDeSys.Core.Views
 				((Form)host).Close();
 			else if (host is TabPage)
 			{
-				_tabs.Select(); // Mono's TabControl throws when focus moves to it as its last page goes
-				_tabs.TabPages.Remove((TabPage)host);
+				TabControl tabs = (TabControl)host.Parent;
+				tabs.Select(); // Mono's TabControl throws when focus moves to it as its last page goes
+				tabs.TabPages.Remove((TabPage)host);
 				host.Dispose();
 			}
 		}
@@ -136,7 +137,7 @@ namespace _3S.CoDeSys.Core.Views
 				if (host is Form)
 					((Form)host).Activate();
 				else if (host is TabPage)
-					_tabs.SelectedTab = (TabPage)host;
+					((TabControl)host.Parent).SelectedTab = (TabPage)host;
 			}
 		}
 	}

@@ -56,6 +56,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 			Warning = Convert.ToUInt16((string)e.Attribute("Warning") ?? "0", 16);
 			ControlMode = (ushort?)(int?)e.Attribute("ControlMode") ?? 3;
 			ReadMonitorSettings(e);
+			ReadAlarms(e);
 		}
 
 		public byte IndexList { get; private set; }
@@ -76,6 +77,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 		/// </summary>
 		public byte[] Execute(byte command, ushort index, ushort subindex, byte[] data)
 		{
+			byte[] alarmReply; if (AnswerAlarm(command, index, subindex, data, out alarmReply)) return alarmReply;
 			lock (_memory)
 			{
 				byte[] answer;
@@ -103,6 +105,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 		/// <summary>The current error and warning go to the alarm history, then are cleared.</summary>
 		public void ClearCurrentErrorAndWarning()
 		{
+			RefuseClear();
 			if (Error != 0)
 				AlarmHistory.Insert(0, Error);
 			Error = 0;
