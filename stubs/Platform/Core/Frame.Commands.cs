@@ -13,9 +13,11 @@ namespace _3S.CoDeSys.Core.Views
 			CommandManager manager = (CommandManager)SystemInstances.Engine.CommandManager;
 			foreach (var group in manager.Commands.OfType<IStandardCommand>().GroupBy(c => c.Category).OrderBy(g => g.Key))
 			{
+				// A command of no known category (one that others run) gets no menu entry.
 				ICommandCategory category;
-				string text = manager.Categories.TryGetValue(group.Key, out category) ? category.Text : "Commands";
-				ToolStripMenuItem menu = new ToolStripMenuItem(text);
+				if (!manager.Categories.TryGetValue(group.Key, out category))
+					continue;
+				ToolStripMenuItem menu = new ToolStripMenuItem(category.Text);
 				foreach (IStandardCommand command in group.OrderBy(c => c.Name))
 				{
 					IStandardCommand cmd = command;
@@ -34,8 +36,6 @@ namespace _3S.CoDeSys.Core.Views
 						item.Enabled = cmd.Enabled;
 					}
 				};
-				// A category none of whose commands shows in menus gets no menu.
-				menu.Visible = group.Any(c => c.IsVisible(false));
 				MenuBar.Items.Add(menu);
 			}
 		}
