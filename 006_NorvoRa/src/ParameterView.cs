@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
@@ -18,7 +19,7 @@ namespace NorvoRa
 	/// read from the drive online, the definitions' defaults offline, or loaded from a file. A value
 	/// edited in the table is written to the drive and read back.
 	/// </summary>
-	public class ParameterView : UserControl, IView, IPrintableObject
+	public class ParameterView : AbstractDriveValuesView
 	{
 		/// <summary>
 		/// The values of each drive at its last read, keyed by serial number, then by "class no":
@@ -26,105 +27,45 @@ namespace NorvoRa
 		/// </summary>
 		private static readonly LDictionary<string, LDictionary<string, object>> s_valuesAtRead = new LDictionary<string, LDictionary<string, object>>();
 
-		private readonly LDictionary<string, object> _values = new LDictionary<string, object>();
-		private readonly object _connectObject = new object();
-		private ValuesSelection _valuesSelection;
 		private bool _displaySetValueDescription = true;
-		private Axis _axis;
-		private int _uploadIndex;
 
 		private ParameterSubthemesTreeTableModel _subthemesModel = new ParameterSubthemesTreeTableModel();
 		private ParametersTreeTableModel _parametersModel;
-		private TreeTableView _subthemesTree = new TreeTableView();
-		private TreeTableView _parametersTable = new TreeTableView();
-		private ToolStripComboBox _cbTheme = new ToolStripComboBox();
-		private ToolStripButton _btnRead, _btnEEPROM, _btnBinHex, _btnDescription;
+		private ToolStripButton _btnBinHex, _btnDescription;
 
 		public ParameterView()
 		{
 			Name = "ParameterView";
-			_axis = APEnvironment.DataManager.ActiveAxis;
-			bool online = APEnvironment.DataManager.Online;
 			ParameterData = APEnvironment.DataManager.GetParameterData() ?? new ParameterData(new LList<DriveParameterTheme>(), new LList<DriveParameter>());
-			_parametersModel = new ParametersTreeTableModel(this, online);
+			_parametersModel = new ParametersTreeTableModel(this, APEnvironment.DataManager.Online);
+			BuildView(_subthemesModel, _parametersModel, 200, Resources.ParameterView_FileFilter, ParameterData.Groups.ConvertAll(x => x.Name), ParameterData.ExcelErrors, "ErrorReadParameters");
+		}
 
-			ToolStrip toolStrip = new ToolStrip();
-			toolStrip.Items.Add(new ToolStripLabel(Resources.ParameterView_Theme));
-			toolStrip.Items.Add(_cbTheme);
-			_cbTheme.DropDownStyle = ComboBoxStyle.DropDownList;
-			_btnRead = AddButton(toolStrip, Resources.ParameterView_BtnRead, delegate { ReadFromDrive(); });
-			_btnEEPROM = AddButton(toolStrip, Resources.ParameterView_BtnWriteEEPROM, delegate { WriteEEPROM(); });
+		protected override void AddItemsAfterEEPROM(ToolStrip toolStrip)
+		{
 			_btnBinHex = AddButton(toolStrip, Resources.ParameterView_BtnBinHex, delegate { EditBinHex(); });
 			_btnDescription = AddButton(toolStrip, Resources.ParameterView_BtnDescription, delegate { DisplaySetValueDescription = _btnDescription.Checked; });
 			_btnDescription.CheckOnClick = true;
 			_btnDescription.Checked = _displaySetValueDescription;
-			AddButton(toolStrip, Resources.ParameterView_BtnOpen, delegate { string path = DriveValuesFile.AskPath(false, Resources.ParameterView_FileFilter); if (path != null) LoadValues(path); });
-			AddButton(toolStrip, Resources.ParameterView_BtnSave, delegate { string path = DriveValuesFile.AskPath(true, Resources.ParameterView_FileFilter); if (path != null) SaveValues(path); });
-			AddButton(toolStrip, Resources.ParameterView_BtnPrint, delegate { Helper.Print(this); });
-			_btnRead.Enabled = _btnEEPROM.Enabled = online;
-
-			_subthemesTree.Dock = DockStyle.Left;
-			_subthemesTree.Width = 200;
-			_parametersTable.Dock = DockStyle.Fill;
-			_subthemesTree.Model = _subthemesModel;
-			_subthemesTree.Columns2[0].Width = 200;
-			_subthemesTree.Click += delegate { ShowSubtheme(); };
-			_parametersTable.Model = _parametersModel;
-			_parametersTable.Columns2[ParametersTreeTableModel.COLUMNIDX_CLASS].Width = 45;
-			_parametersTable.Columns2[ParametersTreeTableModel.COLUMNIDX_NO].Width = 45;
-			_parametersTable.Columns2[ParametersTreeTableModel.COLUMNIDX_NAME].Width = 260;
-			_parametersTable.Columns2[ParametersTreeTableModel.COLUMNIDX_RANGE].Width = 150;
-			_parametersTable.Columns2[ParametersTreeTableModel.COLUMNIDX_VALUE].Width = 160;
-			Controls.Add(_parametersTable);
-			Controls.Add(new Splitter { Dock = DockStyle.Left });
-			Controls.Add(_subthemesTree);
-			Controls.Add(toolStrip);
-
-			foreach (DriveParameterTheme theme in ParameterData.Groups)
-				_cbTheme.Items.Add(theme.Name);
-			_cbTheme.SelectedIndexChanged += delegate { FillSubthemes(); };
-			if (_cbTheme.Items.Count > 0)
-				_cbTheme.SelectedIndex = 0;
-
-			if (ParameterData.ExcelErrors.Count > 0)
-				((IMessageService5)APEnvironment.Engine.MessageService).ErrorWithDetails(Resources.ErrorReadDescriptionFiles, new EventHandler(Helper.OnDetailsClickHandler), new DetailsEventArgs(ParameterData.ExcelErrors), "ErrorReadParameters");
-
-			if (online)
-				ReadFromDrive();
-			else
-				ValuesSelection = ValuesSelection.Default;
 		}
 
-		private static ToolStripButton AddButton(ToolStrip toolStrip, string text, EventHandler click)
+		protected override void SetColumnWidths()
 		{
-			ToolStripButton button = new ToolStripButton(text, null, click) { DisplayStyle = ToolStripItemDisplayStyle.Text };
-			toolStrip.Items.Add(button);
-			return button;
+			_itemsTable.Columns2[ParametersTreeTableModel.COLUMNIDX_CLASS].Width = 45;
+			_itemsTable.Columns2[ParametersTreeTableModel.COLUMNIDX_NO].Width = 45;
+			_itemsTable.Columns2[ParametersTreeTableModel.COLUMNIDX_NAME].Width = 260;
+			_itemsTable.Columns2[ParametersTreeTableModel.COLUMNIDX_RANGE].Width = 150;
+			_itemsTable.Columns2[ParametersTreeTableModel.COLUMNIDX_VALUE].Width = 160;
+		}
+
+		protected override void ShowDefaultValues()
+		{
+			ValuesSelection = ValuesSelection.Default;
 		}
 
 		#region Properties
 
 		internal ParameterData ParameterData { get; private set; }
-
-		/// <summary>
-		/// Keyed "class no": a DriveParameterValue, or a status text (an error) to show instead.
-		/// </summary>
-		internal LDictionary<string, object> Values
-		{
-			get { return _values; }
-		}
-
-		/// <summary>Where the shown values come from; the caption names it.</summary>
-		internal ValuesSelection ValuesSelection
-		{
-			get { return _valuesSelection; }
-			set
-			{
-				_valuesSelection = value;
-				if (APEnvironment.Engine.Frame != null)
-					APEnvironment.Engine.Frame.UpdateViewAppearance(this);
-			}
-		}
 
 		/// <summary>On: scaled values and enum texts; off: the raw values.</summary>
 		internal bool DisplaySetValueDescription
@@ -138,8 +79,6 @@ namespace NorvoRa
 			}
 		}
 
-		internal bool UploadInProgress { get; private set; }
-
 		internal ParametersTreeTableModel ParametersModel
 		{
 			get { return _parametersModel; }
@@ -149,7 +88,7 @@ namespace NorvoRa
 
 		#region Subthemes
 
-		private void FillSubthemes()
+		protected override void FillSubthemes()
 		{
 			_subthemesModel.ClearRootNodes();
 			DriveParameterTheme theme = ParameterData.Groups.Find(x => x.Name == (string)_cbTheme.SelectedItem);
@@ -158,7 +97,7 @@ namespace NorvoRa
 			ShowSubtheme(theme == null || theme.Subthemes.Count == 0 ? null : theme.Subthemes[0]);
 		}
 
-		private void ShowSubtheme()
+		protected override void ShowSelectedSubtheme()
 		{
 			if (_subthemesTree.SelectedNode != null)
 				ShowSubtheme(((ParameterSubthemeTreeTableNode)_subthemesTree.GetModelNode(_subthemesTree.SelectedNode)).Subtheme);
@@ -200,71 +139,51 @@ namespace NorvoRa
 			return (long)Math.Round(number, MidpointRounding.AwayFromZero);
 		}
 
-		/// <summary>
-		/// Online: reads every parameter of the axis, MAX_EXECUTECOMMANDS in one call; the rows show
-		/// the waiting text until their value arrives.
-		/// </summary>
-		internal void ReadFromDrive()
+		protected override LDictionary<string, LDictionary<string, object>> ValuesAtRead
 		{
-			if (!APEnvironment.DataManager.Online || _axis == null || UploadInProgress)
-				return;
-			_values.Clear();
-			ValuesSelection = ValuesSelection.FromDrive;
-			UploadInProgress = true;
-			_uploadIndex = 0;
-			SetControlStates();
-			_parametersModel.UpdateNodes();
-			APEnvironment.DataManager.SharedConnect(_connectObject);
-			ReadNextParameters();
+			get { return s_valuesAtRead; }
 		}
 
-		private void ReadNextParameters()
+		protected override IList Items
 		{
-			LList<DriveParameter> batch = new LList<DriveParameter>();
-			batch.AddRange(ParameterData.Parameters.GetRange(_uploadIndex, Math.Min(DataManager.MAX_EXECUTECOMMANDS, ParameterData.Parameters.Count - _uploadIndex)));
-			if (batch.Count == 0)
-			{
-				UploadCompleted();
-				return;
-			}
-			IExecuteCommand[] commands = batch.ConvertAll(p => DataManager.ReadParameterCommand(_axis.DriveType, p.Assortment, p.No)).ToArray();
-			try
-			{
-				APEnvironment.OnlineCommunicationHandler.BeginExecuteCommands(APEnvironment.DataManager.OnlineDevice, _axis, commands, OnParametersRead, batch);
-			}
-			catch (Exception ex)
-			{
-				batch.ForEach(p => _values[KeyOf(p)] = ex.Message);
-				UploadCompleted();
-			}
+			get { return ParameterData.Parameters; }
 		}
 
-		private void OnParametersRead(IAsyncResult result)
+		protected override string KeyOfItem(object item)
 		{
-			LList<DriveParameter> batch = (LList<DriveParameter>)result.AsyncState;
-			try
-			{
-				var replies = APEnvironment.OnlineCommunicationHandler.EndExecuteCommands(result);
-				for (int i = 0; i < batch.Count; i++)
-					_values[KeyOf(batch[i])] = new DriveParameterValue(batch[i].Assortment, batch[i].No, DataManager.ParameterValueOf(replies[i].Reply));
-			}
-			catch (Exception ex)
-			{
-				batch.ForEach(p => _values[KeyOf(p)] = ex.Message);
-			}
-			if (IsDisposed)
-				return;
-			_uploadIndex += batch.Count;
-			_parametersModel.UpdateNodes();
-			ReadNextParameters();
+			return KeyOf((DriveParameter)item);
 		}
 
-		private void UploadCompleted()
+		protected override IExecuteCommand ReadCommand(object item)
 		{
-			UploadInProgress = false;
-			s_valuesAtRead[_axis.SerialNumber ?? string.Empty] = new LDictionary<string, object>(_values);
-			APEnvironment.DataManager.SharedDisconnect(_connectObject);
-			SetControlStates();
+			DriveParameter parameter = (DriveParameter)item;
+			return DataManager.ReadParameterCommand(_axis.DriveType, parameter.Assortment, parameter.No);
+		}
+
+		protected override object ValueOfReply(object item, byte[] reply)
+		{
+			DriveParameter parameter = (DriveParameter)item;
+			return new DriveParameterValue(parameter.Assortment, parameter.No, DataManager.ParameterValueOf(reply));
+		}
+
+		protected override string FileValueOf(object item)
+		{
+			return RawValueOf((DriveParameter)item).ToString(CultureInfo.InvariantCulture);
+		}
+
+		protected override object ValueOfFileEntry(object item, string value)
+		{
+			DriveParameter parameter = (DriveParameter)item;
+			return new DriveParameterValue(parameter.Assortment, parameter.No, long.Parse(value, CultureInfo.InvariantCulture));
+		}
+
+		protected override string WriteErrorFormat
+		{
+			get { return Resources.ParameterView_ErrorWriteParameterWithReason; }
+		}
+
+		protected override void UpdateNodes()
+		{
 			_parametersModel.UpdateNodes();
 		}
 
@@ -281,53 +200,14 @@ namespace NorvoRa
 		{
 			if (!APEnvironment.DataManager.Online)
 			{
-				_values[KeyOf(parameter)] = new DriveParameterValue(parameter.Assortment, parameter.No, raw);
+				Values[KeyOf(parameter)] = new DriveParameterValue(parameter.Assortment, parameter.No, raw);
 				return;
 			}
 			try
 			{
 				APEnvironment.DataManager.SharedConnect(_connectObject);
-				var replies = APEnvironment.OnlineCommunicationHandler.EndExecuteCommands(APEnvironment.OnlineCommunicationHandler.BeginExecuteCommands(APEnvironment.DataManager.OnlineDevice, _axis,
-					new IExecuteCommand[] { DataManager.WriteParameterCommand(_axis.DriveType, parameter.Assortment, parameter.No, raw), DataManager.ReadParameterCommand(_axis.DriveType, parameter.Assortment, parameter.No) }, null, null));
-				_values[KeyOf(parameter)] = new DriveParameterValue(parameter.Assortment, parameter.No, DataManager.ParameterValueOf(replies[1].Reply));
-			}
-			catch (Exception ex)
-			{
-				APEnvironment.Engine.MessageService.Error(string.Format(Resources.ParameterView_ErrorWriteParameterWithReason, ex.Message));
-			}
-			finally
-			{
-				APEnvironment.DataManager.SharedDisconnect(_connectObject);
-			}
-		}
-
-		/// <summary>
-		/// Lists the parameters changed since this drive was last read; the EEPROM is written only
-		/// when the list is empty or confirmed with OK.
-		/// </summary>
-		internal void WriteEEPROM()
-		{
-			if (!APEnvironment.DataManager.Online || _axis == null || UploadInProgress)
-				return;
-			using (EEPROMCheckDialog dialog = new EEPROMCheckDialog(_values, s_valuesAtRead.ContainsKey(_axis.SerialNumber ?? string.Empty) ? s_valuesAtRead : null, this))
-			{
-				if (dialog.Haschangedparameter && dialog.ShowDialog(APEnvironment.FrameForm) != DialogResult.OK)
-				{
-					// Cancel disposes the dialog while it is shown; Mono then leaves the other
-					// windows disabled, so they are enabled again here.
-					foreach (Form form in Application.OpenForms)
-					{
-						form.Enabled = false;
-						form.Enabled = true;
-					}
-					return;
-				}
-			}
-			try
-			{
-				APEnvironment.DataManager.SharedConnect(_connectObject);
-				APEnvironment.OnlineCommunicationHandler.EndExecuteCommands(APEnvironment.OnlineCommunicationHandler.BeginExecuteCommands(APEnvironment.DataManager.OnlineDevice, _axis,
-					new IExecuteCommand[] { DataManager.WriteEEPROMCommand(_axis.DriveType) }, null, null));
+				var replies = Execute(DataManager.WriteParameterCommand(_axis.DriveType, parameter.Assortment, parameter.No, raw), DataManager.ReadParameterCommand(_axis.DriveType, parameter.Assortment, parameter.No));
+				Values[KeyOf(parameter)] = new DriveParameterValue(parameter.Assortment, parameter.No, DataManager.ParameterValueOf(replies[1].Reply));
 			}
 			catch (Exception ex)
 			{
@@ -342,7 +222,7 @@ namespace NorvoRa
 		/// <summary>The selected row's value in the bit/hex dialog; OK writes it.</summary>
 		private void EditBinHex()
 		{
-			ParameterTreeTableNode node = _parametersTable.SelectedNode == null ? null : _parametersTable.GetModelNode(_parametersTable.SelectedNode) as ParameterTreeTableNode;
+			ParameterTreeTableNode node = _itemsTable.SelectedNode == null ? null : _itemsTable.GetModelNode(_itemsTable.SelectedNode) as ParameterTreeTableNode;
 			if (node == null || !node.IsEditable(ParametersTreeTableModel.COLUMNIDX_VALUE))
 				return;
 			using (BinHexDialog dialog = new BinHexDialog(node.Parameter, RawValueOf(node.Parameter)))
@@ -357,51 +237,12 @@ namespace NorvoRa
 		internal long RawValueOf(DriveParameter parameter)
 		{
 			object value;
-			return _values.TryGetValue(KeyOf(parameter), out value) && value is DriveParameterValue ? ((DriveParameterValue)value).Value : parameter.DefaultValue;
+			return Values.TryGetValue(KeyOf(parameter), out value) && value is DriveParameterValue ? ((DriveParameterValue)value).Value : parameter.DefaultValue;
 		}
 
-		internal void SaveValues(string path)
+		protected override void SetControlStates()
 		{
-			DriveValuesFile file = new DriveValuesFile { Series = APEnvironment.DataManager.ActiveSeries, Model = _axis == null ? null : _axis.ModelNumber };
-			foreach (DriveParameter parameter in ParameterData.Parameters)
-				file.Entries.Add(new DriveValuesFile.Entry { Key = KeyOf(parameter), Value = RawValueOf(parameter).ToString(CultureInfo.InvariantCulture) });
-			try
-			{
-				file.Save(path);
-			}
-			catch (Exception ex)
-			{
-				APEnvironment.Engine.MessageService.Error(string.Format(Resources.ParameterView_ErrorFileWithReason, ex.Message));
-			}
-		}
-
-		/// <summary>The file's values of this series' parameters replace the shown ones.</summary>
-		internal void LoadValues(string path)
-		{
-			if (UploadInProgress)
-				return;
-			try
-			{
-				DriveValuesFile file = DriveValuesFile.Load(path);
-				_values.Clear();
-				foreach (DriveValuesFile.Entry entry in file.Entries)
-				{
-					DriveParameter parameter = ParameterData.Parameters.Find(x => KeyOf(x) == entry.Key);
-					if (parameter != null)
-						_values[entry.Key] = new DriveParameterValue(parameter.Assortment, parameter.No, long.Parse(entry.Value, CultureInfo.InvariantCulture));
-				}
-				ValuesSelection = ValuesSelection.FromFile;
-			}
-			catch (Exception ex)
-			{
-				APEnvironment.Engine.MessageService.Error(string.Format(Resources.ParameterView_ErrorFileWithReason, ex.Message));
-			}
-			_parametersModel.UpdateNodes();
-		}
-
-		private void SetControlStates()
-		{
-			_btnRead.Enabled = _btnEEPROM.Enabled = APEnvironment.DataManager.Online && !UploadInProgress;
+			base.SetControlStates();
 			_btnBinHex.Enabled = !UploadInProgress;
 		}
 
@@ -409,66 +250,27 @@ namespace NorvoRa
 
 		#region IView Member
 
-		public string Caption
+		public override string Caption
 		{
 			get { return Resources.ParameterView_Name; }
 		}
 
-		public Control Control
-		{
-			get { return this; }
-		}
-
-		public Control[] Panes
-		{
-			get { return null; }
-		}
-
-		public string Description
+		public override string Description
 		{
 			get { return Resources.ParameterView_Desc; }
 		}
 
-		public Icon SmallIcon
+		public override Icon SmallIcon
 		{
 			get { return Resources.ParameterView; }
-		}
-
-		public Icon LargeIcon
-		{
-			get { return SmallIcon; }
-		}
-
-		public DockingPosition DefaultDockingPosition
-		{
-			get { return DockingPosition.Center; }
-		}
-
-		public DockingPosition PossibleDockingPositions
-		{
-			get { return DockingPosition.Any; }
-		}
-
-		public bool CanExecuteStandardCommand(Guid commandGuid)
-		{
-			return false;
-		}
-
-		public void ExecuteStandardCommand(Guid commandGuid)
-		{
 		}
 
 		#endregion
 
 		#region IPrintableObject Member
 
-		public bool AllowSelection()
-		{
-			return false;
-		}
-
 		/// <summary>All parameters of the series: a header row, then class, no, name and value (with unit) as shown.</summary>
-		public IPrintPainter CreatePrintPainter(bool bSelectionOnly)
+		public override IPrintPainter CreatePrintPainter(bool bSelectionOnly)
 		{
 			LList<LList<string>> rows = new LList<LList<string>>();
 			rows.Add(new LList<string> { Resources.ParameterView_ColumnNameClass, Resources.ParameterView_ColumnNameNumber, Resources.ParameterView_ColumnNameName, Resources.ParameterView_ColumnNameValue });
@@ -482,12 +284,5 @@ namespace NorvoRa
 		}
 
 		#endregion
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && UploadInProgress)
-				APEnvironment.DataManager.SharedDisconnect(_connectObject);
-			base.Dispose(disposing);
-		}
 	}
 }
