@@ -25,21 +25,7 @@ namespace NorvoRa
 		/// </summary>
 		internal ObjectData GetObjectData()
 		{
-			string path = ParameterFilePath;
-			if (path == null)
-				return null;
-			lock (_allObjectData)
-			{
-				if (!_allObjectData.ContainsKey(path))
-				{
-					ObjectData data = ReadObjectDataXlsx(path);
-					APEnvironment.MessageStorage.ClearMessages(ObjectViewMessageCategory.Singleton);
-					foreach (string error in data.ExcelErrors)
-						APEnvironment.MessageStorage.AddMessage(ObjectViewMessageCategory.Singleton, new WelvarexMessage(error, Severity.Error));
-					_allObjectData[path] = data;
-				}
-				return _allObjectData[path];
-			}
+			return GetDriveData(_allObjectData, ReadObjectDataXlsx, x => x.ExcelErrors, ObjectViewMessageCategory.Singleton);
 		}
 
 		/// <summary>The default value texts of the definitions, keyed "class no".</summary>
@@ -62,53 +48,29 @@ namespace NorvoRa
 			ObjectData data = new ObjectData(themes, objects, new LList<Tuple<string, string>>());
 			LDictionary<string, string> defaults = new LDictionary<string, string>();
 			s_objectDefaults[data] = defaults;
-			string file = Path.GetFileName(path);
-			try
+			ReadSheetRows(path, WORKSHEETNAME_OBJECT, data.ExcelErrors, cell =>
 			{
-				if (!File.Exists(path))
-					throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelFileMissing, path));
-				XlsxWorkbook workbook = new XlsxWorkbook();
-				workbook.ReadFromFile(path);
-				XlsxWorksheet sheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_OBJECT);
-				if (sheet == null)
-					throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, file, WORKSHEETNAME_OBJECT));
-				for (int i = 1; i < sheet.Rows.Count; i++)
-				{
-					XlsxRow row = sheet.Rows[i];
-					Func<string, string> cell = c => row.Cells.ContainsKey(c + row.Index) ? row.Cells[c + row.Index].Trim() : string.Empty;
-					try
-					{
-						DriveObjectDataType dataType;
-						if (!Enum.TryParse(cell("H"), out dataType))
-							throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "H", typeof(DriveObjectDataType).Name, cell("H")));
-						ushort index;
-						if (!ushort.TryParse(cell("C"), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out index))
-							throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "C", typeof(ushort).Name, cell("C")));
-						DriveObject driveObject = new DriveObject(index, ParseCell<byte>(cell, "D"), ParseCell<byte>(cell, "E"), ParseCell<byte>(cell, "F"), cell("G"), dataType, cell("I"),
-							(ushort)(cell("J") == string.Empty ? 0 : int.Parse(cell("J").Replace("0x", string.Empty), NumberStyles.HexNumber)),
-							cell("K") == string.Empty ? (long?)null : ParseCell<long>(cell, "K"), cell("L") == string.Empty ? (long?)null : ParseCell<long>(cell, "L"),
-							cell("M") == string.Empty ? (ushort)0 : ParseCell<ushort>(cell, "M"));
-						objects.Add(driveObject);
-						defaults[string.Format("{0} {1}", driveObject.Assortment, driveObject.No)] = cell("N");
+				DriveObjectDataType dataType;
+				if (!Enum.TryParse(cell("H"), out dataType))
+					throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "H", typeof(DriveObjectDataType).Name, cell("H")));
+				ushort index;
+				if (!ushort.TryParse(cell("C"), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out index))
+					throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "C", typeof(ushort).Name, cell("C")));
+				DriveObject driveObject = new DriveObject(index, ParseCell<byte>(cell, "D"), ParseCell<byte>(cell, "E"), ParseCell<byte>(cell, "F"), cell("G"), dataType, cell("I"),
+					(ushort)(cell("J") == string.Empty ? 0 : int.Parse(cell("J").Replace("0x", string.Empty), NumberStyles.HexNumber)),
+					cell("K") == string.Empty ? (long?)null : ParseCell<long>(cell, "K"), cell("L") == string.Empty ? (long?)null : ParseCell<long>(cell, "L"),
+					cell("M") == string.Empty ? (ushort)0 : ParseCell<ushort>(cell, "M"));
+				objects.Add(driveObject);
+				defaults[string.Format("{0} {1}", driveObject.Assortment, driveObject.No)] = cell("N");
 
-						DriveObjectTheme theme = themes.Find(x => x.Name == cell("A"));
-						if (theme == null)
-							themes.Add(theme = new DriveObjectTheme(cell("A")));
-						DriveObjectSubtheme subtheme = theme.Subthemes.Find(x => x.Name == cell("B"));
-						if (subtheme == null)
-							theme.Subthemes.Add(subtheme = new DriveObjectSubtheme(cell("B")));
-						subtheme.Objects.Add(Tuple.Create(driveObject.Assortment, driveObject.No));
-					}
-					catch (Exception exception)
-					{
-						data.ExcelErrors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, file, WORKSHEETNAME_OBJECT, i + 1, exception.Message));
-					}
-				}
-			}
-			catch (Exception exception)
-			{
-				data.ExcelErrors.Add(exception.Message);
-			}
+				DriveObjectTheme theme = themes.Find(x => x.Name == cell("A"));
+				if (theme == null)
+					themes.Add(theme = new DriveObjectTheme(cell("A")));
+				DriveObjectSubtheme subtheme = theme.Subthemes.Find(x => x.Name == cell("B"));
+				if (subtheme == null)
+					theme.Subthemes.Add(subtheme = new DriveObjectSubtheme(cell("B")));
+				subtheme.Objects.Add(Tuple.Create(driveObject.Assortment, driveObject.No));
+			});
 			return data;
 		}
 

@@ -45,20 +45,29 @@ namespace NorvoRa
 		/// </summary>
 		internal ParameterData GetParameterData()
 		{
+			return GetDriveData(_allParameterData, ReadParameterDataXlsx, x => x.ExcelErrors, ParameterViewMessageCategory.Singleton);
+		}
+
+		/// <summary>
+		/// The definitions for the active axis from the cache, read at the first call; the import
+		/// errors then replace the messages of the view's category.
+		/// </summary>
+		private T GetDriveData<T>(LDictionary<string, T> cache, Func<string, T> read, Func<T, LList<string>> errors, IMessageCategory category) where T : class
+		{
 			string path = ParameterFilePath;
 			if (path == null)
 				return null;
-			lock (_allParameterData)
+			lock (cache)
 			{
-				if (!_allParameterData.ContainsKey(path))
+				if (!cache.ContainsKey(path))
 				{
-					ParameterData data = ReadParameterDataXlsx(path);
-					APEnvironment.MessageStorage.ClearMessages(ParameterViewMessageCategory.Singleton);
-					foreach (string error in data.ExcelErrors)
-						APEnvironment.MessageStorage.AddMessage(ParameterViewMessageCategory.Singleton, new WelvarexMessage(error, Severity.Error));
-					_allParameterData[path] = data;
+					T data = read(path);
+					APEnvironment.MessageStorage.ClearMessages(category);
+					foreach (string error in errors(data))
+						APEnvironment.MessageStorage.AddMessage(category, new WelvarexMessage(error, Severity.Error));
+					cache[path] = data;
 				}
-				return _allParameterData[path];
+				return cache[path];
 			}
 		}
 
@@ -72,6 +81,35 @@ namespace NorvoRa
 			LList<DriveParameterTheme> themes = new LList<DriveParameterTheme>();
 			LList<DriveParameter> parameters = new LList<DriveParameter>();
 			ParameterData data = new ParameterData(themes, parameters);
+			ReadSheetRows(path, WORKSHEETNAME_PARAMETER, data.ExcelErrors, cell =>
+			{
+				DriveParameter parameter = new DriveParameter(ParseCell<byte>(cell, "C"), ParseCell<byte>(cell, "D"), cell("E"),
+					ParseCell<long>(cell, "F"), ParseCell<long>(cell, "G"), ParseCell<long>(cell, "H"),
+					cell("I") == string.Empty ? (decimal?)null : ParseCell<decimal>(cell, "I"),
+					cell("J") == string.Empty ? (int?)null : ParseCell<int>(cell, "J"), cell("K"),
+					(DriveParameterAttributeFlags)(cell("L") == string.Empty ? 0 : int.Parse(cell("L").Replace("0x", string.Empty), NumberStyles.HexNumber)));
+				foreach (string item in cell("M").Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries))
+					parameter.EnumValues.Add(item.Trim());
+				parameters.Add(parameter);
+
+				DriveParameterTheme theme = themes.Find(x => x.Name == cell("A"));
+				if (theme == null)
+					themes.Add(theme = new DriveParameterTheme(cell("A")));
+				DriveParameterSubtheme subtheme = theme.Subthemes.Find(x => x.Name == cell("B"));
+				if (subtheme == null)
+					theme.Subthemes.Add(subtheme = new DriveParameterSubtheme(cell("B")));
+				subtheme.Parameters.Add(Tuple.Create(parameter.Assortment, parameter.No));
+			});
+			return data;
+		}
+
+		/// <summary>
+		/// Each row of the sheet after the header to readRow, with the row's cell texts by column
+		/// letter; a row's error is reported with its number and the reading goes on. A missing
+		/// file or sheet is reported alone.
+		/// </summary>
+		private static void ReadSheetRows(string path, string sheetName, LList<string> errors, Action<Func<string, string>> readRow)
+		{
 			string file = Path.GetFileName(path);
 			try
 			{
@@ -79,43 +117,27 @@ namespace NorvoRa
 					throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelFileMissing, path));
 				XlsxWorkbook workbook = new XlsxWorkbook();
 				workbook.ReadFromFile(path);
-				XlsxWorksheet sheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PARAMETER);
+				XlsxWorksheet sheet = workbook.Worksheets.Find(x => x.Name == sheetName);
 				if (sheet == null)
-					throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, file, WORKSHEETNAME_PARAMETER));
+					throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, file, sheetName));
 				for (int i = 1; i < sheet.Rows.Count; i++)
 				{
 					XlsxRow row = sheet.Rows[i];
 					Func<string, string> cell = c => row.Cells.ContainsKey(c + row.Index) ? row.Cells[c + row.Index].Trim() : string.Empty;
 					try
 					{
-						DriveParameter parameter = new DriveParameter(ParseCell<byte>(cell, "C"), ParseCell<byte>(cell, "D"), cell("E"),
-							ParseCell<long>(cell, "F"), ParseCell<long>(cell, "G"), ParseCell<long>(cell, "H"),
-							cell("I") == string.Empty ? (decimal?)null : ParseCell<decimal>(cell, "I"),
-							cell("J") == string.Empty ? (int?)null : ParseCell<int>(cell, "J"), cell("K"),
-							(DriveParameterAttributeFlags)(cell("L") == string.Empty ? 0 : int.Parse(cell("L").Replace("0x", string.Empty), NumberStyles.HexNumber)));
-						foreach (string item in cell("M").Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries))
-							parameter.EnumValues.Add(item.Trim());
-						parameters.Add(parameter);
-
-						DriveParameterTheme theme = themes.Find(x => x.Name == cell("A"));
-						if (theme == null)
-							themes.Add(theme = new DriveParameterTheme(cell("A")));
-						DriveParameterSubtheme subtheme = theme.Subthemes.Find(x => x.Name == cell("B"));
-						if (subtheme == null)
-							theme.Subthemes.Add(subtheme = new DriveParameterSubtheme(cell("B")));
-						subtheme.Parameters.Add(Tuple.Create(parameter.Assortment, parameter.No));
+						readRow(cell);
 					}
 					catch (Exception exception)
 					{
-						data.ExcelErrors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, file, WORKSHEETNAME_PARAMETER, i + 1, exception.Message));
+						errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, file, sheetName, i + 1, exception.Message));
 					}
 				}
 			}
 			catch (Exception exception)
 			{
-				data.ExcelErrors.Add(exception.Message);
+				errors.Add(exception.Message);
 			}
-			return data;
 		}
 
 		private static T ParseCell<T>(Func<string, string> cell, string column)
