@@ -3,10 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using _3S.CoDeSys.Controls.Controls;
 using _3S.CoDeSys.Core;
-using _3S.CoDeSys.Core.Online;
 using _3S.CoDeSys.Devices.Simulation;
 using NorvoRa;
 using Xunit;
@@ -26,37 +24,12 @@ namespace Tests
 		/// <summary>Online with an RTEX and an EtherCAT drive, the axis given active.</summary>
 		private static SimulatedDrive GoOnline(int axis)
 		{
-			string path = Path.Combine(Path.GetTempPath(), "gm-object-devices.xml");
-			new XDocument(new XElement("SimulatedDevices", new XElement("Controller", new XAttribute("name", "GM1 Controller"), new XAttribute("address", "0301.1000"),
-				new XAttribute("deviceType", "4096"), new XAttribute("deviceId", "16A9 0001"), new XAttribute("version", "2.0.1.0"), new XAttribute("answersEcho", "true"),
-				new XElement("Drive", new XAttribute("Model", "MADLN15NE"), new XAttribute("Serial", "RT1"), new XAttribute("Type", "RTEX")),
-				new XElement("Drive", new XAttribute("Model", "MADLN15BE"), new XAttribute("Serial", "EC2"), new XAttribute("Type", "EtherCAT"))))).Save(path);
-			string old = Environment.GetEnvironmentVariable("GMPROGRAMMER_DEVICES");
-			Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", path);
-			SimulatedDrive.Reset();
-			Ui.Invoke(() =>
-			{
-				IOnlineManager manager = new OnlineManager();
-				IGateway gateway = manager.Gateways[0];
-				Assert.True(APEnvironment.DataManager.SetOnline(gateway.Name, manager.CreateOnlineDevice(gateway.Guid, gateway.ScanNetwork()[0].Address)));
-				APEnvironment.DataManager.ActiveAxisIndex = axis;
-			});
-			Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", old);
-			return SimulatedDrive.All[axis];
+			return DriveViews.GoOnline("gm-object-devices.xml", axis);
 		}
 
 		private static ObjectView Open(bool wait = true)
 		{
-			ObjectView view = Ui.Invoke(() =>
-			{
-				foreach (ObjectView open in SystemInstances.Engine.Frame.GetViews().OfType<ObjectView>())
-					SystemInstances.Engine.Frame.CloseView(open);
-				new ObjectViewCommand().ExecuteBatch(new string[0]);
-				return SystemInstances.Engine.Frame.GetViews().OfType<ObjectView>().Single();
-			});
-			for (int i = 0; wait && i < 400 && Ui.Invoke(() => view.UploadInProgress); i++)
-				System.Threading.Thread.Sleep(25);
-			return view;
+			return DriveViews.Open<ObjectView>(() => new ObjectViewCommand().ExecuteBatch(new string[0]), wait);
 		}
 
 		private static DriveObject Object(ObjectView view, ushort index)

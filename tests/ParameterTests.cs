@@ -2,9 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using _3S.CoDeSys.Core;
-using _3S.CoDeSys.Core.Online;
 using _3S.CoDeSys.Devices.Simulation;
 using NorvoRa;
 using Xunit;
@@ -18,39 +16,13 @@ namespace Tests
 		/// <summary>Online with the drives of a devices file (an RTEX and an EtherCAT drive), the axis given active.</summary>
 		private static SimulatedDrive GoOnline(int axis)
 		{
-			string path = Path.Combine(Path.GetTempPath(), "gm-parameter-devices.xml");
-			new XDocument(new XElement("SimulatedDevices", new XElement("Controller", new XAttribute("name", "GM1 Controller"), new XAttribute("address", "0301.1000"),
-				new XAttribute("deviceType", "4096"), new XAttribute("deviceId", "16A9 0001"), new XAttribute("version", "2.0.1.0"), new XAttribute("answersEcho", "true"),
-				new XElement("Drive", new XAttribute("Model", "MADLN15NE"), new XAttribute("Serial", "RT1"), new XAttribute("Type", "RTEX")),
-				new XElement("Drive", new XAttribute("Model", "MADLN15BE"), new XAttribute("Serial", "EC2"), new XAttribute("Type", "EtherCAT"))))).Save(path);
-			string old = Environment.GetEnvironmentVariable("GMPROGRAMMER_DEVICES");
-			Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", path);
-			SimulatedDrive.Reset();
-			Assert.Equal(2, SimulatedDrive.All.Count);
-			Ui.Invoke(() =>
-			{
-				IOnlineManager manager = new OnlineManager();
-				IGateway gateway = manager.Gateways[0];
-				Assert.True(APEnvironment.DataManager.SetOnline(gateway.Name, manager.CreateOnlineDevice(gateway.Guid, gateway.ScanNetwork()[0].Address)));
-				APEnvironment.DataManager.ActiveAxisIndex = axis;
-			});
-			Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", old);
-			return SimulatedDrive.All[axis];
+			return DriveViews.GoOnline("gm-parameter-devices.xml", axis, () => Assert.Equal(2, SimulatedDrive.All.Count));
 		}
 
 		/// <summary>Opens the view through its command; online it waits until the drive was read.</summary>
 		private static ParameterView Open()
 		{
-			ParameterView view = Ui.Invoke(() =>
-			{
-				foreach (ParameterView open in SystemInstances.Engine.Frame.GetViews().OfType<ParameterView>())
-					SystemInstances.Engine.Frame.CloseView(open);
-				new ParameterViewCommand().ExecuteBatch(new string[0]);
-				return SystemInstances.Engine.Frame.GetViews().OfType<ParameterView>().Single();
-			});
-			for (int i = 0; i < 400 && Ui.Invoke(() => view.UploadInProgress); i++)
-				System.Threading.Thread.Sleep(25);
-			return view;
+			return DriveViews.Open<ParameterView>(() => new ParameterViewCommand().ExecuteBatch(new string[0]));
 		}
 
 		private static ParameterTreeTableNode Node(ParameterView view, byte assortment, byte no)
