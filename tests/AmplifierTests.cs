@@ -172,6 +172,7 @@ namespace Tests
 			Ui.Wait(started);
 			Assert.Contains("GM Programmer", titles);
 			Assert.Contains("Platform", titles);
+			Assert.Contains("NorvoRa", titles);
 			string text = File.ReadAllText(file);
 			Assert.Contains("Startup profile: ...", text);
 			Assert.Matches(@"GM Programmer \.+ 2\.0\.1\.0", text);

@@ -19,12 +19,20 @@ namespace Tests
 			var run = Program.Run("");
 			Assert.Equal(0, run.ExitCode);
 			Assert.DoesNotContain("[Error]", run.Err);
+			// The GM profile: its own caption, the homepage in File, and no drive tool.
+			Assert.Contains("[Window] GM Programmer V2.0.1.0: File (New Project..., Homepage, Exit); ", run.Err);
+			Assert.DoesNotContain("WELVAREX", run.Err);
 		}
 
 		[Fact]
 		public void WindowedStartWithWelvarexProfileAndJapaneseCulture()
 		{
-			Assert.Equal(0, Program.Run("--profile \"" + Program.Welvarex + "\" --culture ja").ExitCode);
+			var welvarex = Program.Run("--profile \"" + Program.Welvarex + "\" --culture ja");
+			Assert.Equal(0, welvarex.ExitCode);
+			// The Welvarex profile: the drive tool's caption and menu, and its customization hides the homepage.
+			Assert.Contains("[Window] WELVAREX Lite for GM: File (New Project..., Exit); ", welvarex.Err);
+			Assert.Contains("; WELVAREX (Alarm View, Axes View, Chinese, Connect..., Detailed about..., Drive series selection, English, Japanese, "
+				+ "Monitor View, Parameter View, WELVAREX Lite help); ", welvarex.Err);
 			var unknown = Program.Run("--profile Nobody");
 			Assert.Equal(0, unknown.ExitCode);
 			Assert.Contains("The profile \"Nobody\" is not valid.", unknown.Err);

@@ -33,7 +33,7 @@ namespace Tests
 				new ComponentManager5();
 				bool restart = false;
 				ComponentManager.Singleton.InitializePlugInCache(null, new SkipLicenseCheckReporter(), ref restart);
-				ComponentManager.Singleton.ActiveProfileName = Program.GM;
+				ComponentManager.Singleton.ActiveProfileName = Program.Welvarex;
 				ComponentManager.Singleton.CreateSystemInstances(null);
 				SystemInstances.Engine.Initialize();
 				SystemInstances.Engine.Frame = ComponentManager.Singleton.CreateInstance<IFrame>(GMProgrammerGuidDefine.GUIDMAINFORM);

@@ -1,7 +1,7 @@
 // Stand-in for the platform's component model (_3S.CoDeSys.Core.Components): it finds the classes
-// marked with [TypeGuid] in the loaded assemblies (the program's, the stubs' and any plug-in found in
-// the PlugIns folder beside the program), creates them, keeps shared single instances, and holds the
-// plug-in cache and the profiles.
+// marked with [TypeGuid] in the loaded assemblies (the program's, the stubs', the plug-ins beside the
+// program that a profile lists and any plug-in found in the PlugIns folder), creates from the plug-ins
+// that the active profile lists, keeps shared single instances, and holds the plug-in cache and the profiles.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -118,6 +118,9 @@ namespace _3S.CoDeSys.Core.Components
 			_plugIns.Clear();
 			List<Assembly> assemblies = new List<Assembly> { typeof(PlugInCache).Assembly };
 			foreach (string file in Directory.GetFiles(ComponentManager.ProgramDirectory, "*.exe"))
+				assemblies.Add(Assembly.LoadFrom(file));
+			// A plug-in assembly beside the program is one that a profile lists.
+			foreach (string file in Directory.GetFiles(ComponentManager.ProgramDirectory, "*.dll").Where(f => Profile.AllPlugInNames.Contains(Path.GetFileNameWithoutExtension(f))))
 				assemblies.Add(Assembly.LoadFrom(file));
 			string folder = Path.Combine(ComponentManager.ProgramDirectory, "PlugIns");
 			if (Directory.Exists(folder))
@@ -267,8 +270,15 @@ namespace _3S.CoDeSys.Core.Components
 			PlugInCache.Load();
 			PlugInCache.CheckLicenses(reporter);
 			restartRequired = false;
+			CollectTypes();
+		}
+
+		/// <summary>The components: the stand-in's own types and those of the plug-ins the active profile lists (all before one is set).</summary>
+		private void CollectTypes()
+		{
 			_types.Clear();
-			foreach (PlugInInformation plugIn in PlugInCache.PlugIns)
+			Profile profile = _activeProfileName == null ? null : new Profile(_activeProfileName);
+			foreach (PlugInInformation plugIn in PlugInCache.PlugIns.Where(p => profile == null || p.Assembly == typeof(PlugInCache).Assembly || profile.GetVersionConstraint(p.Guid) != null))
 			{
 				Type[] types;
 				try
@@ -296,6 +306,7 @@ namespace _3S.CoDeSys.Core.Components
 				bool restart = false;
 				InitializePlugInCache(null, new RefusingReporter(), ref restart);
 			}
+			CollectTypes();
 			List<PlugInInformation> plugIns = PlugInCache.PlugIns.ToList();
 			for (int i = 0; i < plugIns.Count; i++)
 				progress?.Invoke(plugIns[i].Name, Guid.Empty, i, plugIns.Count);

@@ -17,7 +17,7 @@ namespace _3S.CoDeSys.Core.Views
 				ICommandCategory category;
 				if (!manager.Categories.TryGetValue(group.Key, out category))
 					continue;
-				ToolStripMenuItem menu = new ToolStripMenuItem(category.Text);
+				ToolStripMenuItem menu = MenuBar.Items.OfType<ToolStripMenuItem>().FirstOrDefault(m => m.Text == category.Text) ?? new ToolStripMenuItem(category.Text);
 				foreach (IStandardCommand command in group.OrderBy(c => c.Name))
 				{
 					IStandardCommand cmd = command;
@@ -28,7 +28,7 @@ namespace _3S.CoDeSys.Core.Views
 				}
 				menu.DropDownOpening += delegate
 				{
-					foreach (ToolStripMenuItem item in menu.DropDownItems)
+					foreach (ToolStripMenuItem item in menu.DropDownItems.OfType<ToolStripMenuItem>().Where(i => i.Tag is IStandardCommand))
 					{
 						IStandardCommand cmd = (IStandardCommand)item.Tag;
 						item.Text = cmd.Name;
@@ -36,7 +36,8 @@ namespace _3S.CoDeSys.Core.Views
 						item.Enabled = cmd.Enabled;
 					}
 				};
-				MenuBar.Items.Add(menu);
+				if (menu.Owner == null)
+					MenuBar.Items.Add(menu);
 			}
 		}
 

@@ -8,6 +8,14 @@ using _3S.CoDeSys.Core.Components;
 
 namespace _3S.CoDeSys.Core
 {
+	/// <summary>The platform's File command category: its commands join the frame's File menu.</summary>
+	[TypeGuid("{3B8D6F21-5C4A-4E7B-9D10-2A6E8C4F7B32}")]
+	public sealed class FileCommandCategory : ICommandCategory
+	{
+		public string Text => "File";
+		public string Description => "File commands";
+	}
+
 	[TypeGuid("{96897ABE-7708-40af-B691-002366D5CACF}")]
 	public class HomepageCommand : IStandardCommand
 	{
@@ -16,7 +24,7 @@ namespace _3S.CoDeSys.Core
 			get { return OEMCustomization.GetValue("FileCommands", "Homepage") as string ?? string.Empty; }
 		}
 
-		public Guid Category { get { return Guid.Empty; } }
+		public Guid Category { get { return TypeGuidAttribute.FromType(typeof(FileCommandCategory)).Guid; } }
 		public string Name { get { return "Homepage"; } }
 		public string Description { get { return Url; } }
 		public string ToolTipText { get { return Url; } }

@@ -1,6 +1,7 @@
 // Stand-in component model, part: the plug-ins a profile takes, read from its file in the Profiles folder
 // (one plug-in name a line, "ext" after the name for an extension; '#' starts a comment).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
@@ -26,8 +27,18 @@ namespace _3S.CoDeSys.Core.Components
 			string file = Path.Combine(ComponentManager.ProgramDirectory, "Profiles", ProfileName + ".profile");
 			if (plugIn == null || !File.Exists(file))
 				return null;
-			return File.ReadAllLines(file).Select(l => l.Split('#')[0].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
-				.FirstOrDefault(e => e.Length > 0 && e[0] == plugIn.Name.Name);
+			return Entries(file).FirstOrDefault(e => e[0] == plugIn.Name.Name);
+		}
+
+		private static IEnumerable<string[]> Entries(string file)
+		{
+			return File.ReadAllLines(file).Select(l => l.Split('#')[0].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)).Where(e => e.Length > 0);
+		}
+
+		/// <summary>The names of the plug-ins that any profile lists.</summary>
+		internal static ISet<string> AllPlugInNames
+		{
+			get { return new HashSet<string>(ComponentManager.Singleton.ProfileNames.SelectMany(n => Entries(Path.Combine(ComponentManager.ProgramDirectory, "Profiles", n + ".profile"))).Select(e => e[0])); }
 		}
 	}
 }
