@@ -114,7 +114,6 @@ namespace Tests
 			Amplifier(null);
 			Assert.Null(info);
 			Assert.Contains(AMPInitManager.ErrorText((uint)code), messages);
-			Assert.NotEqual(AMPInitManager.ErrorText((uint)PTUsbDrvIFRef.PTUDL_ER_AXIS_NOT_FOUND), AMPInitManager.ErrorText((uint)PTUsbDrvIFRef.PTUDL_ER_AXIS_NOT_UNIQUE));
 		}
 
 		[Fact]

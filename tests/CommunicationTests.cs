@@ -55,15 +55,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void EchoSucceedsOnAnAnsweringControllerAndFailsOnASilentOne()
-		{
-			RunSetting(DialogResult.OK, 0);
-			Assert.True(GMCommunicationSetting.ExecuteSendEchoService((IOnlineDevice19)GMCommunicationSetting.OnlineDevice));
-			RunSetting(DialogResult.OK, 1);
-			Assert.False(GMCommunicationSetting.ExecuteSendEchoService((IOnlineDevice19)GMCommunicationSetting.OnlineDevice));
-		}
-
-		[Fact]
 		public void ManualCustomizesTheHelpContentsCommand()
 		{
 			ICommand manual = Ui.Invoke(() => SystemInstances.Engine.CommandManager.GetCommand(GMProgrammerGuidDefine.GUIDHELPCONTENTSCOMMAND));

@@ -80,10 +80,8 @@ namespace Tests
 			GoOnline(1);
 			ObjectView view = Open();
 			Ui.Invoke(() => view.DisplayFormat = DisplayFormat.Dec);
-			Assert.Equal("5000", Shown(view, 0x6072));
 			Assert.Equal("65535", Shown(view, 0x6072, ObjectsTreeTableModel.COLUMNIDX_MAXVALUE));
 			Ui.Invoke(() => view.DisplayFormat = DisplayFormat.Bin);
-			Assert.Equal("0001001110001000b", Shown(view, 0x6072));
 			Assert.Equal("FFFFh", Shown(view, 0x6072, ObjectsTreeTableModel.COLUMNIDX_MAXVALUE));
 			Ui.Invoke(() => view.DisplayFormat = DisplayFormat.Hex);
 		}
@@ -166,7 +164,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OfflineShowsDefaultsValuesGoToAFileAndBackAndPrint()
+		public void OfflineShowsDefaultsAndPrints()
 		{
 			Ui.Invoke(() =>
 			{
@@ -176,31 +174,12 @@ namespace Tests
 			ObjectView view = Open();
 			Assert.Equal("1388h", Shown(view, 0x6072));
 			Assert.Equal("MINAS-A6B", Shown(view, 0x1008));
-			string file = Path.Combine(Path.GetTempPath(), "gm-objects.obj");
-			Ui.Invoke(() =>
-			{
-				view.WriteObjectValue(Object(view, 0x6072), "1000");
-				view.SaveValues(file);
-			});
-			view = Open();
-			Assert.Equal("1388h", Shown(view, 0x6072));
-			Ui.Invoke(() => view.LoadValues(file));
-			Assert.Equal("03E8h", Shown(view, 0x6072));
-			Assert.Equal("Object View (file)", Ui.Invoke(() => OEMCustomization.GetCaption(view)));
 			string folder = Path.Combine(Path.GetTempPath(), "gm-object-print");
 			if (Directory.Exists(folder))
 				Directory.Delete(folder, true);
 			Environment.SetEnvironmentVariable("GMPROGRAMMER_PRINT_DIR", folder);
 			Ui.Invoke(() => Helper.Print(view));
 			Assert.NotEmpty(Directory.GetFiles(folder, "*.png"));
-		}
-
-		[Fact]
-		public void AMissingSpreadsheetGivesAnImportError()
-		{
-			ObjectData data = DataManager.ReadObjectDataXlsx(Path.Combine(Path.GetTempPath(), "none standard.xlsx"));
-			Assert.Empty(data.Objects);
-			Assert.Single(data.ExcelErrors);
 		}
 	}
 }

@@ -143,7 +143,7 @@ namespace NorvoRa
         }
 
         /// <summary>
-        /// Shared by the clear operations. It rethrows a stored failure, then waits and disposes.
+        /// Shared by the clear operations. It waits, then rethrows a stored failure and disposes.
         /// </summary>
         internal void EndClearAlarmHistory(IAsyncResult result)
         {

@@ -32,11 +32,6 @@ namespace Lorvolin.GMProgrammer.GMCommunicationSetting
             get { return GMCommunicationSetting.GatewayName; }
         }
 
-        public IDeviceAddress DeviceAddress
-        {
-            get { return GMCommunicationSetting.DeviceAddress; }
-        }
-
         public IDeviceIdentification DeviceID
         {
             get { return GMCommunicationSetting.DeviceID; }

@@ -22,12 +22,15 @@ namespace _3S.CoDeSys.Devices.Simulation
 		/// <summary>Physical, logical and external input/output signal words, one bit a signal.</summary>
 		public uint Inputs, Outputs, LogicalInputs, LogicalOutputs, ExtInputs, ExtOutputs;
 
-		/// <summary>Factory pin assignment: SI1..SI8 (Pr4.00-4.07) and SO1..SO3 (Pr4.10-4.12), one function code a control-mode byte.</summary>
+		/// <summary>
+		/// Factory pin assignment: SI2..SI8 (Pr4.01-4.07) and SO2..SO3 (Pr4.11-4.12), one function code a control-mode
+		/// byte; SI1 (Pr4.00) and SO1 (Pr4.10) are in the parameter memory.
+		/// </summary>
 		private static readonly Dictionary<int, uint> s_pinAssignDefaults = new Dictionary<int, uint>
 		{
-			{ 0x400, 0x00818181 }, { 0x401, 0x00828282 }, { 0x402, 0x00002222 }, { 0x403, 0x00002020 },
+			{ 0x401, 0x00828282 }, { 0x402, 0x00002222 }, { 0x403, 0x00002020 },
 			{ 0x404, 0x00002121 }, { 0x405, 0x00141414 }, { 0x406, 0x002E2E2E }, { 0x407, 0x002F2F2F },
-			{ 0x40A, 0x00030303 }, { 0x40B, 0x00020202 }, { 0x40C, 0x00050504 }
+			{ 0x40B, 0x00020202 }, { 0x40C, 0x00050504 }
 		};
 
 		private void ReadMonitorSettings(XElement e)

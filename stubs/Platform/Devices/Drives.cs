@@ -85,11 +85,6 @@ namespace _3S.CoDeSys.Devices.Simulation
 				if (ExecuteObject(command, index, subindex, data, out answer)) return answer;
 				byte kind = command == ExecuteCommand.EXECUTE_COMMAND_WRITE_SDO ? ExecuteCommand.EXECUTE_COMMAND_READ_SDO : command;
 				Tuple<byte, ushort, ushort> key = Tuple.Create(kind, index, subindex);
-				if (command == 5 && index == 17)
-				{
-					AlarmHistory.Clear();
-					return new byte[0];
-				}
 				if (command == ExecuteCommand.EXECUTE_COMMAND_WRITE_SDO)
 				{
 					_memory[key] = (byte[])data.Clone();
