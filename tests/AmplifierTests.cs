@@ -58,12 +58,14 @@ namespace Tests
 			PTUsbDrvIFRef.PTUDL_Disconnect(handle);
 		}
 
-		[Fact]
-		public void DefaultSettingWritesTheSeriesDefaultsOverUsbAndReadsThemBack()
+		[Theory]
+		[InlineData("MADLT15NE")]
+		[InlineData("MADLN15BE")]
+		public void DefaultSettingWritesTheSeriesDefaultsOverUsbAndReadsThemBack(string model)
 		{
-			Amplifier(null);
+			Amplifier(null, model);
 			IAsyncResult started = DefaultSetting(DialogResult.OK, out string[] row, out bool okEnabled);
-			Assert.Equal(new[] { "USB", "MADLT15NE", "MSMF012L1U2M", "P2112345678", "21120001" }, row);
+			Assert.Equal(new[] { "USB", model, "MSMF012L1U2M", "P2112345678", "21120001" }, row);
 			Assert.True(okEnabled);
 			string[][] values = Ui.OnForm<ParameterSetting, string[][]>(form =>
 			{

@@ -117,7 +117,7 @@ namespace NorvoRa
 		}
 
 		/// <summary>The series folder a model number belongs to (RTEX by Helper's table, EtherCAT by its pattern).</summary>
-		private static string SeriesOf(string modelNumber)
+		internal static string SeriesOf(string modelNumber)
 		{
 			string folder;
 			Helper.TranslateAMPNo(modelNumber, out folder);

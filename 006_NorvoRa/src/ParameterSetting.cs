@@ -102,6 +102,8 @@ namespace NorvoRa
 		{
 			string folder;
 			string series = Helper.TranslateAMPNo(ampKind, out folder);
+			if (series.Length == 0)
+				series = folder = DataManager.SeriesOf(ampKind) ?? string.Empty;
 			string file = Path.Combine(Helper.INIDEFBASEDIR, folder, series + " standard.xlsx");
 			ParameterData data = DataManager.ReadParameterDataXlsx(file);
 			if (data.ExcelErrors.Count > 0)
