@@ -272,6 +272,9 @@ namespace Tests
 				Ui.Invoke(() => Call(Program006.GetType("NorvoRa.Helper"), "Print", view));
 				Assert.True(File.Exists(Path.Combine(folder, "page001.png")));
 				Assert.True(File.Exists(Path.Combine(folder, "page002.png")));
+				// Page 2 starts with the title of the table that did not fit, not with its header row's frame.
+				using (var page = new System.Drawing.Bitmap(Path.Combine(folder, "page002.png")))
+					Assert.Equal(System.Drawing.Color.White.ToArgb(), page.GetPixel(400, 50).ToArgb());
 			}
 			finally
 			{

@@ -31,6 +31,11 @@ namespace NorvoRa
 		{
 			int lineHeight = g.MeasureString("TEST", _font).ToSize().Height + 2;
 			int start = _textAreaRect.Y;
+			if (_nextRow < 0 && _textAreaRect.Y + 2 * lineHeight > pageRect.Bottom)
+			{
+				nConsumedHeight = 0;
+				return true;
+			}
 			if (_nextRow < 0)
 			{
 				g.DrawString(_title, _font, Brushes.Black, _textAreaRect.X, _textAreaRect.Y);
