@@ -154,6 +154,7 @@ namespace Tests
 			Ui.Wait(started);
 			Assert.Same(axes, Data.Axes);
 			Assert.Equal("MINAS-A6N", Data.ActiveSeries);
+			Assert.EndsWith(model + ".xlsx", Data.ParameterFilePath);
 		}
 
 		[Fact]

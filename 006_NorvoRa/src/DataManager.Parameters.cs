@@ -23,7 +23,7 @@ namespace NorvoRa
 
 		/// <summary>
 		/// The standard spreadsheet of the active axis: online the series of its model number
-		/// ("MINAS-A6NE standard.xlsx" in the MINAS-A6N folder), offline the model chosen (AmpKind).
+		/// ("MINAS-A6NE standard.xlsx" in the MINAS-A6N folder), offline the model of the offline axis.
 		/// </summary>
 		internal string ParameterFilePath
 		{
@@ -32,7 +32,7 @@ namespace NorvoRa
 				if (ActiveAxis == null || string.IsNullOrEmpty(ActiveSeries))
 					return null;
 				string folder;
-				string series = Online ? Helper.TranslateAMPNo(ActiveAxis.ModelNumber, out folder) : AmpKind.Replace(" standard", string.Empty);
+				string series = Online ? Helper.TranslateAMPNo(ActiveAxis.ModelNumber, out folder) : ActiveAxis.ModelNumber;
 				if (string.IsNullOrEmpty(series))
 					series = ActiveSeries;
 				return Path.Combine(Helper.INIDEFBASEDIR, ActiveSeries, series + " standard." + EXCEL_FILE_TYPE);
