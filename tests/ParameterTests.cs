@@ -123,6 +123,7 @@ namespace Tests
 			});
 			ParameterView view = Open();
 			Assert.Equal("250", Shown(view, 0, 4));
+			Assert.Equal("48.0", Shown(view, 1, 0));
 			Assert.Equal("Parameter View (default)", Ui.Invoke(() => OEMCustomization.GetCaption(view)));
 			string file = Path.Combine(Path.GetTempPath(), "gm-parameters.prm");
 			Ui.Invoke(() =>

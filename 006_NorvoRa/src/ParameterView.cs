@@ -60,6 +60,7 @@ namespace NorvoRa
 
 		protected override void ShowDefaultValues()
 		{
+			ParameterData.Parameters.ForEach(p => Values[KeyOf(p)] = new DriveParameterValue(p.Assortment, p.No, p.DefaultValue));
 			ValuesSelection = ValuesSelection.Default;
 		}
 
