@@ -111,6 +111,12 @@ namespace Tests
 				Assert.Equal(1, rows);
 				Assert.Equal(ok ? 300 : 180, drive.Eeprom[4]);
 			}
+			string file = Path.Combine(Path.GetTempPath(), "gm-eeprom.prm");
+			Ui.Invoke(() => { view.SaveValues(file); view.WriteParameterValue(view.ParameterData.Parameters.Single(p => p.Assortment == 0 && p.No == 4), "250"); });
+			view = Open();
+			Ui.Invoke(() => view.LoadValues(file));
+			Ui.Wait(Ui.Begin(view.WriteEEPROM));
+			Assert.Equal(250, drive.Eeprom[4]);
 		}
 
 		[Fact]

@@ -250,14 +250,15 @@ namespace NorvoRa
 		}
 
 		/// <summary>
-		/// Lists the items changed since this drive was last read; the EEPROM is written only
-		/// when the list is empty or confirmed with OK.
+		/// Lists the items changed since this drive was last read (none for values shown from a
+		/// file: they are not the drive's); the EEPROM is written only when the list is empty or
+		/// confirmed with OK.
 		/// </summary>
 		internal void WriteEEPROM()
 		{
 			if (!APEnvironment.DataManager.Online || _axis == null || UploadInProgress)
 				return;
-			using (EEPROMCheckDialog dialog = new EEPROMCheckDialog(_values, ValuesAtRead.ContainsKey(_axis.SerialNumber ?? string.Empty) ? ValuesAtRead : null, this))
+			using (EEPROMCheckDialog dialog = new EEPROMCheckDialog(ValuesSelection == ValuesSelection.FromFile ? null : _values, ValuesAtRead.ContainsKey(_axis.SerialNumber ?? string.Empty) ? ValuesAtRead : null, this))
 			{
 				if (dialog.Haschangedparameter && dialog.ShowDialog(APEnvironment.FrameForm) != DialogResult.OK)
 				{
