@@ -111,6 +111,12 @@ namespace Tests
 				Assert.Equal(1, rows);
 				Assert.Equal(ok ? 300 : 180, drive.Eeprom[4]);
 			}
+			string file = Path.Combine(Path.GetTempPath(), "gm-eeprom.prm");
+			Ui.Invoke(() => { view.SaveValues(file); view.WriteParameterValue(view.ParameterData.Parameters.Single(p => p.Assortment == 0 && p.No == 4), "250"); });
+			view = Open();
+			Ui.Invoke(() => view.LoadValues(file));
+			Ui.Wait(Ui.Begin(view.WriteEEPROM));
+			Assert.Equal(250, drive.Eeprom[4]);
 		}
 
 		[Fact]
@@ -123,6 +129,7 @@ namespace Tests
 			});
 			ParameterView view = Open();
 			Assert.Equal("250", Shown(view, 0, 4));
+			Assert.Equal("48.0", Shown(view, 1, 0));
 			Assert.Equal("Parameter View (default)", Ui.Invoke(() => OEMCustomization.GetCaption(view)));
 			string file = Path.Combine(Path.GetTempPath(), "gm-parameters.prm");
 			Ui.Invoke(() =>
