@@ -151,7 +151,7 @@ namespace Tests
 				f.AddUnit();
 				f.SelectSlot(0);
 				f.RemoveUnit();
-				f.Close();
+				f.DialogResult = DialogResult.OK;
 				return f.Entries;
 			});
 			Ui.Wait(started);
@@ -159,6 +159,19 @@ namespace Tests
 			Assert.Equal(string.Format(GMProgrammerDefine.ENTRYNAMESLOT, 1, GMProgrammerDefine.DEFAULTINSTANCENAMEEMPTY), entries[0]);
 			Assert.NotEqual(string.Format(GMProgrammerDefine.ENTRYNAMESLOT, 2, GMProgrammerDefine.DEFAULTINSTANCENAMEEMPTY), entries[1]);
 			Assert.True(((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty2").Object).HasDevice);
+			// Cancel keeps the slots as they were
+			started = Ui.Begin(() => units.ExecuteBatch(new string[0]));
+			Ui.OnForm<GMUnitManageForm, DialogResult>(f =>
+			{
+				f.SelectSlot(1);
+				f.RemoveUnit();
+				f.SelectSlot(0);
+				f.AddUnit();
+				return f.DialogResult = DialogResult.Cancel;
+			});
+			Ui.Wait(started);
+			Assert.True(((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty2").Object).HasDevice);
+			Assert.False(((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty1").Object).HasDevice);
 			Ui.Invoke(() => project.Close());
 		}
 	}

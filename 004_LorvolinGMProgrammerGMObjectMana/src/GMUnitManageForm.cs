@@ -19,6 +19,8 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
         private readonly ListBox lstSlot = new ListBox { Name = "lstSlot" };
         private readonly ComboBox cmbUnit = new ComboBox { Name = "cmbUnit", DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly ISlotDeviceObject[] slots = new ISlotDeviceObject[0];
+        // The unit shown in each slot (null: empty); the slots take them on OK
+        private readonly _3S.CoDeSys.Core.Device.IDeviceIdentification[] units;
 
         public GMUnitManageForm()
         {
@@ -32,6 +34,7 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
                     .Select(guid => GMObjectsHelper.GetMetaObject(unitConfiguration.ProjectHandle, guid).Object as ISlotDeviceObject)
                     .Where(slot => slot != null).Take(GMProgrammerDefine.LIMITSLOTDEVICE).ToArray();
             }
+            units = slots.Select(slot => slot.HasDevice ? slot.DeviceIdentification : null).ToArray();
             cmbUnit.Items.AddRange(SystemInstances.DeviceRepository.GetAllDevices()
                 .Where(device => GMProgrammerDefine.SLOTDEVICENAMEDICTIONARY.ContainsKey(Tuple.Create(device.DeviceIdentification.Type, device.DeviceIdentification.Id)))
                 .Select(device => new DeviceDescriptionEntry(device)).ToArray());
@@ -68,15 +71,15 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
             {
                 return;
             }
-            int index = lstSlot.SelectedIndex >= 0 && !slots[lstSlot.SelectedIndex].HasDevice
-                ? lstSlot.SelectedIndex : Array.FindIndex(slots, slot => !slot.HasDevice);
+            int index = lstSlot.SelectedIndex >= 0 && units[lstSlot.SelectedIndex] == null
+                ? lstSlot.SelectedIndex : Array.FindIndex(units, unit => unit == null);
             if (index < 0)
             {
                 SystemInstances.Engine.MessageService.Warning(string.Format(Resources.MSG_UNIT_LIMIT, GMProgrammerDefine.LIMITSLOTDEVICE));
                 return;
             }
             _3S.CoDeSys.Core.Device.IDeviceIdentification identification = entry.DeviceDescription.DeviceIdentification;
-            slots[index].PlugDevice(new DeviceIdentification(identification.Type, identification.Id, identification.Version));
+            units[index] = new DeviceIdentification(identification.Type, identification.Id, identification.Version);
             ShowSlots();
             lstSlot.SelectedIndex = index;
         }
@@ -87,11 +90,11 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
         public void RemoveUnit()
         {
             int index = lstSlot.SelectedIndex;
-            if (index < 0 || !slots[index].HasDevice)
+            if (index < 0 || units[index] == null)
             {
                 return;
             }
-            slots[index].UnplugDevice();
+            units[index] = null;
             ShowSlots();
             lstSlot.SelectedIndex = index;
         }
@@ -101,14 +104,33 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
             lstSlot.SelectedIndex = index;
         }
 
+        /// <summary>
+        /// Ended with OK: unplugs the slots emptied and plugs the units added (Cancel leaves the slots)
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            for (int i = 0; DialogResult == DialogResult.OK && i < slots.Length; i++)
+            {
+                if (units[i] == null && slots[i].HasDevice)
+                {
+                    slots[i].UnplugDevice();
+                }
+                else if (units[i] is DeviceIdentification) // made by AddUnit
+                {
+                    slots[i].PlugDevice(units[i]);
+                }
+            }
+        }
+
         private void ShowSlots()
         {
             lstSlot.Items.Clear();
             for (int i = 0; i < slots.Length; i++)
             {
                 string unitName = GMProgrammerDefine.DEFAULTINSTANCENAMEEMPTY;
-                if (slots[i].HasDevice && !GMProgrammerDefine.SLOTDEVICENAMEDICTIONARY.TryGetValue(
-                    Tuple.Create(slots[i].DeviceIdentification.Type, slots[i].DeviceIdentification.Id), out unitName))
+                if (units[i] != null && !GMProgrammerDefine.SLOTDEVICENAMEDICTIONARY.TryGetValue(
+                    Tuple.Create(units[i].Type, units[i].Id), out unitName))
                 {
                     unitName = GMProgrammerDefine.UNKNOWNNAMESLOT;
                 }
