@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using _3S.CoDeSys.Core;
 using _3S.CoDeSys.Core.Commands;
 using _3S.CoDeSys.Core.Objects;
+using _3S.CoDeSys.Core.Online;
 using _3S.CoDeSys.Core.Projects;
 using _3S.CoDeSys.Core.Views;
 using _3S.CoDeSys.DeviceObject;
@@ -70,6 +71,15 @@ namespace Tests
 			return Ui.Invoke(() => command.IsVisible(false) && command.Enabled);
 		}
 
+		/// <summary>Whether the command is shown while the project's active application is logged in.</summary>
+		private static bool ShownLoggedIn(IProject project, IStandardCommand command)
+		{
+			IOnlineApplication application = Ui.Invoke(() => SystemInstances.Engine.OnlineManager.GetApplication(project.ActiveApplication));
+			application.Login(false);
+			try { return Shown(command); }
+			finally { application.Logout(); }
+		}
+
 		[Fact]
 		public void ProjectWizardBuildsTheStandardTreeWithTheTaskOfTheDevice()
 		{
@@ -126,6 +136,7 @@ namespace Tests
 			Assert.False(Shown(plug));
 			Select(project, slot);
 			Assert.True(Shown(plug));
+			Assert.False(ShownLoggedIn(project, plug));
 			var started = Ui.Begin(() => plug.ExecuteBatch(new string[0]));
 			Ui.OnForm<GMAppendDeviceForm, DialogResult>(f => f.DialogResult = DialogResult.OK);
 			Ui.Wait(started);
@@ -144,6 +155,7 @@ namespace Tests
 			Assert.True(Shown(units));
 			Select(project, "Device");
 			Assert.True(Shown(units));
+			Assert.False(ShownLoggedIn(project, units));
 			var started = Ui.Begin(() => units.ExecuteBatch(new string[0]));
 			string[] entries = Ui.OnForm<GMUnitManageForm, string[]>(f =>
 			{

@@ -38,12 +38,12 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
         }
 
         /// <summary>
-        /// Whether the primary project's application is logged in. Nothing in this program logs an
-        /// application in (the communication setting only chooses the device), so it never is.
+        /// Whether the primary project's active application is logged in, as the online manager says
         /// </summary>
         public static bool IsOnLine()
         {
-            return false;
+            IProject project = SystemInstances.Engine.Projects.PrimaryProject;
+            return project != null && SystemInstances.Engine.OnlineManager.GetApplication(project.ActiveApplication).IsLoggedIn;
         }
 
         /// <summary>
