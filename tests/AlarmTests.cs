@@ -290,6 +290,30 @@ namespace Tests
 			args = new object[] { "MINAS-NONE", "en", null };
 			Assert.Null(Call(AlarmDataManager, "ReadAlarmDataFromFile", args));
 			Assert.Contains("MINAS-NONE", (string)((IList)args[2])[0]);
+
+			// A drive of a series without files (MINAS-A5N): the view's report lists them under Details.
+			string devices = Path.Combine(Path.GetTempPath(), "gm-alarm-a5n.xml");
+			File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "AlarmDevices.xml")).Replace("MADLN15NE", "MADHT1505N01"));
+			Online(0, devices);
+			Environment.SetEnvironmentVariable("GMPROGRAMMER_UNATTENDED", null);
+			try
+			{
+				IAsyncResult opened = Ui.Begin(() => Open());
+				Form message = null, details = null;
+				WaitFor(() => (message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && Ui.Find<Button>(f, "btnDetails") != null)) != null);
+				IAsyncResult clicked = Ui.Begin(() => Ui.Find<Button>(message, "btnDetails").PerformClick());
+				WaitFor(() => (details = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DetailsDialog")) != null);
+				Assert.Contains("MINAS-A5N", Ui.Invoke(() => Ui.Find<TextBox>(details).Text));
+				Ui.Invoke(() => details.DialogResult = message.DialogResult = DialogResult.OK);
+				Ui.Wait(clicked);
+				Ui.Wait(opened);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GMPROGRAMMER_UNATTENDED", "1");
+			}
+			Close(Ui.Invoke(() => SystemInstances.Engine.Frame.GetViews().OfType<AlarmView>().Single()));
+			Online();
 		}
 
 		[Fact]

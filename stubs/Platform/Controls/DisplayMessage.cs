@@ -42,6 +42,28 @@ namespace _3S.CoDeSys.Controls.MessageBoxes
 				MessageBox.Show(message, Caption, MessageBoxButtons.OK, icon);
 		}
 
+		/// <summary>The message with OK and Details; Details calls the handler with its arguments (the message's window as sender).</summary>
+		internal static void Show(string message, MessageBoxIcon icon, EventHandler details, EventArgs args)
+		{
+			if (Unattended)
+			{
+				Show(message, icon);
+				return;
+			}
+			using (Form form = new Form { Text = Caption, ClientSize = new Size(400, 120), StartPosition = FormStartPosition.CenterScreen })
+			{
+				FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+				Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
+				Button more = new Button { Name = "btnDetails", Text = "Details" };
+				more.Click += delegate { details(form, args); };
+				buttons.Controls.AddRange(new Control[] { ok, more });
+				form.Controls.Add(new Label { Text = message, Dock = DockStyle.Fill, Padding = new Padding(8) });
+				form.Controls.Add(buttons);
+				form.AcceptButton = form.CancelButton = ok;
+				form.ShowDialog();
+			}
+		}
+
 		internal static IEnumerable<PromptResult> Results(PromptChoice choice)
 		{
 			switch (choice)

@@ -89,9 +89,9 @@ namespace _3S.CoDeSys.Core
 	{
 		public bool Silent { get; set; }
 
-		public void ErrorWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs) => Error(message);
-		public void WarningWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs) => Warning(message);
-		public void InformationWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs) => Information(message);
+		public void ErrorWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs) => Controls.MessageBoxes.DisplayMessage.Show(message, MessageBoxIcon.Error, moreInfoHandler, moreInfoArgs);
+		public void WarningWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs) => Controls.MessageBoxes.DisplayMessage.Show(message, MessageBoxIcon.Warning, moreInfoHandler, moreInfoArgs);
+		public void InformationWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs) => Controls.MessageBoxes.DisplayMessage.Show(message, MessageBoxIcon.Information, moreInfoHandler, moreInfoArgs);
 		public PromptResult PromptWithDetails(string message, PromptChoice choice, PromptResult defaultResult, EventHandler moreInfoHandler, EventArgs moreInfoArgs) => Prompt(message, choice, defaultResult);
 		public PromptResult PromptWithDetails(string message, object[] items, PromptChoice choice, PromptResult defaultResult, out bool[] selectedItems, EventHandler moreInfoHandler, EventArgs moreInfoArgs) => Prompt(message, items, choice, defaultResult, out selectedItems);
 		public PromptResult Prompt(string message, PromptChoice choice, PromptResult defaultResult, string resultStoreKey, string resultResetKey) => Prompt(message, choice, defaultResult);
@@ -103,9 +103,9 @@ namespace _3S.CoDeSys.Core
 		public PromptResult Prompt(string message, PromptChoice choice, PromptResult defaultResult, string helpQuery, params object[] messageArgs) => Prompt(message, choice, defaultResult);
 		public PromptResult Prompt(string message, object[] items, PromptChoice choice, PromptResult defaultResult, out bool[] selectedItems, string helpQuery, params object[] messageArgs) => Prompt(message, items, choice, defaultResult, out selectedItems);
 		public PromptResult Prompt(string message, PromptChoice choice, PromptResult defaultResult, string resultStoreKey, string resultResetKey, string helpQuery, params object[] messageArgs) => Prompt(message, choice, defaultResult);
-		public void ErrorWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs, string helpKeyword, params object[] messageArgs) => Error(message);
-		public void WarningWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs, string helpKeyword, params object[] messageArgs) => Warning(message);
-		public void InformationWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs, string helpKeyword, params object[] messageArgs) => Information(message);
+		public void ErrorWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs, string helpKeyword, params object[] messageArgs) => ErrorWithDetails(message, moreInfoHandler, moreInfoArgs);
+		public void WarningWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs, string helpKeyword, params object[] messageArgs) => WarningWithDetails(message, moreInfoHandler, moreInfoArgs);
+		public void InformationWithDetails(string message, EventHandler moreInfoHandler, EventArgs moreInfoArgs, string helpKeyword, params object[] messageArgs) => InformationWithDetails(message, moreInfoHandler, moreInfoArgs);
 		public PromptResult PromptWithDetails(string message, PromptChoice choice, PromptResult defaultResult, EventHandler moreInfoHandler, EventArgs moreInfoArgs, string helpKeyword, params object[] messageArgs) => Prompt(message, choice, defaultResult);
 		public PromptResult PromptWithDetails(string message, object[] items, PromptChoice choice, PromptResult defaultResult, out bool[] selectedItems, EventHandler moreInfoHandler, EventArgs moreInfoArgs, string helpKeyword, params object[] messageArgs) => Prompt(message, items, choice, defaultResult, out selectedItems);
 		public PromptResult PromptWithDetails(string message, PromptChoice choice, PromptResult defaultResult, string resultStoreKey, string resultResetKey, EventHandler moreInfoHandler, EventArgs moreInfoArgs, string helpKeyword, params object[] messageArgs) => Prompt(message, choice, defaultResult);
