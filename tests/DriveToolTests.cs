@@ -96,7 +96,8 @@ namespace Tests
 			Assert.Equal(new[] { "MADLN15NE", "MADLN15BE" }, Data.Axes.Select(a => a.ModelNumber));
 			Assert.Equal(new[] { "MINAS-A6N", "MINAS-A6B" }, Data.Axes.Select(a => a.Series));
 			Assert.Equal(2, AxisButtons().Length);
-			Assert.NotNull(StatusText(string.Format(Res.Status_Online, "Local gateway")));
+			string status = StatusText(string.Format(Res.Status_Online, "Local gateway"));
+			Assert.True(Ui.Invoke(() => Ui.Find<StatusStrip>(Ui.Frame).Items.Cast<ToolStripItem>().Any(item => item.Text == status && TextRenderer.MeasureText(item.Text, item.Font).Width <= item.Width)));
 		}
 
 		[Fact]

@@ -1525,7 +1525,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Online ({0}).
+        ///   Looks up a localized string similar to Online.
         /// </summary>
         internal static string Status_Online {
             get {
