@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using _3S.CoDeSys.Core;
 using _3S.CoDeSys.Core.Commands;
 using _3S.CoDeSys.Core.Objects;
+using _3S.CoDeSys.Core.Online;
 using _3S.CoDeSys.Core.Projects;
 using _3S.CoDeSys.Core.Views;
 using _3S.CoDeSys.DeviceObject;
@@ -70,6 +71,15 @@ namespace Tests
 			return Ui.Invoke(() => command.IsVisible(false) && command.Enabled);
 		}
 
+		/// <summary>Whether the command is shown while the project's active application is logged in.</summary>
+		private static bool ShownLoggedIn(IProject project, IStandardCommand command)
+		{
+			IOnlineApplication application = Ui.Invoke(() => SystemInstances.Engine.OnlineManager.GetApplication(project.ActiveApplication));
+			application.Login(false);
+			try { return Shown(command); }
+			finally { application.Logout(); }
+		}
+
 		[Fact]
 		public void ProjectWizardBuildsTheStandardTreeWithTheTaskOfTheDevice()
 		{
@@ -126,6 +136,7 @@ namespace Tests
 			Assert.False(Shown(plug));
 			Select(project, slot);
 			Assert.True(Shown(plug));
+			Assert.False(ShownLoggedIn(project, plug));
 			var started = Ui.Begin(() => plug.ExecuteBatch(new string[0]));
 			Ui.OnForm<GMAppendDeviceForm, DialogResult>(f => f.DialogResult = DialogResult.OK);
 			Ui.Wait(started);
@@ -144,6 +155,7 @@ namespace Tests
 			Assert.True(Shown(units));
 			Select(project, "Device");
 			Assert.True(Shown(units));
+			Assert.False(ShownLoggedIn(project, units));
 			var started = Ui.Begin(() => units.ExecuteBatch(new string[0]));
 			string[] entries = Ui.OnForm<GMUnitManageForm, string[]>(f =>
 			{
@@ -151,7 +163,7 @@ namespace Tests
 				f.AddUnit();
 				f.SelectSlot(0);
 				f.RemoveUnit();
-				f.Close();
+				f.DialogResult = DialogResult.OK;
 				return f.Entries;
 			});
 			Ui.Wait(started);
@@ -159,6 +171,19 @@ namespace Tests
 			Assert.Equal(string.Format(GMProgrammerDefine.ENTRYNAMESLOT, 1, GMProgrammerDefine.DEFAULTINSTANCENAMEEMPTY), entries[0]);
 			Assert.NotEqual(string.Format(GMProgrammerDefine.ENTRYNAMESLOT, 2, GMProgrammerDefine.DEFAULTINSTANCENAMEEMPTY), entries[1]);
 			Assert.True(((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty2").Object).HasDevice);
+			// Cancel keeps the slots as they were
+			started = Ui.Begin(() => units.ExecuteBatch(new string[0]));
+			Ui.OnForm<GMUnitManageForm, DialogResult>(f =>
+			{
+				f.SelectSlot(1);
+				f.RemoveUnit();
+				f.SelectSlot(0);
+				f.AddUnit();
+				return f.DialogResult = DialogResult.Cancel;
+			});
+			Ui.Wait(started);
+			Assert.True(((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty2").Object).HasDevice);
+			Assert.False(((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty1").Object).HasDevice);
 			Ui.Invoke(() => project.Close());
 		}
 	}
