@@ -120,7 +120,8 @@ namespace _3S.CoDeSys.Core.Components
 			foreach (string file in Directory.GetFiles(ComponentManager.ProgramDirectory, "*.exe"))
 				assemblies.Add(Assembly.LoadFrom(file));
 			// A plug-in assembly beside the program is one that a profile lists.
-			foreach (string file in Directory.GetFiles(ComponentManager.ProgramDirectory, "*.dll").Where(f => Profile.AllPlugInNames.Contains(Path.GetFileNameWithoutExtension(f))))
+			ISet<string> listed = Profile.AllPlugInNames;
+			foreach (string file in Directory.GetFiles(ComponentManager.ProgramDirectory, "*.dll").Where(f => listed.Contains(Path.GetFileNameWithoutExtension(f))))
 				assemblies.Add(Assembly.LoadFrom(file));
 			string folder = Path.Combine(ComponentManager.ProgramDirectory, "PlugIns");
 			if (Directory.Exists(folder))
