@@ -271,10 +271,9 @@ namespace _3S.CoDeSys.Core.Components
 			PlugInCache.Load();
 			PlugInCache.CheckLicenses(reporter);
 			restartRequired = false;
-			CollectTypes();
 		}
 
-		/// <summary>The components: the stand-in's own types and those of the plug-ins the active profile lists (all before one is set).</summary>
+		/// <summary>The components: the stand-in's own types and those of the plug-ins the active profile lists (all when none is set).</summary>
 		private void CollectTypes()
 		{
 			_types.Clear();
@@ -302,7 +301,7 @@ namespace _3S.CoDeSys.Core.Components
 		/// <summary>Creates the platform's system instances (engine, message storage, ...).</summary>
 		public void CreateSystemInstances(InitializeComponentsProgressChangedHandler progress)
 		{
-			if (_types.Count == 0)
+			if (PlugInCache.PlugIns.Count == 0)
 			{
 				bool restart = false;
 				InitializePlugInCache(null, new RefusingReporter(), ref restart);
