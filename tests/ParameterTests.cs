@@ -98,7 +98,7 @@ namespace Tests
 			SimulatedDrive drive = GoOnline(0);
 			ParameterView view = Open();
 			Ui.Invoke(() => view.WriteParameterValue(view.ParameterData.Parameters.Single(p => p.Assortment == 0 && p.No == 4), "300"));
-			foreach (bool ok in new[] { false, true })
+			Func<bool, int> writeEEPROM = ok =>
 			{
 				var started = Ui.Begin(view.WriteEEPROM);
 				int rows = Ui.OnForm<EEPROMCheckDialog, int>(dialog =>
@@ -108,15 +108,24 @@ namespace Tests
 					return count;
 				});
 				Ui.Wait(started);
-				Assert.Equal(1, rows);
+				return rows;
+			};
+			foreach (bool ok in new[] { false, true })
+			{
+				Assert.Equal(1, writeEEPROM(ok));
 				Assert.Equal(ok ? 300 : 180, drive.Eeprom[4]);
 			}
+			// A file shown and nothing written since lists nothing; a write made while it shows is the drive's and is listed.
 			string file = Path.Combine(Path.GetTempPath(), "gm-eeprom.prm");
 			Ui.Invoke(() => { view.SaveValues(file); view.WriteParameterValue(view.ParameterData.Parameters.Single(p => p.Assortment == 0 && p.No == 4), "250"); });
 			view = Open();
 			Ui.Invoke(() => view.LoadValues(file));
 			Ui.Wait(Ui.Begin(view.WriteEEPROM));
 			Assert.Equal(250, drive.Eeprom[4]);
+			Ui.Invoke(() => view.WriteParameterValue(view.ParameterData.Parameters.Single(p => p.Assortment == 0 && p.No == 13), "450"));
+			Assert.Equal(ValuesSelection.FromFile, Ui.Invoke(() => view.ValuesSelection));
+			Assert.Equal(1, writeEEPROM(true));
+			Assert.Equal(450, drive.Eeprom[13]);
 		}
 
 		[Fact]

@@ -23,6 +23,7 @@ namespace NorvoRa
 	public abstract class AbstractDriveValuesView : UserControl, IView, IPrintableObject
 	{
 		private readonly LDictionary<string, object> _values = new LDictionary<string, object>();
+		private LDictionary<string, object> _driveValues = new LDictionary<string, object>();
 		protected readonly object _connectObject = new object();
 		private ValuesSelection _valuesSelection;
 		private protected Axis _axis;
@@ -238,6 +239,7 @@ namespace NorvoRa
 		{
 			UploadInProgress = false;
 			ValuesAtRead[_axis.SerialNumber ?? string.Empty] = ValuesAtReadOf(_values);
+			_driveValues = ValuesAtReadOf(_values);
 			APEnvironment.DataManager.SharedDisconnect(_connectObject);
 			SetControlStates();
 			UpdateNodes();
@@ -249,16 +251,22 @@ namespace NorvoRa
 			return APEnvironment.OnlineCommunicationHandler.EndExecuteCommands(APEnvironment.OnlineCommunicationHandler.BeginExecuteCommands(APEnvironment.DataManager.OnlineDevice, _axis, commands, null, null));
 		}
 
+		/// <summary>Online: the value that the drive holds after a write, shown and kept as the drive's.</summary>
+		protected void SetDriveValue(string key, object value)
+		{
+			_values[key] = _driveValues[key] = value;
+		}
+
 		/// <summary>
-		/// Lists the items changed since this drive was last read (none for values shown from a
-		/// file: they are not the drive's); the EEPROM is written only when the list is empty or
-		/// confirmed with OK.
+		/// Lists the items that the drive's values (the values read, with the writes since) changed
+		/// since this drive was last read, whatever the view shows; the EEPROM is written only when
+		/// the list is empty or confirmed with OK.
 		/// </summary>
 		internal void WriteEEPROM()
 		{
 			if (!APEnvironment.DataManager.Online || _axis == null || UploadInProgress)
 				return;
-			using (EEPROMCheckDialog dialog = new EEPROMCheckDialog(ValuesSelection == ValuesSelection.FromFile ? null : _values, ValuesAtRead.ContainsKey(_axis.SerialNumber ?? string.Empty) ? ValuesAtRead : null, this))
+			using (EEPROMCheckDialog dialog = new EEPROMCheckDialog(_driveValues, ValuesAtRead.ContainsKey(_axis.SerialNumber ?? string.Empty) ? ValuesAtRead : null, this))
 			{
 				if (dialog.Haschangedparameter && dialog.ShowDialog(APEnvironment.FrameForm) != DialogResult.OK)
 				{

@@ -224,7 +224,7 @@ namespace NorvoRa
 			{
 				APEnvironment.DataManager.SharedConnect(_connectObject);
 				var replies = Execute(DataManager.WriteObjectCommand(driveObject, value), DataManager.ReadObjectCommand(driveObject));
-				Values[KeyOf(driveObject)] = ValueOf(driveObject, DataManager.ObjectValueOf(driveObject.DataType, replies[1].Reply, 0));
+				SetDriveValue(KeyOf(driveObject), ValueOf(driveObject, DataManager.ObjectValueOf(driveObject.DataType, replies[1].Reply, 0)));
 			}
 			catch (Exception ex)
 			{
@@ -232,7 +232,7 @@ namespace NorvoRa
 				APEnvironment.Engine.MessageService.Error(string.Format(Resources.ObjectView_ErrorWriteObjectWithReason, ex.Message));
 				try
 				{
-					Values[KeyOf(driveObject)] = ValueOf(driveObject, DataManager.ObjectValueOf(driveObject.DataType, Execute(DataManager.ReadObjectCommand(driveObject))[0].Reply, 0));
+					SetDriveValue(KeyOf(driveObject), ValueOf(driveObject, DataManager.ObjectValueOf(driveObject.DataType, Execute(DataManager.ReadObjectCommand(driveObject))[0].Reply, 0)));
 				}
 				catch (Exception readEx)
 				{

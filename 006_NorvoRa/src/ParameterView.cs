@@ -208,7 +208,7 @@ namespace NorvoRa
 			{
 				APEnvironment.DataManager.SharedConnect(_connectObject);
 				var replies = Execute(DataManager.WriteParameterCommand(_axis.DriveType, parameter.Assortment, parameter.No, raw), DataManager.ReadParameterCommand(_axis.DriveType, parameter.Assortment, parameter.No));
-				Values[KeyOf(parameter)] = new DriveParameterValue(parameter.Assortment, parameter.No, DataManager.ParameterValueOf(replies[1].Reply));
+				SetDriveValue(KeyOf(parameter), new DriveParameterValue(parameter.Assortment, parameter.No, DataManager.ParameterValueOf(replies[1].Reply)));
 			}
 			catch (Exception ex)
 			{
