@@ -171,19 +171,22 @@ namespace Tests
 			Assert.Equal(string.Format(GMProgrammerDefine.ENTRYNAMESLOT, 1, GMProgrammerDefine.DEFAULTINSTANCENAMEEMPTY), entries[0]);
 			Assert.NotEqual(string.Format(GMProgrammerDefine.ENTRYNAMESLOT, 2, GMProgrammerDefine.DEFAULTINSTANCENAMEEMPTY), entries[1]);
 			Assert.True(((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty2").Object).HasDevice);
-			// Cancel keeps the slots as they were
-			started = Ui.Begin(() => units.ExecuteBatch(new string[0]));
-			Ui.OnForm<GMUnitManageForm, DialogResult>(f =>
+			// Cancel keeps the slots as they were; OK unplugs the unit that the second slot held before the dialog
+			foreach (DialogResult result in new[] { DialogResult.Cancel, DialogResult.OK })
 			{
-				f.SelectSlot(1);
-				f.RemoveUnit();
-				f.SelectSlot(0);
-				f.AddUnit();
-				return f.DialogResult = DialogResult.Cancel;
-			});
-			Ui.Wait(started);
-			Assert.True(((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty2").Object).HasDevice);
-			Assert.False(((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty1").Object).HasDevice);
+				started = Ui.Begin(() => units.ExecuteBatch(new string[0]));
+				Ui.OnForm<GMUnitManageForm, DialogResult>(f =>
+				{
+					f.SelectSlot(1);
+					f.RemoveUnit();
+					f.SelectSlot(0);
+					f.AddUnit();
+					return f.DialogResult = result;
+				});
+				Ui.Wait(started);
+				Assert.Equal(result == DialogResult.Cancel, ((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty2").Object).HasDevice);
+				Assert.Equal(result == DialogResult.OK, ((ISlotDeviceObject)Find(project, "Device/Unit_Configuration/Empty1").Object).HasDevice);
+			}
 			Ui.Invoke(() => project.Close());
 		}
 	}

@@ -164,7 +164,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OfflineShowsDefaultsAndPrints()
+		public void OfflineShowsDefaultsValuesGoToAFileAndBackAndPrint()
 		{
 			Ui.Invoke(() =>
 			{
@@ -174,6 +174,17 @@ namespace Tests
 			ObjectView view = Open();
 			Assert.Equal("1388h", Shown(view, 0x6072));
 			Assert.Equal("MINAS-A6B", Shown(view, 0x1008));
+			string file = Path.Combine(Path.GetTempPath(), "gm-objects.obj");
+			Ui.Invoke(() =>
+			{
+				view.WriteObjectValue(Object(view, 0x6072), "1000");
+				view.SaveValues(file);
+			});
+			view = Open();
+			Assert.Equal("1388h", Shown(view, 0x6072));
+			Ui.Invoke(() => view.LoadValues(file));
+			Assert.Equal("03E8h", Shown(view, 0x6072));
+			Assert.Equal("Object View (file)", Ui.Invoke(() => OEMCustomization.GetCaption(view)));
 			string folder = Path.Combine(Path.GetTempPath(), "gm-object-print");
 			if (Directory.Exists(folder))
 				Directory.Delete(folder, true);

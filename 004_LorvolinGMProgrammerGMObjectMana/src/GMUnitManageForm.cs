@@ -61,8 +61,8 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
         }
 
         /// <summary>
-        /// Plugs the chosen unit into the selected slot, or the first empty one when the selected
-        /// one holds a unit
+        /// Puts the chosen unit into the dialog's list at the selected slot, or at the first empty
+        /// one when the selected one holds a unit; the slot is plugged on OK
         /// </summary>
         public void AddUnit()
         {
@@ -85,7 +85,7 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
         }
 
         /// <summary>
-        /// Takes the unit out of the selected slot
+        /// Takes the unit out of the dialog's list at the selected slot; the slot is unplugged on OK
         /// </summary>
         public void RemoveUnit()
         {

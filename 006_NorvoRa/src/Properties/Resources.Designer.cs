@@ -538,7 +538,7 @@ namespace NorvoRa.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Details dialog title.
+        ///   Looks up a localized string similar to Details.
         /// </summary>
         internal static string DetailsDialog_Title {
             get {

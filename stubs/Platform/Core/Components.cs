@@ -101,7 +101,7 @@ namespace _3S.CoDeSys.Core.Components
 
 	public delegate void InitializeComponentsProgressChangedHandler(PlugInName plugInName, Guid typeGuid, int completedJobs, int totalJobs);
 
-	/// <summary>The plug-ins: the program, the stubs, and the assemblies in the PlugIns folder.</summary>
+	/// <summary>The plug-ins: the program, the stubs, the assemblies beside the program that a profile lists, and those in the PlugIns folder.</summary>
 	public partial class PlugInCache
 	{
 		private readonly List<PlugInInformation> _plugIns = new List<PlugInInformation>();
@@ -273,12 +273,18 @@ namespace _3S.CoDeSys.Core.Components
 			restartRequired = false;
 		}
 
-		/// <summary>The components: the stand-in's own types and those of the plug-ins the active profile lists (all when none is set).</summary>
-		private void CollectTypes()
+		/// <summary>The plug-ins that the active profile takes, with the stand-in's own (all when none is set).</summary>
+		private List<PlugInInformation> ActivePlugIns()
+		{
+			Profile profile = _activeProfileName == null ? null : new Profile(_activeProfileName);
+			return PlugInCache.PlugIns.Where(p => profile == null || p.Assembly == typeof(PlugInCache).Assembly || profile.GetVersionConstraint(p.Guid) != null).ToList();
+		}
+
+		/// <summary>The components: the types of the plug-ins given.</summary>
+		private void CollectTypes(List<PlugInInformation> plugIns)
 		{
 			_types.Clear();
-			Profile profile = _activeProfileName == null ? null : new Profile(_activeProfileName);
-			foreach (PlugInInformation plugIn in PlugInCache.PlugIns.Where(p => profile == null || p.Assembly == typeof(PlugInCache).Assembly || profile.GetVersionConstraint(p.Guid) != null))
+			foreach (PlugInInformation plugIn in plugIns)
 			{
 				Type[] types;
 				try
@@ -306,8 +312,8 @@ namespace _3S.CoDeSys.Core.Components
 				bool restart = false;
 				InitializePlugInCache(null, new RefusingReporter(), ref restart);
 			}
-			CollectTypes();
-			List<PlugInInformation> plugIns = PlugInCache.PlugIns.ToList();
+			List<PlugInInformation> plugIns = ActivePlugIns();
+			CollectTypes(plugIns);
 			for (int i = 0; i < plugIns.Count; i++)
 				progress?.Invoke(plugIns[i].Name, Guid.Empty, i, plugIns.Count);
 			SystemInstances.Initialize(new Engine.Engine());
