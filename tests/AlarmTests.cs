@@ -116,11 +116,12 @@ namespace Tests
 			return Ui.Invoke(() => dgv.Rows[row].Cells.Cast<DataGridViewCell>().Select(c => (string)c.Value).ToArray());
 		}
 
-		/// <summary>Begins on the UI thread (replies come back there), ends here.</summary>
-		private static object Read(string operation)
+		/// <summary>Begins on the UI thread (replies come back there), ends here; at once, before the read has completed, or after it.</summary>
+		private static object Read(string operation, bool atOnce = false)
 		{
-			IAsyncResult result = Ui.Invoke(() => (IAsyncResult)Call(AlarmDataManager, "Begin" + operation, APEnvironment.DataManager.GetType().GetProperty("OnlineDevice", All).GetValue(APEnvironment.DataManager), Axis, null, null));
-			Assert.True(result.AsyncWaitHandle.WaitOne(20000));
+			Func<IAsyncResult> begin = () => (IAsyncResult)Call(AlarmDataManager, "Begin" + operation, APEnvironment.DataManager.GetType().GetProperty("OnlineDevice", All).GetValue(APEnvironment.DataManager), Axis, null, null);
+			IAsyncResult result = atOnce ? Ui.BeginHeld(begin) : Ui.Invoke(begin);
+			Assert.True(atOnce || result.AsyncWaitHandle.WaitOne(20000));
 			return Call(AlarmDataManager, "End" + operation, result);
 		}
 
@@ -185,6 +186,21 @@ namespace Tests
 			Assert.Single(alarms);
 			Assert.Equal((byte)21, Get(alarms[0], "MainNumber"));
 			Assert.Equal(8, ((IList)Get(alarms[0], "AccessoryInformation")).Count);
+
+			// The newest message in the ring's last slot and the highest recorded value are read too,
+			// where a batch of reads starts on them: 11 slots (6 to 16), 11 values (subindex 3 to 13).
+			string devices = Path.Combine(Path.GetTempPath(), "gm-alarm-ring.xml");
+			File.WriteAllText(devices, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "AlarmDevices.xml"))
+				.Replace("Clearable=\"false\">", "Clearable=\"false\" MaxMessages=\"11\" History=\"0C00,0C00,0C00,0C00,0C00,0C00,0C00,0C00,0C00,0C00\">")
+				.Replace("0,0,281,39,0,0,0,0", "0,0,281,39,0,0,0,0,0,0,7"));
+			Online(1, devices);
+			alarms = (IList)Read("ReadAlarmHistory");
+			Assert.Equal(11, alarms.Count);
+			Assert.Equal((byte)21, Get(alarms[0], "MainNumber"));
+			IList recorded = (IList)Get(((Tuple<Alarm, Alarm>)Read("ReadCurrentErrorAndWarning")).Item1, "AccessoryInformation");
+			Assert.Equal(11, recorded.Count);
+			Assert.Equal(7, BitConverter.ToInt32((byte[])recorded[10], 0));
+			Online();
 		}
 
 		[Fact]
@@ -327,6 +343,9 @@ namespace Tests
 			Ui.Invoke(() => view.GetType().GetField("_lastMonitoringTicks", All).SetValue(view, 0L));
 			WaitFor(() => info.Text.Contains("The drive does not answer."));
 			Assert.Throws<WelvarexEditorException>(() => Read("ReadAlarmHistory"));
+			// Ended before the read has completed, the failure is still thrown.
+			Assert.Throws<WelvarexEditorException>(() => Read("ReadAlarmHistory", true));
+			Assert.Throws<WelvarexEditorException>(() => Read("ReadCurrentErrorAndWarning", true));
 			Close(view);
 		}
 	}

@@ -98,7 +98,8 @@ namespace Tests
 		public void AnUnknownDriveTypeGivesUnsupportedDriveType()
 		{
 			Amplifier(null, "XYZ100");
-			Constants.DriveTypeValue = Constants.DriveType.None;
+			// A known amplifier earlier in the run doesn't make the unknown one known.
+			Constants.GetDriveType("MADLT15NE");
 			string messages = Messages(() => Ui.Wait(DefaultSetting(DialogResult.OK, out string[] row, out bool okEnabled)));
 			Assert.Contains(NorvoRa.Properties.Resources.UnsupportedDriveType, messages);
 			Assert.Empty(Ui.Invoke(() => Application.OpenForms.OfType<ParameterSetting>().ToArray()));

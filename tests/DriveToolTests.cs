@@ -98,6 +98,10 @@ namespace Tests
 			Assert.Equal(2, AxisButtons().Length);
 			string status = StatusText(string.Format(Res.Status_Online, "Local gateway"));
 			Assert.True(Ui.Invoke(() => Ui.Find<StatusStrip>(Ui.Frame).Items.Cast<ToolStripItem>().Any(item => item.Text == status && TextRenderer.MeasureText(item.Text, item.Font).Width <= item.Width)));
+			// A closed axes view no longer listens to the data manager's axis events.
+			CloseViews();
+			foreach (string name in new[] { "AxesChanged", "ActiveAxisChanged" })
+				Assert.Null(typeof(DataManager).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Data));
 		}
 
 		[Fact]

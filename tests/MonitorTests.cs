@@ -223,6 +223,10 @@ namespace Tests
 			IList rows = (IList)Call(typeof(MonitorView), "GetValueRows", monitorData, values, new byte[] { 18, 17 });
 			Assert.Equal(new[] { "Motor speed", "600", "r/min" }, (string[])rows[0]);
 			Assert.Equal(new[] { "Torque command", "-4.0", "%" }, (string[])rows[1]);
+			// A 1:2 gear (fewer motor than shaft revolutions) gives the same motor speed.
+			SimulatedDrive.All[1].GearShaft = 2;
+			Assert.Equal(600, Get(ReadInternalState(1), "ActualSpeed"));
+			SimulatedDrive.All[1].GearShaft = 1;
 
 			try
 			{
@@ -232,6 +236,30 @@ namespace Tests
 			finally
 			{
 				CloseViews();
+			}
+		}
+
+		[Fact]
+		public void ReadsEndedBeforeTheyCompleteThrowTheirFailure()
+		{
+			Online(1);
+			string devices = Environment.GetEnvironmentVariable("GMPROGRAMMER_DEVICES");
+			Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "AlarmNoDrives.xml"));
+			SimulatedDrive.Reset();
+			try
+			{
+				object monitorData = Call(Manager, "GetMonitorData", "MINAS-A6B", "en");
+				object parameters = Call(typeof(MonitorView), "GetPinAssignParameters", monitorData);
+				Assert.Throws<WelvarexEditorException>(() => Call(Manager, "EndReadInternalStateVariables", Ui.BeginHeld(() => (IAsyncResult)Call(Manager, "BeginReadInternalStateVariables", Get(Data, "OnlineDevice"), Axis(1), null, null))));
+				Assert.Throws<WelvarexEditorException>(() => Call(Manager, "EndReadLogicalAndPhysicalIO", Ui.BeginHeld(() => (IAsyncResult)Call(Manager, "BeginReadLogicalAndPhysicalIOs", Get(Data, "OnlineDevice"), Axis(1), parameters, null, null))));
+			}
+			finally
+			{
+				// The drives of the monitor's devices file again.
+				Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", Path.Combine(Path.GetTempPath(), "gm-monitor-devices.xml"));
+				SimulatedDrive.Reset();
+				Assert.Equal(2, SimulatedDrive.All.Count);
+				Environment.SetEnvironmentVariable("GMPROGRAMMER_DEVICES", devices);
 			}
 		}
 

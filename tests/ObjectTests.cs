@@ -69,6 +69,9 @@ namespace Tests
 			view = Open();
 			Assert.Empty(view.ObjectData.ExcelErrors);
 			Assert.Equal("MADLN15BE", Shown(view, 0x1008));
+			// A part of the name whose read failed shows its error text.
+			Ui.Invoke(() => view.Values[ObjectView.KeyOf(view.ObjectData.Objects.Where(o => o.Index == 0x1008).ElementAt(1))] = "Timeout");
+			Assert.Equal("MADL<Timeout>E", Shown(view, 0x1008));
 			Assert.Equal("1388h", Shown(view, 0x6072));
 			Assert.Equal("RO", Shown(view, 0x6041, ObjectsTreeTableModel.COLUMNIDX_ATTRIBUTES));
 			Assert.Equal("Object View (drive)", Ui.Invoke(() => OEMCustomization.GetCaption(view)));
@@ -120,7 +123,16 @@ namespace Tests
 			Assert.True(Edit(view, 0x6072, "3E8"));
 			Assert.Equal(1000, drive.ObjectValue(0x6072, 0));
 			Assert.Equal("03E8h", Shown(view, 0x6072));
+			// An edit started by typing on the cell: a key that is no hex digit is dropped, a hex digit starts the entry.
+			Assert.Equal(new[] { "", "A" }, Ui.Invoke(() => new[] { 'z', 'A' }.Select(key =>
+			{
+				bool complete = false;
+				using (Control box = CustomObjectGenericCellTreeTableViewEditor.Prompt.BeginEdit(view.Controls.OfType<TreeTableView>().First().SelectedNode, ObjectsTreeTableModel.COLUMNIDX_VALUE, key, ref complete))
+					return box.Text;
+			}).ToArray()));
 			Ui.Invoke(() => view.DisplayFormat = DisplayFormat.Dec);
+			// A value whose read failed holds its error text; a write replaces it.
+			Ui.Invoke(() => view.Values[ObjectView.KeyOf(Object(view, 0x6065))] = "Timeout");
 			Assert.True(Edit(view, 0x6065, "20000"));
 			Assert.Equal(20000, drive.ObjectValue(0x6065, 0));
 			Assert.False(Edit(view, 0x6072, "70000"));

@@ -65,6 +65,19 @@ namespace Tests
 			return Frame.BeginInvoke(action);
 		}
 
+		/// <summary>
+		/// Runs begin on the UI thread, then holds that thread half a second: the replies posted to it
+		/// wait, so an End called at once comes before the operation has completed.
+		/// </summary>
+		internal static IAsyncResult BeginHeld(Func<IAsyncResult> begin)
+		{
+			return Invoke(() =>
+			{
+				Begin(() => Thread.Sleep(500));
+				return begin();
+			});
+		}
+
 		/// <summary>Waits for an open form of the type and runs the function on it on the UI thread.</summary>
 		internal static T OnForm<TForm, T>(Func<TForm, T> function, int timeoutMs = 20000) where TForm : Form
 		{

@@ -85,8 +85,10 @@ internal sealed class SplashHost
   /// <summary>Closes the splash form.</summary>
   public static void Close()
   {
-    // Returns quietly if RunForm has not yet created the form, so a Close issued right after Show
-    // can leave the window open.
+    // A Close issued right after Show waits while the splash thread is still creating the form
+    // and its window, so the close reaches it.
+    while (WaitForm_Thread != null && WaitForm_Thread.IsAlive && (WaitForm_object == null || !WaitForm_object.IsHandleCreated))
+      Thread.Sleep(10);
     if (WaitForm_object == null || WaitForm_Thread == null)
       return;
     try

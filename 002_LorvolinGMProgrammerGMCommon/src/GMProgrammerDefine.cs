@@ -1217,7 +1217,7 @@ namespace Lorvolin.GMProgrammer.GMCommon
         /// <summary>
         /// _3S.CoDeSys.TaskEditor.Resources.TaskEditorLargeIco
         /// </summary>
-        public const string TASKEDITORLARGEICONPATH = "_3S.CoDeSys.TaskEditor.Resources.TaskEditorLargeIcon.ico\u200E";
+        public const string TASKEDITORLARGEICONPATH = "_3S.CoDeSys.TaskEditor.Resources.TaskEditorLargeIcon.ico";
 
         /// <summary>
         /// _3S.CoDeSys.TaskEditor.Resources.TaskEmpt

@@ -28,10 +28,11 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
     {
         /// <summary>
         /// Builds a new controller project step by step. Each failure throws, and the catch turns
-        /// it into a warning and a null result. A half-built project is not closed on those paths.
+        /// it into a warning and a null result, closing a half-built project.
         /// </summary>
         public IProject Execute(string stProjectName, string stProjectLocation)
         {
+            IProject project = null;
             try
             {
                 // Check arguments.
@@ -46,7 +47,7 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
                 }
 
                 // Create the new project.
-                IProject project = SystemInstances.Engine.Projects.CreateProject(stProjectLocation, stProjectName, new Guid[]{
+                project = SystemInstances.Engine.Projects.CreateProject(stProjectLocation, stProjectName, new Guid[]{
                     ProjectAttributes.Primary,
                     ProjectAttributes.ProvidesLanguageModel
                 });
@@ -86,7 +87,7 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
                 }
 
                 // Ready for creating project
-                WizardForm wizardForm = FormReady();
+                using WizardForm wizardForm = FormReady();
                 if (wizardForm == null)
                 {
                     // A cancelled dialog closes the project and returns null without a warning.
@@ -385,6 +386,8 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
                 {
                     SystemInstances.Engine.MessageService.Warning(ex.Message);
                 }
+                if (project != null)
+                    project.Close();
                 return null;
             }
             finally
@@ -403,14 +406,17 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
             var form = new WizardForm();
             if (form.ShowDialog(SystemInstances.FrameForm) != System.Windows.Forms.DialogResult.OK)
             {
+                form.Dispose();
                 return null;
             }
             else if (form.DeviceDescription == null)
             {
+                form.Dispose();
                 return null;
             }
             else if (form.ImplementationObjectFactory == null)
             {
+                form.Dispose();
                 return null;
             }
             return form;

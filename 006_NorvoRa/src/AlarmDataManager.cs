@@ -195,6 +195,8 @@ namespace NorvoRa
         {
             if (result is AbstractAsyncResult asyncResult)
             {
+                // End may come before the read has completed: wait for it before looking at its failure.
+                asyncResult.AsyncWaitHandle.WaitOne();
                 if (asyncResult.Exception != null)
                     throw asyncResult.Exception;
                 asyncResult.Validate();
@@ -277,8 +279,9 @@ namespace NorvoRa
         {
             if (result is AbstractAsyncResult asyncResult)
             {
-                // A stored exception is rethrown before waiting and before Dispose, so the result
-                // is left undisposed in that case.
+                // The read is waited for first. A stored exception is then rethrown before
+                // Dispose, so the result is left undisposed in that case.
+                asyncResult.AsyncWaitHandle.WaitOne();
                 if (asyncResult.Exception != null)
                     throw asyncResult.Exception;
                 asyncResult.Validate();
@@ -553,7 +556,7 @@ namespace NorvoRa
                     Provider = "Microsoft.ACE.OLEDB.12.0",
                     DataSource = excelFilePath
                 };
-                oleDbConnectionStringBuilder.Add("Extended Properties", "Excel 12.0 Xml;HDR=YES");
+                oleDbConnectionStringBuilder.Add("Extended Properties", "Excel 8.0;HDR=YES");
 
                 DataTable alarmMessageWarningExplWorksheet = new DataTable();
                 DataTable alarmMessageErrorExplSubWorksheet = new DataTable();
@@ -885,9 +888,9 @@ namespace NorvoRa
                                     result.AlarmAccessoryInformation.Add(executeCommandReply.Reply);
 
                                 result.Subindex += DataManager.MAX_EXECUTECOMMANDS;
-                                // This stop test uses >=, so a batch start equal to the highest
-                                // subindex ends the read.
-                                if (result.Subindex >= result.MaxSubindexAlarmAccessoryInformation)
+                                // The read stops once the batch start passes the highest
+                                // subindex, so that subindex is read too.
+                                if (result.Subindex > result.MaxSubindexAlarmAccessoryInformation)
                                     result.SetCompleted(false, null);
                             }
                         }
@@ -1122,7 +1125,7 @@ namespace NorvoRa
                             result.Subindex += DataManager.MAX_EXECUTECOMMANDS;
                             // The read stops once the batch start passes the last slot, 5 +
                             // MaxMessages.
-                            if (result.Subindex >= (ECAT__DIAGNOSIS_HISTORY_SUBINDEX__DIAGNOSIS_MESSAGES_BEGIN - 1 + result.MaxMessages))
+                            if (result.Subindex > (ECAT__DIAGNOSIS_HISTORY_SUBINDEX__DIAGNOSIS_MESSAGES_BEGIN - 1 + result.MaxMessages))
                             {
                                 // Accessory information is fetched only when the newest alarm has
                                 // a non-zero main or sub number.

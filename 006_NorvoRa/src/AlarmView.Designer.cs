@@ -537,7 +537,7 @@ namespace NorvoRa
             // _tblLayoutLatestWarnings
             // 
             resources.ApplyResources(this._tblLayoutLatestWarnings, "_tblLayoutLatestWarnings");
-            this._tblLayoutLatestWarnings.Controls.Add(this._dgvCurrentWarningHelp, 0, 0);
+            this._tblLayoutLatestWarnings.Controls.Add(this._dgvCurrentWarningHelp, 1, 0);
             this._tblLayoutLatestWarnings.Controls.Add(this._panelLatestWarnings, 0, 0);
             this._tblLayoutLatestWarnings.Name = "_tblLayoutLatestWarnings";
             // 

@@ -17,6 +17,12 @@ namespace NorvoRa
       {
         components.Dispose();
       }
+      // The data manager outlives the view: its events registered in OnLoad are released here.
+      if (disposing)
+      {
+        APEnvironment.DataManager.AxesChanged -= OnAxesChanged;
+        APEnvironment.DataManager.ActiveAxisChanged -= OnActiveAxisChanged;
+      }
       base.Dispose(disposing);
     }
 

@@ -273,6 +273,9 @@ namespace NorvoRa
             // below.
             if (_tblLayoutAxes.RowCount != APEnvironment.DataManager.Axes.Count || !(_tblLayoutAxes.GetControlFromPosition(0, 0) is AxisRadiobutton))
             {
+                // The old axis buttons are disposed, which also takes them out of the table.
+                while (_tblLayoutAxes.Controls.Count > 0)
+                    _tblLayoutAxes.Controls[0].Dispose();
                 _tblLayoutAxes.Controls.Clear();
                 _panel.Controls.Add(_tblLayoutAxes);
                 _tblLayoutAxes.ColumnCount = 1;
@@ -369,6 +372,7 @@ namespace NorvoRa
             if (_lblInfo != null)
             {
                 this.Controls.Remove(_lblInfo);
+                _lblInfo.Dispose();
                 // Cleared so the next AddInfoLabel creates and adds a new label.
                 _lblInfo = null;
             }

@@ -309,6 +309,8 @@ namespace NorvoRa
 				_btnBit31.Text = GetBit(31) ? "1" : "0";
 			}
 
+			// A click on the sign bit changes the bits above it too, so all buttons are refreshed.
+			UpdateBitValues();
 			UpdateDecimalValue();
 			UpdateHexValue();
 			CheckValue();

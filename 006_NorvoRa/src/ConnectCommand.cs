@@ -128,9 +128,9 @@ namespace NorvoRa
 					// オンラインの場合
 					if (dialog.OnlineUSB || dialog.OnlineLAN)
 					{
-						// The loop exits only through a break. If the command is not an
-						// IStandardCommand, or if SetOnline returns false, the loop repeats the
-						// communication-setting dialog indefinitely.
+						// The loop exits only through a break. Without a communication-setting
+						// command that is an IStandardCommand it ends at once; if SetOnline returns
+						// false, the loop repeats the communication-setting dialog.
 						while (true)
 						{
 							// オンライン通信設定のコマンドの取得
@@ -180,6 +180,8 @@ namespace NorvoRa
 									break;
 								}
 							}
+							else
+								break;
 						}
 					}
 					else

@@ -149,6 +149,8 @@ namespace NorvoRa
         /// <returns></returns>
         internal static DriveType GetDriveType(string ampKind)
         {
+            // Each call starts from None, so a model that matches no pattern gives None.
+            DriveTypeValue = DriveType.None;
             // A6NEシリーズ、A6NFシリーズ、A5Nシリーズ
             foreach (var a6N in RTEXSERIES)
             {
@@ -156,8 +158,7 @@ namespace NorvoRa
                 // after RTEX, so ECAT wins when both match.
                 if (Regex.IsMatch(ampKind, a6N))
                 {
-                    // This writes the shared static DriveTypeValue. When no pattern matches, the
-                    // value from the previous call is returned rather than None.
+                    // This writes the shared static DriveTypeValue.
                     DriveTypeValue = DriveType.RTEX;
                     break;
                 }
@@ -173,8 +174,7 @@ namespace NorvoRa
                 }
             }
 
-            // A result of 0 (None) is possible only if nothing has ever matched since startup,
-            // because the field is never reset.
+            // A result of 0 (None) means no pattern matched.
             return DriveTypeValue;
         }
 

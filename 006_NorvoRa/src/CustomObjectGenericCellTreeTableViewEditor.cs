@@ -89,11 +89,16 @@ namespace NorvoRa
             textbox.Tag = strValue;
             // With no immediate character the cell value is shown with its format suffix removed;
             // otherwise the typed character replaces the content so the first keystroke starts a
-            // new entry.
+            // new entry. That character passes the same filter as the keys typed later; one it
+            // drops leaves the box empty.
             if (cImmediate == '\0')
                 textbox.Text = ConvertToString(strValue);
             else
-                textbox.Text = cImmediate.ToString();
+            {
+                KeyPressEventArgs immediate = new KeyPressEventArgs(cImmediate);
+                OnTextBoxKeypress(textbox, immediate);
+                textbox.Text = immediate.Handled || immediate.KeyChar == '\0' ? string.Empty : immediate.KeyChar.ToString();
+            }
 
             // Filters keystrokes by the display format that holds at the moment of each key press.
             textbox.KeyPress += OnTextBoxKeypress;
@@ -142,13 +147,13 @@ namespace NorvoRa
                     case DriveObjectDataType.U8:
                         if (Obejetview.DisplayFormat == DisplayFormat.Bin)
                         {
-                            // U8 is parsed as a 16-bit value, so an entry up to FFFF is accepted
-                            // here; hex "1FF" gives "511".
-                            strValue = Convert.ToUInt16(((TextBox)control).Text, 2).ToString();
+                            // U8 is parsed as an 8-bit value, so an entry above FF overflows;
+                            // hex "1FF" throws.
+                            strValue = Convert.ToByte(((TextBox)control).Text, 2).ToString();
                         }
                         else if (Obejetview.DisplayFormat == DisplayFormat.Hex)
                         {
-                            strValue = Convert.ToUInt16(((TextBox)control).Text, 16).ToString();
+                            strValue = Convert.ToByte(((TextBox)control).Text, 16).ToString();
                         }
                         break;
                     case DriveObjectDataType.U16:

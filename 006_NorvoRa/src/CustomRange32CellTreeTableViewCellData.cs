@@ -91,7 +91,7 @@ namespace NorvoRa {
 
 		internal string Trim(string value) {
 			if (string.IsNullOrWhiteSpace(value))
-				return value.Trim();
+				return value?.Trim();
 			else {
 				decimal cur = _converter(value, _signed);
 				// Values outside the range are clamped to the nearest limit, for example 250 with

@@ -94,7 +94,7 @@ namespace NorvoRa
             {
                 int count = 0;
                 APEnvironment.DataManager.SelectDriveSeriesInProgress = true;
-                DriveSeriesSelectionDialog dlg = new DriveSeriesSelectionDialog();
+                using DriveSeriesSelectionDialog dlg = new DriveSeriesSelectionDialog();
                 if (dlg.ShowDialog(APEnvironment.FrameForm) == DialogResult.OK)
                 {
                     // Example: base dir + "\\" + "X" gives the folder for series X. A missing
@@ -117,7 +117,7 @@ namespace NorvoRa
                     // Two or more candidates mean the user must choose a model.
                     if (count >= 2)
                     {
-                        DriveModleSelectionDialog dlg_mode_select = new DriveModleSelectionDialog(dlg.SelectedSerie);
+                        using DriveModleSelectionDialog dlg_mode_select = new DriveModleSelectionDialog(dlg.SelectedSerie);
                         if (dlg_mode_select.ShowDialog(APEnvironment.FrameForm) == DialogResult.OK)
                         {
                             APEnvironment.DataManager.AmpKind = dlg_mode_select.SelectedSerie;

@@ -249,7 +249,7 @@ namespace NorvoRa
 			if (arg == null)
 				return;
 
-			DetailsDialog dlg = new DetailsDialog(arg.Details);
+			using DetailsDialog dlg = new DetailsDialog(arg.Details);
 			dlg.ShowDialog((IWin32Window)sender);
 		}
 

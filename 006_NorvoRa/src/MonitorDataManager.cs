@@ -147,6 +147,9 @@ namespace NorvoRa
             ReadLogicalAndPhysicalIOAsyncResult readLogicalAndPhysicalIOResult = result as ReadLogicalAndPhysicalIOAsyncResult;
             if (readLogicalAndPhysicalIOResult != null)
             {
+                // End may come before the read has completed: wait for it before looking at its
+                // failure.
+                readLogicalAndPhysicalIOResult.AsyncWaitHandle.WaitOne();
                 if (readLogicalAndPhysicalIOResult.Exception != null)
                 {
                     // The stored exception is rethrown as is. This includes the
@@ -155,9 +158,6 @@ namespace NorvoRa
                 }
 
                 readLogicalAndPhysicalIOResult.Validate();
-                // Exception is checked before waiting. If the operation is still running when End
-                // is called, the exception check sees nothing, and only the result values are
-                // returned after the wait.
                 readLogicalAndPhysicalIOResult.AsyncWaitHandle.WaitOne();
                 readLogicalAndPhysicalIOResult.Dispose();
 
@@ -176,6 +176,8 @@ namespace NorvoRa
             ReadInternalStateVariablesAsyncResult readInternalStateVariablesResult = result as ReadInternalStateVariablesAsyncResult;
             if (readInternalStateVariablesResult != null)
             {
+                // As above: the read is waited for before its failure is looked at.
+                readInternalStateVariablesResult.AsyncWaitHandle.WaitOne();
                 if (readInternalStateVariablesResult.Exception != null)
                 {
                     throw readInternalStateVariablesResult.Exception;
@@ -202,6 +204,8 @@ namespace NorvoRa
             AxisSpecificAsyncResult clearAMPMultiTurnDataResult = result as AxisSpecificAsyncResult;
             if (clearAMPMultiTurnDataResult != null)
             {
+                // The clear is ended right after it began: wait for it before looking at its failure.
+                clearAMPMultiTurnDataResult.AsyncWaitHandle.WaitOne();
                 if (clearAMPMultiTurnDataResult.Exception != null)
                 {
                     throw clearAMPMultiTurnDataResult.Exception;
@@ -1195,7 +1199,7 @@ namespace NorvoRa
                 builder.DataSource = excelLibFile;
                 // HDR=YES makes the provider use the first row as column names, so DataTable row 0
                 // is sheet row 2. That is why the row readers report row + 2.
-                builder.Add("Extended Properties", "Excel 12.0 Xml;HDR=YES");
+                builder.Add("Extended Properties", "Excel 8.0;HDR=YES");
 
                 DataTable pinNameSelectionWorksheet = new DataTable();
                 DataTable pinDoSelectionWorksheet = new DataTable();
@@ -1604,8 +1608,8 @@ namespace NorvoRa
 
         private static LList<PosException> ReadPinAssignXlsPosOutExceptionWorksheet(DataTable posOutExceptionWorksheet, ref LList<string> errors)
         {
-            // Only three columns are checked, but index 3 is read below. On a three-column table
-            // that read throws, and each row is then reported as an error.
+            // Only three columns are required. Column D is optional: on a three-column table it
+            // reads as empty.
             if (posOutExceptionWorksheet.Columns.Count < 3)
             {
                 errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION, 3, posOutExceptionWorksheet.Columns.Count));
@@ -1623,7 +1627,7 @@ namespace NorvoRa
                     string val3 = posOutExceptionWorksheet.Rows[row][2].ToString();
                     // An empty D cell fails TryParse and only shows a message, keeping the row
                     // with invNo2 = 0.
-                    string val4 = posOutExceptionWorksheet.Rows[row][3].ToString();
+                    string val4 = posOutExceptionWorksheet.Columns.Count > 3 ? posOutExceptionWorksheet.Rows[row][3].ToString() : string.Empty;
 
                     if (val1 != string.Empty && val2 != string.Empty && val3 != string.Empty)
                     {
@@ -2042,11 +2046,12 @@ namespace NorvoRa
                             uint? encoderMaximumResolution = replies[7].Reply == null || replies[7].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[7].Reply, 0);
                             uint? encoderResolution = replies[5].Reply == null || replies[5].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[5].Reply, 0);
                             uint? encoderType = replies[8].Reply == null || replies[8].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[8].Reply, 0);
-                            // This uses integer division of two unsigned values. If either reply
-                            // is missing, the result stays null. The .Value access below then
-                            // throws, and the catch completes the request with that exception
-                            // instead of producing a speed.
-                            uint? encoderVersion = encoderFeedbackPulses!=null && encoderMaximumResolution !=null ? (encoderFeedbackPulses / encoderMaximumResolution ): (uint?)null;
+                            // The gear ratio (motor over shaft revolutions) is divided in floating
+                            // point, so a ratio below 1 or not whole is kept. If either reply is
+                            // missing, the result stays null. The .Value access below then throws,
+                            // and the catch completes the request with that exception instead of
+                            // producing a speed.
+                            double? encoderVersion = encoderFeedbackPulses!=null && encoderMaximumResolution !=null ? ((double)encoderFeedbackPulses / encoderMaximumResolution ): (double?)null;
 
                             // Worked example: commandSpeed = 1048576, encoderResolution = 1048576,
                             // encoderVersion = 1 gives 60 * 1048576 / (1048576 * 1) = 60. A zero

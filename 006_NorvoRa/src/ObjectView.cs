@@ -479,8 +479,9 @@ namespace NorvoRa
                             objs.ForEach(driveObject =>
                             {
                                 string strkey = string.Format("{0} {1}", driveObject.Assortment, driveObject.No);
+                                // A part whose read failed shows its error text, as a whole object does.
                                 if (_model.View.Values.ContainsKey(strkey))
-                                    value += ((DriveObjectValue)_model.View.Values[strkey]).Value;
+                                    value += _model.View.Values[strkey] is DriveObjectValue ? ((DriveObjectValue)_model.View.Values[strkey]).Value : string.Format("<{0}>", _model.View.Values[strkey]);
                             });
                         }
 						else
@@ -531,7 +532,8 @@ namespace NorvoRa
 					if (APEnvironment.DataManager.Online && APEnvironment.DataManager.OnlineDevice != null)
 					{
 						string key = string.Format("{0} {1}", _driveObject.Assortment, _driveObject.No);
-						if (_model.View.Values.ContainsKey(key))
+						// An entry whose read failed holds its error text; the write below replaces it.
+						if (_model.View.Values.ContainsKey(key) && _model.View.Values[key] is DriveObjectValue)
 						{
 							DriveObjectValue odvalue = (DriveObjectValue)_model.View.Values[key];
                             odvalue.Value = svalue;

@@ -1,7 +1,8 @@
 // Stand-in for the servo drives' alarm objects: the alarm history, the values each alarm recorded and
 // the answers to the alarm view's commands, from the drive's state. Devices file:
-// <Drive ... Error="0010" Warning="00A0" History="000C,0118" Clearable="false">
+// <Drive ... Error="0010" Warning="00A0" History="000C,0118" Clearable="false" MaxMessages="16">
 //   <Recorded Code="0010" Values="1500,873,282,45,1150,12,-20,38" /> </Drive>
+// MaxMessages is the size of an EtherCAT drive's diagnosis history (16 when not given).
 // Codes are in the drive's own layout: RTEX low byte main number, high byte sub number; EtherCAT the
 // other way round. Values are the raw recorded values (before scaling), in the order of the table.
 using System;
@@ -18,7 +19,8 @@ namespace _3S.CoDeSys.Devices.Simulation
 		private const ushort RtexHistory = 0x00, RtexRecordedCurrent = 0xA0, RtexRecordedLatest = 0xA1, RtexRecordedPrevious2 = 0xA3, RtexResetHistory = 0x11;
 		/// <summary>EtherCAT objects: diagnosis history, alarm history number, alarm detail information.</summary>
 		private const ushort EcatDiagnosisHistory = 0x10F3, EcatHistoryNumber = 0x4308, EcatAlarmDetail = 0x4DA0;
-		private const byte EcatMaxMessages = 16, EcatFirstMessage = 6, EcatFirstDetail = 3, RtexFirstRecorded = 2;
+		private const byte EcatFirstMessage = 6, EcatFirstDetail = 3, RtexFirstRecorded = 2;
+		private byte _maxMessages;
 
 		private readonly Dictionary<ushort, int[]> _recorded = new Dictionary<ushort, int[]>();
 		private int _recordedCount = 8;
@@ -31,6 +33,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 			foreach (string code in ((string)e.Attribute("History") ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 				AlarmHistory.Add(Convert.ToUInt16(code.Trim(), 16));
 			_clearable = (bool?)e.Attribute("Clearable") ?? true;
+			_maxMessages = (byte)((int?)e.Attribute("MaxMessages") ?? 16);
 			foreach (XElement r in e.Elements("Recorded"))
 				_recorded[Convert.ToUInt16((string)r.Attribute("Code"), 16)] = ((string)r.Attribute("Values")).Split(',').Select(v => int.Parse(v.Trim())).ToArray();
 			if (_recorded.Count > 0)
@@ -102,7 +105,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 				}
 				else if (DriveType == DriveType.EtherCAT && index == EcatDiagnosisHistory)
 				{
-					List<ushort> alarms = Diagnosis.Take(EcatMaxMessages).ToList();
+					List<ushort> alarms = Diagnosis.Take(_maxMessages).ToList();
 					if (command == ExecuteCommand.EXECUTE_COMMAND_WRITE_SDO)
 					{
 						if (subindex != 3)
@@ -111,7 +114,7 @@ namespace _3S.CoDeSys.Devices.Simulation
 						reply = new byte[0];
 					}
 					else if (subindex == 1)
-						reply = Value(EcatMaxMessages, length);
+						reply = Value(_maxMessages, length);
 					else if (subindex == 2)
 						reply = Value(alarms.Count == 0 ? 0 : EcatFirstMessage - 1 + alarms.Count, length);
 					else if (subindex >= EcatFirstMessage)
