@@ -240,7 +240,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ReadsEndedBeforeTheyCompleteThrowTheirFailure()
+		public void ReadsAndTheClearEndedAtOnceThrowTheirFailure()
 		{
 			Online(1);
 			string devices = Environment.GetEnvironmentVariable("GMPROGRAMMER_DEVICES");
@@ -252,6 +252,8 @@ namespace Tests
 				object parameters = Call(typeof(MonitorView), "GetPinAssignParameters", monitorData);
 				Assert.Throws<WelvarexEditorException>(() => Call(Manager, "EndReadInternalStateVariables", Ui.BeginHeld(() => (IAsyncResult)Call(Manager, "BeginReadInternalStateVariables", Get(Data, "OnlineDevice"), Axis(1), null, null))));
 				Assert.Throws<WelvarexEditorException>(() => Call(Manager, "EndReadLogicalAndPhysicalIO", Ui.BeginHeld(() => (IAsyncResult)Call(Manager, "BeginReadLogicalAndPhysicalIOs", Get(Data, "OnlineDevice"), Axis(1), parameters, null, null))));
+				// The view ends the clear right after it begins it: a failing clear is not taken for done.
+				Assert.Throws<WelvarexEditorException>(() => Call(Manager, "EndClearAMPMultiTurnData", Ui.BeginHeld(() => (IAsyncResult)Call(Manager, "BeginClearAMPMultiTurnData", Get(Data, "OnlineDevice"), Axis(0), null, null))));
 			}
 			finally
 			{
