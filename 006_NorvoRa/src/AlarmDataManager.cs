@@ -150,11 +150,10 @@ namespace NorvoRa
             if (result is AxisSpecificAsyncResult asyncResult)
             {
                 // The clear is ended right after it began: wait for it before looking at its failure.
+                asyncResult.Validate();
                 asyncResult.AsyncWaitHandle.WaitOne();
                 if (asyncResult.Exception != null)
                     throw asyncResult.Exception;
-                asyncResult.Validate();
-                asyncResult.AsyncWaitHandle.WaitOne();
                 asyncResult.Dispose();
             }
         }
@@ -196,11 +195,10 @@ namespace NorvoRa
             if (result is AbstractAsyncResult asyncResult)
             {
                 // End may come before the read has completed: wait for it before looking at its failure.
+                asyncResult.Validate();
                 asyncResult.AsyncWaitHandle.WaitOne();
                 if (asyncResult.Exception != null)
                     throw asyncResult.Exception;
-                asyncResult.Validate();
-                asyncResult.AsyncWaitHandle.WaitOne();
                 asyncResult.Dispose();
 
                 // Any result that is not the EtherCAT type is cast to the RTEX type.
@@ -224,11 +222,10 @@ namespace NorvoRa
             if (result is AxisSpecificAsyncResult asyncResult)
             {
                 // The clear is ended right after it began: wait for it before looking at its failure.
+                asyncResult.Validate();
                 asyncResult.AsyncWaitHandle.WaitOne();
                 if (asyncResult.Exception != null)
                     throw asyncResult.Exception;
-                asyncResult.Validate();
-                asyncResult.AsyncWaitHandle.WaitOne();
                 asyncResult.Dispose();
             }
         }
@@ -281,11 +278,10 @@ namespace NorvoRa
             {
                 // The read is waited for first. A stored exception is then rethrown before
                 // Dispose, so the result is left undisposed in that case.
+                asyncResult.Validate();
                 asyncResult.AsyncWaitHandle.WaitOne();
                 if (asyncResult.Exception != null)
                     throw asyncResult.Exception;
-                asyncResult.Validate();
-                asyncResult.AsyncWaitHandle.WaitOne();
                 asyncResult.Dispose();
 
                 // Any AbstractAsyncResult that is not the EtherCAT type is cast to the RTEX type.

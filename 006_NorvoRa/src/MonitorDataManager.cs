@@ -149,6 +149,7 @@ namespace NorvoRa
             {
                 // End may come before the read has completed: wait for it before looking at its
                 // failure.
+                readLogicalAndPhysicalIOResult.Validate();
                 readLogicalAndPhysicalIOResult.AsyncWaitHandle.WaitOne();
                 if (readLogicalAndPhysicalIOResult.Exception != null)
                 {
@@ -157,8 +158,6 @@ namespace NorvoRa
                     throw readLogicalAndPhysicalIOResult.Exception;
                 }
 
-                readLogicalAndPhysicalIOResult.Validate();
-                readLogicalAndPhysicalIOResult.AsyncWaitHandle.WaitOne();
                 readLogicalAndPhysicalIOResult.Dispose();
 
                 return new LogicalAndPhysicalIOValues(readLogicalAndPhysicalIOResult.ControlMode, readLogicalAndPhysicalIOResult.ParameterValues, readLogicalAndPhysicalIOResult.LogicalInputSignal, readLogicalAndPhysicalIOResult.LogicalOutputSignal, readLogicalAndPhysicalIOResult.ExtInputSignal, readLogicalAndPhysicalIOResult.ExtOutputSignal, readLogicalAndPhysicalIOResult.PhysicalInputSignal, readLogicalAndPhysicalIOResult.PhysicalOutputSignal);
@@ -177,14 +176,13 @@ namespace NorvoRa
             if (readInternalStateVariablesResult != null)
             {
                 // As above: the read is waited for before its failure is looked at.
+                readInternalStateVariablesResult.Validate();
                 readInternalStateVariablesResult.AsyncWaitHandle.WaitOne();
                 if (readInternalStateVariablesResult.Exception != null)
                 {
                     throw readInternalStateVariablesResult.Exception;
                 }
 
-                readInternalStateVariablesResult.Validate();
-                readInternalStateVariablesResult.AsyncWaitHandle.WaitOne();
                 readInternalStateVariablesResult.Dispose();
 
                 return new InternalStateVariablesValues(readInternalStateVariablesResult.PowerSupplyVoltage, readInternalStateVariablesResult.CommandPositionDeviation, readInternalStateVariablesResult.ActualSpeed, readInternalStateVariablesResult.TorqueCommand, readInternalStateVariablesResult.LoadRatio, readInternalStateVariablesResult.CommandPosition, readInternalStateVariablesResult.EncoderpulseSum, readInternalStateVariablesResult.OneRotationData, readInternalStateVariablesResult.MultiRotationData);
@@ -205,14 +203,13 @@ namespace NorvoRa
             if (clearAMPMultiTurnDataResult != null)
             {
                 // The clear is ended right after it began: wait for it before looking at its failure.
+                clearAMPMultiTurnDataResult.Validate();
                 clearAMPMultiTurnDataResult.AsyncWaitHandle.WaitOne();
                 if (clearAMPMultiTurnDataResult.Exception != null)
                 {
                     throw clearAMPMultiTurnDataResult.Exception;
                 }
 
-                clearAMPMultiTurnDataResult.Validate();
-                clearAMPMultiTurnDataResult.AsyncWaitHandle.WaitOne();
                 clearAMPMultiTurnDataResult.Dispose();
             }
         }
