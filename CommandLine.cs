@@ -1,98 +1,77 @@
-using _3S.CoDeSys.Core.Commands;
-using _3S.CoDeSys.Core.Components;
+using System;
+using System.Collections.Generic;
+using System.Linq;
 
-#region Switch_Option
 /// <summary>
-/// Describes the culture option to the engine's command-line manager. Its value is only checked in
-/// Launcher, so Check does nothing.
+/// The process arguments: "--name value" is an option, "--name" a switch (also before a value when
+/// the name is one of the launcher's switches), anything else a subject. Names keep their "--", so
+/// the relaunch can give them back as they came; lookups take them with or without it.
 /// </summary>
-internal sealed class CultureOptionDescription : ICommandLineOptionDescription, ICommandLineDescription
+public sealed class CommandLine
 {
-	#region ICommandLineOptionDescription メンバ
-	public bool Unique
+	private static readonly string[] KnownSwitches =
 	{
-		// Marks the option as allowed only once on a command line.
-		get { return true; }
-	}
-	#endregion
-	#region ICommandLineDescription メンバ
-	public string CmdName
+		UI.PARAM_VALUE_CONSOLE, UI.COMMANDLINE_OPTION_PLAIN_NO_NL, Launcher.COMMANDLINE_SWITCH_PLAIN, Launcher.PANACMSIGNAL
+	};
+
+	private readonly List<KeyValuePair<string, string>> _options = new List<KeyValuePair<string, string>>();
+	private readonly List<string> _switches = new List<string>();
+	private readonly List<string> _subjects = new List<string>();
+
+	public CommandLine()
+		: this(Environment.GetCommandLineArgs().Skip(1).ToArray())
 	{
-		get { return Launcher.COMMANDLINE_OPTION_CULTURE; }
 	}
 
-	public string CmdDescription
+	internal CommandLine(string[] args)
 	{
-		get { return Lorvolin.GMProgrammer.GMCommon.Properties.Resources.GMOptionCulture_Description; }
+		for (int i = 0; i < args.Length; i++)
+		{
+			string arg = args[i];
+			if (!arg.StartsWith("--", StringComparison.Ordinal) || arg.Length == 2)
+				_subjects.Add(arg);
+			else if (i + 1 < args.Length && !args[i + 1].StartsWith("--", StringComparison.Ordinal)
+				&& !KnownSwitches.Any(s => s.Equals(NameOf(arg), StringComparison.OrdinalIgnoreCase)))
+				_options.Add(new KeyValuePair<string, string>(arg, args[++i]));
+			else
+				_switches.Add(arg);
+		}
 	}
 
-	public bool Mandatory
+	/// <summary>The name without its leading dashes.</summary>
+	internal static string NameOf(string name)
 	{
-		get { return false; }
+		return name.TrimStart('-');
 	}
 
-	public string AliasFor
+	public IEnumerable<string> Options
 	{
-		get { return string.Empty; }
+		get { return _options.Select(o => o.Key); }
 	}
 
-	public string DefaultValue
+	public IEnumerable<string> Switches
 	{
-		get { return string.Empty; }
+		get { return _switches; }
 	}
-	#endregion
 
-	#region ICommandLineDescription メンバ
-
-	public void Check(string _commandLine)
+	public IEnumerable<string> Subjects
 	{
+		get { return _subjects; }
 	}
-	#endregion
+
+	public bool ContainsSwitch(string name)
+	{
+		return _switches.Any(s => NameOf(s).Equals(NameOf(name), StringComparison.OrdinalIgnoreCase));
+	}
+
+	/// <summary>The value of the option, null when it is not given.</summary>
+	public string GetOptionValue(string name)
+	{
+		foreach (KeyValuePair<string, string> option in _options)
+		{
+			if (NameOf(option.Key).Equals(NameOf(name), StringComparison.OrdinalIgnoreCase))
+				return option.Value;
+		}
+		return null;
+	}
 }
-/// <summary>
-/// Describes the profile option. It is not mandatory because windowed mode defaults it. Console
-/// mode enforces it in Launcher itself.
-/// </summary>
-internal sealed class ProfileOptionDescription : ICommandLineOptionDescription, ICommandLineDescription
-{
-	#region ICommandLineOptionDescription メンバ
-	public bool Unique
-	{
-		get { return true; }
-	}
-	#endregion
-	#region ICommandLineDescription メンバ
-	public string CmdName
-	{
-		get { return Launcher.COMMANDLINE_OPTION_PROFILE; }
-	}
-
-	public string CmdDescription
-	{
-		get { return Lorvolin.GMProgrammer.GMCommon.Properties.Resources.GMOptionProfile_Description; }
-	}
-
-	public bool Mandatory
-	{
-		get { return false; }
-	}
-
-	public string AliasFor
-	{
-		get { return string.Empty; }
-	}
-
-	public string DefaultValue
-	{
-		get { return string.Empty; }
-	}
-	#endregion
-
-	#region ICommandLineDescription メンバ
-
-	public void Check(string _commandLine)
-	{
-	}
-	#endregion
-}
-#endregion
