@@ -5,7 +5,7 @@ partial class SplashForm2
     /// </summary>
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.NotifyIcon notifyIcon1;
-    private System.Windows.Forms.Label label3;
+    private System.Windows.Forms.Label label2;
     private System.Windows.Forms.ProgressBar progressBar;
     private System.Windows.Forms.Label label1;
     private System.Windows.Forms.Panel panel1;
@@ -23,7 +23,7 @@ partial class SplashForm2
         this.components = new System.ComponentModel.Container();
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SplashForm2));
         this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
-        this.label3 = new System.Windows.Forms.Label();
+        this.label2 = new System.Windows.Forms.Label();
         this.progressBar = new System.Windows.Forms.ProgressBar();
         this.label1 = new System.Windows.Forms.Label();
         this.panel1 = new System.Windows.Forms.Panel();
@@ -41,11 +41,11 @@ partial class SplashForm2
         // 
         // label2
         // 
-        this.label3.BackColor = System.Drawing.Color.Transparent;
-        this.label3.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-        resources.ApplyResources(this.label3, "label2");
-        this.label3.ForeColor = System.Drawing.Color.DarkGray;
-        this.label3.Name = "label2";
+        this.label2.BackColor = System.Drawing.Color.Transparent;
+        this.label2.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+        resources.ApplyResources(this.label2, "label2");
+        this.label2.ForeColor = System.Drawing.Color.DarkGray;
+        this.label2.Name = "label2";
         // 
         // progressBar
         // 
@@ -66,7 +66,7 @@ partial class SplashForm2
         this.panel1.Controls.Add(this.label4);
         this.panel1.Controls.Add(this.label1);
         this.panel1.Controls.Add(this.progressBar);
-        this.panel1.Controls.Add(this.label3);
+        this.panel1.Controls.Add(this.label2);
         this.panel1.Controls.Add(this.pictureBox1);
         resources.ApplyResources(this.panel1, "panel1");
         this.panel1.Name = "panel1";

@@ -41,7 +41,7 @@ public sealed partial class SplashForm2 : Form
 	{
 		base.OnLoad(e);
 
-		pictureBox1.Controls.Add(label3);
+		pictureBox1.Controls.Add(label2);
 		pictureBox1.Controls.Add(label1);
 		pictureBox1.Controls.Add(label4);
 		this.Activate();
@@ -72,7 +72,7 @@ public sealed partial class SplashForm2 : Form
 		label1.Text = string.Empty;
 		label4.Text = "Copyright © Lorvolin Corporation.";
 
-		label3.Text = _taskName;
+		label2.Text = _taskName;
 		progressBar.Minimum = 0;
 		// Maximum is set before Value. A completed count above total would throw here.
 		progressBar.Maximum = _total;
