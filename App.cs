@@ -23,47 +23,47 @@ internal sealed class SkipUnlicensedPluginsSwitch : ICommandLineSwitchDescriptio
 /// <summary>Hosts the splash form on its own STA thread.</summary>
 internal sealed class SplashHost
 {
-  private static SplashForm2 WaitForm_object;
+  private static SplashForm2 s_SplashForm;
 
-  private static Thread WaitForm_Thread;
+  private static Thread s_SplashThread;
 
-  private static EventHandler<EventArgs> WaitForm_Readied;
+  private static EventHandler<EventArgs> s_Readied;
 
   public SplashHost()
   {
   }
 
   /// <summary>Adds event registration.</summary>
-  public static void AddStatusHandler(EventHandler<EventArgs> handler)
+  public static void AddReadiedHandler(EventHandler<EventArgs> handler)
   {
     // Lock-free add: rebuild the combined delegate from a snapshot and publish it only if the
     // field still holds that snapshot, otherwise retry with the newer value, so concurrent
     // subscribers are never lost.
-    EventHandler<EventArgs> eventHandler1 = WaitForm_Readied;
-    EventHandler<EventArgs> eventHandler2;
+    EventHandler<EventArgs> current = s_Readied;
+    EventHandler<EventArgs> snapshot;
     do
     {
-      eventHandler2 = eventHandler1;
-      EventHandler<EventArgs> eventHandler3 = (EventHandler<EventArgs>) Delegate.Combine((Delegate) eventHandler2, (Delegate) handler);
-      eventHandler1 = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref WaitForm_Readied, eventHandler3, eventHandler2);
+      snapshot = current;
+      EventHandler<EventArgs> combined = (EventHandler<EventArgs>) Delegate.Combine(snapshot, handler);
+      current = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref s_Readied, combined, snapshot);
     }
-    while ((object) eventHandler1 != (object) eventHandler2);
+    while ((object) current != (object) snapshot);
   }
 
   /// <summary>Subtracts event registration.</summary>
-  public static void RemoveStatusHandler(EventHandler<EventArgs> handler)
+  public static void RemoveReadiedHandler(EventHandler<EventArgs> handler)
   {
     // Same compare-and-swap retry as adding; removing a handler that is not registered leaves the
     // list unchanged.
-    EventHandler<EventArgs> eventHandler1 = WaitForm_Readied;
-    EventHandler<EventArgs> eventHandler2;
+    EventHandler<EventArgs> current = s_Readied;
+    EventHandler<EventArgs> snapshot;
     do
     {
-      eventHandler2 = eventHandler1;
-      EventHandler<EventArgs> eventHandler3 = (EventHandler<EventArgs>) Delegate.Remove((Delegate) eventHandler2, (Delegate) handler);
-      eventHandler1 = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref WaitForm_Readied, eventHandler3, eventHandler2);
+      snapshot = current;
+      EventHandler<EventArgs> remaining = (EventHandler<EventArgs>) Delegate.Remove(snapshot, handler);
+      current = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref s_Readied, remaining, snapshot);
     }
-    while ((object) eventHandler1 != (object) eventHandler2);
+    while ((object) current != (object) snapshot);
   }
 
   /// <summary>Starts the splash form on a separate background thread.</summary>
@@ -71,15 +71,15 @@ internal sealed class SplashHost
   {
     // Only one splash thread at a time; a second Show while one exists does nothing until Close
     // clears the field.
-    if (WaitForm_Thread != null)
+    if (s_SplashThread != null)
       return;
     // Background thread, so an open splash window never keeps the process alive after the main
     // thread exits.
-    WaitForm_Thread = new Thread(new ThreadStart(RunForm)) { IsBackground = true };
+    s_SplashThread = new Thread(new ThreadStart(RunForm)) { IsBackground = true };
     // Windows Forms needs a single-threaded apartment for its message loop; this must be set
     // before Start.
-    WaitForm_Thread.SetApartmentState(ApartmentState.STA);
-    WaitForm_Thread.Start();
+    s_SplashThread.SetApartmentState(ApartmentState.STA);
+    s_SplashThread.Start();
   }
 
   /// <summary>Closes the splash form.</summary>
@@ -87,15 +87,15 @@ internal sealed class SplashHost
   {
     // A Close issued right after Show waits while the splash thread is still creating the form
     // and its window, so the close reaches it.
-    while (WaitForm_Thread != null && WaitForm_Thread.IsAlive && (WaitForm_object == null || !WaitForm_object.IsHandleCreated))
+    while (s_SplashThread != null && s_SplashThread.IsAlive && (s_SplashForm == null || !s_SplashForm.IsHandleCreated))
       Thread.Sleep(10);
-    if (WaitForm_object == null || WaitForm_Thread == null)
+    if (s_SplashForm == null || s_SplashThread == null)
       return;
     try
     {
       // The form belongs to the splash thread, so closing is marshalled there; Close ending the
       // form's message loop lets that thread finish.
-      WaitForm_object.Invoke((Delegate) new MethodInvoker(WaitForm_object.Close));
+      s_SplashForm.Invoke(new MethodInvoker(s_SplashForm.Close));
     }
     catch (Exception ex)
     {
@@ -103,37 +103,36 @@ internal sealed class SplashHost
       // cleared below so Show can start again.
       Console.WriteLine(ex.ToString());
     }
-    WaitForm_object = (SplashForm2) null;
-    WaitForm_Thread = (Thread) null;
+    s_SplashForm = null;
+    s_SplashThread = null;
   }
 
   /// <summary>Updates the progress shown on the splash form.</summary>
-  public static void SetStatus(string as1, string as2, int ai1, int ai2)
+  public static void SetStatus(string componentName, string taskName, int completed, int total)
   {
-    if (WaitForm_object == null)
+    if (s_SplashForm == null)
       return;
     // Called from other threads; any marshalling to the splash thread is up to UpdateProgress.
-    WaitForm_object.UpdateProgress(as1, as2, ai1, ai2);
+    s_SplashForm.UpdateProgress(componentName, taskName, completed, total);
   }
 
   /// <summary>Called in the separate thread.</summary>
   private static void RunForm()
   {
-    WaitForm_object = new SplashForm2();
+    s_SplashForm = new SplashForm2();
     // Readied fires on the splash thread after the form is created but before its message loop
     // starts, so handlers may run before the window is shown.
     SplashHost.OnReadied();
-    System.Windows.Forms.Application.Run((Form) SplashHost.WaitForm_object);
+    System.Windows.Forms.Application.Run(SplashHost.s_SplashForm);
   }
 
   private static void OnReadied()
   {
     // Copy the field first so a concurrent remove cannot null it between the check and the call.
-    EventHandler<EventArgs> readied = SplashHost.WaitForm_Readied;
+    EventHandler<EventArgs> readied = SplashHost.s_Readied;
     if (readied == null)
       return;
-    EventArgs e = EventArgs.Empty;
-    readied((object) typeof (SplashHost), e);
+    readied(typeof (SplashHost), EventArgs.Empty);
   }
 }
 
@@ -169,19 +168,19 @@ public sealed class SplashForm : Form
     this.Icon = Resources.Ico_GM;
     this.m_Images = new Image[8]
     {
-      (Image) Bitmap.FromHicon(Resources.Spin0.Handle),
-      (Image) Bitmap.FromHicon(Resources.Spin1.Handle),
-      (Image) Bitmap.FromHicon(Resources.Spin2.Handle),
-      (Image) Bitmap.FromHicon(Resources.Spin3.Handle),
-      (Image) Bitmap.FromHicon(Resources.Spin4.Handle),
-      (Image) Bitmap.FromHicon(Resources.Spin5.Handle),
-      (Image) Bitmap.FromHicon(Resources.Spin6.Handle),
-      (Image) Bitmap.FromHicon(Resources.Spin7.Handle)
+      Bitmap.FromHicon(Resources.Spin0.Handle),
+      Bitmap.FromHicon(Resources.Spin1.Handle),
+      Bitmap.FromHicon(Resources.Spin2.Handle),
+      Bitmap.FromHicon(Resources.Spin3.Handle),
+      Bitmap.FromHicon(Resources.Spin4.Handle),
+      Bitmap.FromHicon(Resources.Spin5.Handle),
+      Bitmap.FromHicon(Resources.Spin6.Handle),
+      Bitmap.FromHicon(Resources.Spin7.Handle)
     };
   }
 
   /// <summary>Event: On timer tick, for a custom animating control.</summary>
-  private void OnTimerTick(object as1, EventArgs as2)
+  private void OnTimerTick(object sender, EventArgs e)
   {
     this.pictureBox1.Image = this.m_Images[this.m_Counter];
     // Wraps around: with 8 frames the counter goes 0..7 then back to 0, one frame per 125 ms tick,
@@ -200,7 +199,7 @@ public sealed class SplashForm : Form
   /// <summary>Required method for Designer support - do not modify the contents of this method with the code editor.</summary>
   private void InitializeComponent()
   {
-    this.components = (IContainer) new Container();
+    this.components = new Container();
     ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof (SplashForm));
     this.label1 = new Label();
     this.label2 = new Label();
@@ -208,22 +207,22 @@ public sealed class SplashForm : Form
     this.timer1 = new System.Windows.Forms.Timer(this.components);
     ((ISupportInitialize) this.pictureBox1).BeginInit();
     this.SuspendLayout();
-    componentResourceManager.ApplyResources((object) this.label1, CallerGuard.du(-727463189));
+    componentResourceManager.ApplyResources(this.label1, CallerGuard.du(-727463189));
     this.label1.Name = CallerGuard.du(-727463189);
-    componentResourceManager.ApplyResources((object) this.label2, CallerGuard.du(-727463228));
+    componentResourceManager.ApplyResources(this.label2, CallerGuard.du(-727463228));
     this.label2.Name = CallerGuard.du(-727463228);
-    componentResourceManager.ApplyResources((object) this.pictureBox1, CallerGuard.du(-727463203));
+    componentResourceManager.ApplyResources(this.pictureBox1, CallerGuard.du(-727463203));
     this.pictureBox1.Name = CallerGuard.du(-727463203);
     this.pictureBox1.TabStop = false;
     this.timer1.Enabled = true;
     this.timer1.Interval = 125;
     this.timer1.Tick += new EventHandler(this.OnTimerTick);
-    componentResourceManager.ApplyResources((object) this, CallerGuard.du(-727463380));
+    componentResourceManager.ApplyResources(this, CallerGuard.du(-727463380));
     this.BackColor = Color.White;
     this.ControlBox = false;
-    this.Controls.Add((Control) this.pictureBox1);
-    this.Controls.Add((Control) this.label2);
-    this.Controls.Add((Control) this.label1);
+    this.Controls.Add(this.pictureBox1);
+    this.Controls.Add(this.label2);
+    this.Controls.Add(this.label1);
     this.Cursor = Cursors.WaitCursor;
     this.FormBorderStyle = FormBorderStyle.None;
     this.MaximizeBox = false;

@@ -11,7 +11,7 @@ public sealed class CommandLine
 {
 	private static readonly string[] KnownSwitches =
 	{
-		UI.PARAM_VALUE_CONSOLE, UI.COMMANDLINE_OPTION_PLAIN_NO_NL, Launcher.COMMANDLINE_SWITCH_PLAIN, Launcher.PANACMSIGNAL
+		UI.PARAM_VALUE_CONSOLE, UI.COMMANDLINE_SWITCH_TEXT_PROMPTS, Launcher.COMMANDLINE_SWITCH_PLAIN, Launcher.PANACMSIGNAL
 	};
 
 	private readonly List<KeyValuePair<string, string>> _options = new List<KeyValuePair<string, string>>();

@@ -39,13 +39,13 @@ public sealed partial class Launcher
 	}
 
 	/// <summary>The restart would lose the culture option.</summary>
-	private static bool IsRestartBlockingOption(string name)
+	private static bool IsRestartBlockingCultureOption(string name)
 	{
 		return CommandLine.NameOf(name) == COMMANDLINE_OPTION_CULTURE;
 	}
 
 	/// <summary>The restart would lose any option other than the profile.</summary>
-	private static bool IsRestartBlockingOption2(string name)
+	private static bool IsRestartBlockingOtherOption(string name)
 	{
 		string bare = CommandLine.NameOf(name);
 		return bare != COMMANDLINE_OPTION_PROFILE && bare != COMMANDLINE_OPTION_CULTURE;

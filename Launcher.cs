@@ -27,7 +27,7 @@ public sealed partial class Launcher
 	public Launcher()
 	{
 	}
-	private static bool _bDoNotSetShadowCopy = true;
+	private static bool _bSetShadowCopy = true;
 	[STAThread]
 	public static void Main(string[] args)
 	{
@@ -36,21 +36,20 @@ public sealed partial class Launcher
 		s_ArgsBkup = args;
 		_3S.CoDeSys.Controls.MessageBoxes.DisplayMessage.Caption = Lorvolin.GMProgrammer.GMCommon.Properties.Resources.COMMON_PRODUCT_NAME;
 		// Any argument containing "--text" turns shadow copying off. The same flag is passed on to
-		// ComponentManager.SetSetShadowCopyFiles in console mode.
+		// ComponentManager.SetSetShadowCopyFiles when the component manager is created.
 		foreach (string arg in args)
 		{
 			if (arg.Contains("--text"))
 			{
-				_bDoNotSetShadowCopy = false;
+				_bSetShadowCopy = false;
 				break;
 			}
 		}
-		if (_bDoNotSetShadowCopy)
+		if (_bSetShadowCopy)
 			AppDomain.CurrentDomain.SetShadowCopyFiles();
 		Application.EnableVisualStyles();
 		Application.DoEvents();
-		Launcher _main = new Launcher();
-		_main.Start();
+		new Launcher().Start();
 		// Exits with 0 whenever Start returns normally, including after an invalid profile
 		// message. Only the error paths call Exit(1) themselves.
 		System.Environment.Exit(0);
@@ -159,7 +158,7 @@ public sealed partial class Launcher
 		}
 
 		SplashHost.Show();
-		SplashHost.AddStatusHandler(new EventHandler<EventArgs>(splash_CheckLicensesProgressStart));
+		SplashHost.AddReadiedHandler(new EventHandler<EventArgs>(splash_CheckLicensesProgressStart));
 		ComponentManager.Singleton.PlugInCache.LicenseCheckProgressChanged += splash_CheckLicensesProgressChanged;
 		try
 		{
@@ -242,7 +241,7 @@ public sealed partial class Launcher
 			}
 			// The handlers are detached before the splash closes, so later licence progress events
 			// do not touch a closed splash.
-			SplashHost.RemoveStatusHandler(new EventHandler<EventArgs>(splash_CheckLicensesProgressStart));
+			SplashHost.RemoveReadiedHandler(new EventHandler<EventArgs>(splash_CheckLicensesProgressStart));
 			SplashHost.Close();
 			ComponentManager.Singleton.PlugInCache.LicenseCheckProgressChanged -= splash_CheckLicensesProgressChanged;
 
@@ -304,10 +303,10 @@ public sealed partial class Launcher
 		{
 			CommandLine commandLine = new CommandLine();
 			bool hasSwitch = commandLine.Switches.Any(IsRestartBlockingSwitch);
-			bool hasOption = commandLine.Options.Any(IsRestartBlockingOption);
-			bool hasOption2 = commandLine.Options.Any(IsRestartBlockingOption2);
+			bool hasCultureOption = commandLine.Options.Any(IsRestartBlockingCultureOption);
+			bool hasOtherOption = commandLine.Options.Any(IsRestartBlockingOtherOption);
 			// Non-short-circuit OR, so all three checks are always evaluated.
-			if (hasSwitch | hasOption | hasOption2)
+			if (hasSwitch | hasCultureOption | hasOtherOption)
 			{
 				return;
 			}
@@ -420,8 +419,8 @@ public sealed partial class Launcher
 		try
 		{
 			IEngine2 consoleEngine = (IEngine2)SystemInstances.Engine;
-			// The plain-no-newline switch turns off line breaks in console message output.
-			consoleEngine.SetMessageService(new ConsoleMessageService(!commandLine.ContainsSwitch(UI.COMMANDLINE_OPTION_PLAIN_NO_NL)));
+			// Without the text-prompts switch the message service is silent: prompts take their defaults.
+			consoleEngine.SetMessageService(new ConsoleMessageService(!commandLine.ContainsSwitch(UI.COMMANDLINE_SWITCH_TEXT_PROMPTS)));
 			SystemInstances.MessageStorage.MessageAdded += new _3S.CoDeSys.Core.Messages.MessageEventHandler(messageList_MessageAdded);
 
 			// Initialize engine.
@@ -501,7 +500,7 @@ public sealed partial class Launcher
 	/// </summary>
 	private void CreateComponentManager(CommandLine commandLine, bool bLoadPlugInContainer)
 	{
-		ComponentManager.SetSetShadowCopyFiles(_bDoNotSetShadowCopy);
+		ComponentManager.SetSetShadowCopyFiles(_bSetShadowCopy);
 		new ComponentManager5();
 		ILicensingInitializationReporter reporter = null;
 		// The plain switch selects a reporter that never shows missing licences.

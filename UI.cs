@@ -8,5 +8,5 @@ internal static class UI
 	/// <summary>Starts in console mode, without a window.</summary>
 	internal const string PARAM_VALUE_CONSOLE = "console";
 	/// <summary>In console mode, prompts read their answers from the console.</summary>
-	internal const string COMMANDLINE_OPTION_PLAIN_NO_NL = GMProgrammerDefine.CMDLINEOPTIONTEXTPROMPTS;
+	internal const string COMMANDLINE_SWITCH_TEXT_PROMPTS = GMProgrammerDefine.CMDLINEOPTIONTEXTPROMPTS;
 }
