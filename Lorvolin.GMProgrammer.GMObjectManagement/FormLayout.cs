@@ -25,8 +25,8 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
                 Control control = (Control)items[i + 1];
                 control.Dock = i == 0 ? DockStyle.Fill : DockStyle.Bottom;
                 Label label = new Label { Text = (string)items[i], Dock = i == 0 ? DockStyle.Top : DockStyle.Bottom, Height = 20 };
-                form.Controls.Add(i == 0 ? (Control)control : label);
-                form.Controls.Add(i == 0 ? (Control)label : control);
+                form.Controls.Add(i == 0 ? control : label);
+                form.Controls.Add(i == 0 ? label : control);
             }
             form.Controls.Add(buttons);
         }

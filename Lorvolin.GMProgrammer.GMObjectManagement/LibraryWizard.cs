@@ -177,8 +177,7 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
 
         public override string ToString()
         {
-            string text = string.Format("{0} ({1})", DeviceDescription.DeviceInfo.Name, DeviceDescription.DeviceInfo.Vendor);
-            return text;
+            return string.Format("{0} ({1})", DeviceDescription.DeviceInfo.Name, DeviceDescription.DeviceInfo.Vendor);
         }
     }
 

@@ -195,7 +195,7 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
                     // Create a Library Manager
                     ILibManObject libManObject_Temp = ComponentManager.Singleton.CreateInstance<ILibManObject>(GMProgrammerGuidDefine.GUIDLIBMANOBJECT);
                     // Created unconditionally after the removal loop.
-                    libManagerGuid = SystemInstances.ObjectMgr.AddObject(project.Handle, applicationGuid, Guid.NewGuid(), (IObject)libManObject_Temp, "LibraryManager", -1);
+                    libManagerGuid = SystemInstances.ObjectMgr.AddObject(project.Handle, applicationGuid, Guid.NewGuid(), libManObject_Temp, "LibraryManager", -1);
                     if (libManagerGuid == Guid.Empty)
                     {
                         throw (new Exception("Creating Library Manager failed."));
