@@ -65,15 +65,15 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
                     parentDevice = GMObjectsHelper.GetMetaObject(device.ProjectHandle, device.ParentObjectGuid);
                 }
 
-                IDeviceObject iDevice = null;
+                IDeviceObject parentDeviceObject = null;
                 // A slot whose parent is not a device also falls through to the check below.
-                if (device?.Object is ISlotDeviceObject && (iDevice = parentDevice?.Object as IDeviceObject) != null)
+                if (device?.Object is ISlotDeviceObject && (parentDeviceObject = parentDevice?.Object as IDeviceObject) != null)
                 {
                     // GMPRG always qualifies. GMPRG_OffLine qualifies only when the object's name
                     // is exactly "Unit_Configuration", case-sensitive.
-                    return GMObjectsHelper.CheckDeviceIdentification(iDevice, SpecifiedObject.GMPRG) ||
-                        (GMObjectsHelper.CheckDeviceIdentification(iDevice, SpecifiedObject.GMPRG_OffLine) &&
-                        iDevice.MetaObject.Name == "Unit_Configuration");
+                    return GMObjectsHelper.CheckDeviceIdentification(parentDeviceObject, SpecifiedObject.GMPRG) ||
+                        (GMObjectsHelper.CheckDeviceIdentification(parentDeviceObject, SpecifiedObject.GMPRG_OffLine) &&
+                        parentDeviceObject.MetaObject.Name == "Unit_Configuration");
                 }
 
                 IDeviceObject deviceObject = device?.Object as IDeviceObject;

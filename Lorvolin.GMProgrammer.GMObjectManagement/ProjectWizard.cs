@@ -193,9 +193,9 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
                 }
                 {
                     // Create a Library Manager
-                    ILibManObject libManObject_Temp = ComponentManager.Singleton.CreateInstance<ILibManObject>(GMProgrammerGuidDefine.GUIDLIBMANOBJECT);
+                    ILibManObject libManObject = ComponentManager.Singleton.CreateInstance<ILibManObject>(GMProgrammerGuidDefine.GUIDLIBMANOBJECT);
                     // Created unconditionally after the removal loop.
-                    libManagerGuid = SystemInstances.ObjectMgr.AddObject(project.Handle, applicationGuid, Guid.NewGuid(), libManObject_Temp, "LibraryManager", -1);
+                    libManagerGuid = SystemInstances.ObjectMgr.AddObject(project.Handle, applicationGuid, Guid.NewGuid(), libManObject, "LibraryManager", -1);
                     if (libManagerGuid == Guid.Empty)
                     {
                         throw (new Exception("Creating Library Manager failed."));
@@ -340,9 +340,9 @@ namespace Lorvolin.GMProgrammer.GMObjectManagement
                 GMCommonUtil.ExpandFolder(motionTaskGuid);
 
                 // -Create trace tree
-                Guid traseGuid = Guid.Empty;
+                Guid traceGuid = Guid.Empty;
                 // A trace object is always added, even if the project already contains one.
-                if (!GMCommonUtil.CreateTraceObject(project, "Trace", ref traseGuid) || traseGuid == Guid.Empty)
+                if (!GMCommonUtil.CreateTraceObject(project, "Trace", ref traceGuid) || traceGuid == Guid.Empty)
                 {
                     throw (new Exception("Creating Trace failed."));
                 }
