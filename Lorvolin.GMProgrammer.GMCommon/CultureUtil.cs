@@ -8,21 +8,16 @@ namespace Lorvolin.GMProgrammer.GMCommon
     /// </summary>
     public static class CultureUtil
     {
-        public const string LANGUAGEJA = GMProgrammerDefine.LANGUAGEJA;
-        public const string LANGUAGEEN = GMProgrammerDefine.LANGUAGEEN;
-        public const string LANGUAGEZH = GMProgrammerDefine.LANGUAGEZH;
-        public const string LANGUAGEZHCHS = GMProgrammerDefine.LANGUAGEZHCHS;
-
         /// <summary>
         /// Japanese cultures give "ja", Chinese ones "zh-CHS", every other culture "en".
         /// </summary>
         public static string GetLanguageName(CultureInfo culture)
         {
             if (culture.Name == GMProgrammerDefine.LANGUAGEJA || culture.Name == GMProgrammerDefine.LANGUAGEJAJP)
-                return LANGUAGEJA;
-            if (culture.Name == LANGUAGEZH || GMProgrammerDefine.ZHCHSLIST.Contains(culture.Name) || culture.Name.StartsWith(LANGUAGEZH + "-"))
-                return LANGUAGEZHCHS;
-            return LANGUAGEEN;
+                return GMProgrammerDefine.LANGUAGEJA;
+            if (culture.Name == GMProgrammerDefine.LANGUAGEZH || GMProgrammerDefine.ZHCHSLIST.Contains(culture.Name) || culture.Name.StartsWith(GMProgrammerDefine.LANGUAGEZH + "-"))
+                return GMProgrammerDefine.LANGUAGEZHCHS;
+            return GMProgrammerDefine.LANGUAGEEN;
         }
     }
 }

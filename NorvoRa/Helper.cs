@@ -54,15 +54,15 @@ namespace NorvoRa
 			var ci = _3S.CoDeSys.Core.Components.ComponentManager.Singleton.EffectiveCulture;
 			// Only Japanese and Simplified Chinese are mapped. Every other culture falls back to
 			// English, which selects the English folder.
-			if (CultureUtil.GetLanguageName(ci).Equals(CultureUtil.LANGUAGEJA))
+			if (CultureUtil.GetLanguageName(ci).Equals(GMProgrammerDefine.LANGUAGEJA))
 			{
-				return CultureUtil.LANGUAGEJA;
+				return GMProgrammerDefine.LANGUAGEJA;
 			}
-			else if (CultureUtil.GetLanguageName(ci).Equals(CultureUtil.LANGUAGEZHCHS))
+			else if (CultureUtil.GetLanguageName(ci).Equals(GMProgrammerDefine.LANGUAGEZHCHS))
 			{
-				return CultureUtil.LANGUAGEZH;
+				return GMProgrammerDefine.LANGUAGEZH;
 			}
-			return CultureUtil.LANGUAGEEN;
+			return GMProgrammerDefine.LANGUAGEEN;
 		}
 
 		/// <summary>

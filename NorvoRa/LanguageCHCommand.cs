@@ -64,13 +64,13 @@ namespace NorvoRa
                 {
                     // A culture of LANGUAGEZH maps to LANGUAGEZHCHS, LANGUAGEJA stays as it is,
                     // and anything else falls back to LANGUAGEEN.
-                    if (language.Equals(CultureUtil.LANGUAGEZH))
+                    if (language.Equals(GMProgrammerDefine.LANGUAGEZH))
                     {
-                        System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo(CultureUtil.LANGUAGEZHCHS);
+                        System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo(GMProgrammerDefine.LANGUAGEZHCHS);
                     }
-						else if (language.Equals(CultureUtil.LANGUAGEJA))
-                            Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(CultureUtil.LANGUAGEJA);
-						 else Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(CultureUtil.LANGUAGEEN);
+						else if (language.Equals(GMProgrammerDefine.LANGUAGEJA))
+                            Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(GMProgrammerDefine.LANGUAGEJA);
+						 else Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(GMProgrammerDefine.LANGUAGEEN);
                     ++LanguageCHCommand._firstonce;                  
                 }   
                 // The same array is returned on every read, whether or not the culture step ran.
