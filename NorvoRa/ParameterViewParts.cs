@@ -451,7 +451,6 @@ namespace NorvoRa
 
         public object GetValue(int nColumnIndex)
         {
-            int zero = 1;
             if (nColumnIndex == ParametersTreeTableModel.COLUMNIDX_CLASS)
                 return _driveParameter.Assortment.ToString().PadLeft(2, '0');
             else if (nColumnIndex == ParametersTreeTableModel.COLUMNIDX_NO)
@@ -466,7 +465,7 @@ namespace NorvoRa
                 // or with descriptions off, the raw bounds are shown.
                 if (_model.View.DisplaySetValueDescription && _driveParameter.Increase != null)
                 {
-                    if (_driveParameter.Decimals != null && (int)_driveParameter.Decimals != 0)
+                    if (_driveParameter.Decimals != null && _driveParameter.Decimals != 0)
                     {
                         min = String.Format("{0:F" + _driveParameter.Decimals.ToString() + "}", _driveParameter.Min * _driveParameter.Increase);
                         max = String.Format("{0:F" + _driveParameter.Decimals.ToString() + "}", _driveParameter.Max * _driveParameter.Increase);
@@ -502,7 +501,7 @@ namespace NorvoRa
                 {
                     if (_model.View.Values[key] is DriveParameterValue)
                     {
-                        if (_model.View.DisplaySetValueDescription && _driveParameter.Increase != null && _driveParameter.Decimals != null && (int)_driveParameter.Decimals != 0)
+                        if (_model.View.DisplaySetValueDescription && _driveParameter.Increase != null && _driveParameter.Decimals != null && _driveParameter.Decimals != 0)
                             value = String.Format("{0:F" + _driveParameter.Decimals.ToString() + "}"
                                 , ((DriveParameterValue)_model.View.Values[key]).Value * _driveParameter.Increase);
                         else if (_model.View.DisplaySetValueDescription && _driveParameter.Increase != null)
@@ -564,10 +563,10 @@ namespace NorvoRa
                     // For example, Increase 0.5, Decimals 1 and unit "1/s" give "0.5/s". With
                     // Decimals 0 the factor text stays empty and only the unit is shown. An
                     // Increase of exactly 1 leaves the unit unchanged.
-                    if (!_model.View.DisplaySetValueDescription && _driveParameter.Increase != null && _driveParameter.Increase != zero)
+                    if (!_model.View.DisplaySetValueDescription && _driveParameter.Increase != null && _driveParameter.Increase != 1)
                     {
                         string text = string.Empty;
-                        if (_driveParameter.Decimals != null && (int)_driveParameter.Decimals != 0)
+                        if (_driveParameter.Decimals != null && _driveParameter.Decimals != 0)
                             text = String.Format("{0:F" + _driveParameter.Decimals.ToString() + "}", _driveParameter.Increase);
                         string unit = _driveParameter.Unit;
                         // A leading "1" in "1/unit" is dropped so that the factor replaces it
@@ -613,10 +612,10 @@ namespace NorvoRa
                     sValue = ((CustomRange32CellTreeTableViewCellData)value).Value;
                 else if (value is CustomFixedChoiceCellTreeTableViewCellData)
                 {
-                    CustomFixedChoiceCellTreeTableViewCellData @object = (CustomFixedChoiceCellTreeTableViewCellData)value;
+                    CustomFixedChoiceCellTreeTableViewCellData choice = (CustomFixedChoiceCellTreeTableViewCellData)value;
                     try
                     {
-                        string itemText = @object.Items[@object.Selection].ToString();
+                        string itemText = choice.Items[choice.Selection].ToString();
                         // The written value is the code before the first ASCII colon, or before
                         // the full-width colon if there is no ASCII one. An item with neither
                         // colon makes Substring get -1 and throw, which surfaces as
