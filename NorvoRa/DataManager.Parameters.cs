@@ -160,7 +160,7 @@ namespace NorvoRa
 		{
 			if (driveType == DriveType.MINAS_E)
 				return new ExecuteCommand((byte)EcatCmdIds.SdoRead, EcatParameterIndex(assortment, no), 0, new byte[4]);
-			return new ExecuteCommand(6, (ushort)RtexParameterCmdTypeCodes.ReadParameter, (ushort)((assortment << 8) | no), new byte[4]);
+			return new ExecuteCommand((byte)RtexCmdCodes.Parameter, (ushort)RtexParameterCmdTypeCodes.ReadParameter, (ushort)((assortment << 8) | no), new byte[4]);
 		}
 
 		internal static IExecuteCommand WriteParameterCommand(DriveType driveType, byte assortment, byte no, long value)
@@ -168,14 +168,14 @@ namespace NorvoRa
 			byte[] data = BitConverter.GetBytes((int)value);
 			if (driveType == DriveType.MINAS_E)
 				return new ExecuteCommand((byte)EcatCmdIds.SdoWrite, EcatParameterIndex(assortment, no), 0, data);
-			return new ExecuteCommand(6, (ushort)RtexParameterCmdTypeCodes.WriteParameter, (ushort)((assortment << 8) | no), data);
+			return new ExecuteCommand((byte)RtexCmdCodes.Parameter, (ushort)RtexParameterCmdTypeCodes.WriteParameter, (ushort)((assortment << 8) | no), data);
 		}
 
 		internal static IExecuteCommand WriteEEPROMCommand(DriveType driveType)
 		{
 			if (driveType == DriveType.MINAS_E)
 				return new ExecuteCommand((byte)EcatCmdIds.SdoWrite, (ushort)EcatObjectIds.StoreParameters, 1, BitConverter.GetBytes(ECAT_STORE_SIGNATURE));
-			return new ExecuteCommand(6, (ushort)RtexParameterCmdTypeCodes.WriteEEPROM, 0, new byte[4]);
+			return new ExecuteCommand((byte)RtexCmdCodes.Parameter, (ushort)RtexParameterCmdTypeCodes.WriteEEPROM, 0, new byte[4]);
 		}
 
 		private static ushort EcatParameterIndex(byte assortment, byte no)

@@ -632,7 +632,7 @@ namespace NorvoRa
                 // Sends a left-button-up event (0x0004) at the current cursor position after the
                 // value is written and before the row is refreshed. This keeps the mouse button
                 // released from the control's point of view once the editor has handled the value.
-                mouse_event(0x0004, Cursor.Position.X, Cursor.Position.Y, 0, 0);
+                mouse_event((int)MouseEvernt.MOUSEEVENTF_LEFTUP, Cursor.Position.X, Cursor.Position.Y, 0, 0);
                 _model.RaiseChanged(this);
             }
             else
