@@ -136,10 +136,10 @@ namespace NorvoRa
 			#endregion
 
 			#region Paint object list table in a body.
-			LList<byte> yyColumnPercentWidths = new LList<byte>() { 15, 15, 55, 15 };
-			LList<StringAlignment> yyCellsTextAlignment = new LList<StringAlignment>() { StringAlignment.Center, StringAlignment.Center, StringAlignment.Center, StringAlignment.Center };
-			LList<StringAlignment> yyHeadersTextAlignment = new LList<StringAlignment>() { StringAlignment.Center, StringAlignment.Center, StringAlignment.Near, StringAlignment.Far };
-			_allPartsToPrint.Add(new TablePrintPainter(NorvoRa.Properties.Resources.ObjectView_PrintTitleObjectList, yyColumnPercentWidths, yyCellsTextAlignment, yyHeadersTextAlignment, lstObjects, editorFont));
+			LList<byte> columnPercentWidths = new LList<byte>() { 15, 15, 55, 15 };
+			LList<StringAlignment> headersTextAlignment = new LList<StringAlignment>() { StringAlignment.Center, StringAlignment.Center, StringAlignment.Center, StringAlignment.Center };
+			LList<StringAlignment> cellsTextAlignment = new LList<StringAlignment>() { StringAlignment.Center, StringAlignment.Center, StringAlignment.Near, StringAlignment.Far };
+			_allPartsToPrint.Add(new TablePrintPainter(NorvoRa.Properties.Resources.ObjectView_PrintTitleObjectList, columnPercentWidths, headersTextAlignment, cellsTextAlignment, lstObjects, editorFont));
 			#endregion
 			_printNext = _allPartsToPrint[0];
 		}
