@@ -18,7 +18,7 @@ namespace NorvoRa
         #region Static part
 
         /// <summary>
-        /// Two shared instances hold the silent and prompt variants; both use a single Obejetview,
+        /// Two shared instances hold the silent and prompt variants; both use a single ObjectView,
         /// which must be set before editing starts because every format check reads it.
         /// </summary>
         private static ITreeTableViewEditor ssilent = new CustomObjectGenericCellTreeTableViewEditor(true);
@@ -41,7 +41,7 @@ namespace NorvoRa
         /// <summary>
         /// A reference to our main view o the editor
         /// </summary>
-        internal ObjectView Obejetview { get; set; }
+        internal ObjectView ObjectView { get; set; }
 
         /// <summary>
         /// Creates a new instance of the <see cref="CustomObjectGenericCellTreeTableViewEditor"/> class.
@@ -135,33 +135,33 @@ namespace NorvoRa
                     case DriveObjectDataType.BOOL:
                         // In Dec format no branch matches, so the decimal text is returned
                         // unchanged for every data type.
-                        if (Obejetview.DisplayFormat == DisplayFormat.Bin)
+                        if (ObjectView.DisplayFormat == DisplayFormat.Bin)
                         {
                             strValue = Convert.ToInt64(((TextBox)control).Text, 2).ToString();
                         }
-                        else if (Obejetview.DisplayFormat == DisplayFormat.Hex)
+                        else if (ObjectView.DisplayFormat == DisplayFormat.Hex)
                         {
                             strValue = Convert.ToInt64(((TextBox)control).Text, 16).ToString();
                         }
                         break;
                     case DriveObjectDataType.U8:
-                        if (Obejetview.DisplayFormat == DisplayFormat.Bin)
+                        if (ObjectView.DisplayFormat == DisplayFormat.Bin)
                         {
                             // U8 is parsed as an 8-bit value, so an entry above FF overflows;
                             // hex "1FF" throws.
                             strValue = Convert.ToByte(((TextBox)control).Text, 2).ToString();
                         }
-                        else if (Obejetview.DisplayFormat == DisplayFormat.Hex)
+                        else if (ObjectView.DisplayFormat == DisplayFormat.Hex)
                         {
                             strValue = Convert.ToByte(((TextBox)control).Text, 16).ToString();
                         }
                         break;
                     case DriveObjectDataType.U16:
-                        if (Obejetview.DisplayFormat == DisplayFormat.Bin)
+                        if (ObjectView.DisplayFormat == DisplayFormat.Bin)
                         {
                             strValue = Convert.ToUInt16(((TextBox)control).Text, 2).ToString();
                         }
-                        else if (Obejetview.DisplayFormat == DisplayFormat.Hex)
+                        else if (ObjectView.DisplayFormat == DisplayFormat.Hex)
                         {
                             strValue = Convert.ToUInt16(((TextBox)control).Text, 16).ToString();
                         }
@@ -169,41 +169,41 @@ namespace NorvoRa
                     case DriveObjectDataType.U32:
                     // OS shares the unsigned 32-bit parse with U32; binary "101" gives "5".
                     case DriveObjectDataType.OS:
-                        if (Obejetview.DisplayFormat == DisplayFormat.Bin)
+                        if (ObjectView.DisplayFormat == DisplayFormat.Bin)
                         {
                             strValue = Convert.ToUInt32(((TextBox)control).Text, 2).ToString();
                         }
-                        else if (Obejetview.DisplayFormat == DisplayFormat.Hex)
+                        else if (ObjectView.DisplayFormat == DisplayFormat.Hex)
                         {
                             strValue = Convert.ToUInt32(((TextBox)control).Text, 16).ToString();
                         }
                         break;
                     case DriveObjectDataType.I8:
-                        if (Obejetview.DisplayFormat == DisplayFormat.Bin)
+                        if (ObjectView.DisplayFormat == DisplayFormat.Bin)
                         {
                             strValue = Convert.ToSByte(((TextBox)control).Text, 2).ToString();
                         }
-                        else if (Obejetview.DisplayFormat == DisplayFormat.Hex)
+                        else if (ObjectView.DisplayFormat == DisplayFormat.Hex)
                         {
                             strValue = Convert.ToSByte(((TextBox)control).Text, 16).ToString();
                         }
                         break;
                     case DriveObjectDataType.I16:
-                        if (Obejetview.DisplayFormat == DisplayFormat.Bin)
+                        if (ObjectView.DisplayFormat == DisplayFormat.Bin)
                         {
                             strValue = Convert.ToInt16(((TextBox)control).Text, 2).ToString();
                         }
-                        else if (Obejetview.DisplayFormat == DisplayFormat.Hex)
+                        else if (ObjectView.DisplayFormat == DisplayFormat.Hex)
                         {
                             strValue = Convert.ToInt16(((TextBox)control).Text, 16).ToString();
                         }
                         break;
                     case DriveObjectDataType.I32:
-                        if (Obejetview.DisplayFormat == DisplayFormat.Bin)
+                        if (ObjectView.DisplayFormat == DisplayFormat.Bin)
                         {
                             strValue = Convert.ToInt32(((TextBox)control).Text, 2).ToString();
                         }
-                        else if (Obejetview.DisplayFormat == DisplayFormat.Hex)
+                        else if (ObjectView.DisplayFormat == DisplayFormat.Hex)
                         {
                             strValue = Convert.ToInt32(((TextBox)control).Text, 16).ToString();
                         }
@@ -211,11 +211,11 @@ namespace NorvoRa
                     default:
                         // Data types not listed, BOOL among them, are parsed as 64-bit signed
                         // values.
-                        if (Obejetview.DisplayFormat == DisplayFormat.Bin)
+                        if (ObjectView.DisplayFormat == DisplayFormat.Bin)
                         {
                             strValue = Convert.ToInt64(((TextBox)control).Text, 2).ToString();
                         }
-                        else if (Obejetview.DisplayFormat == DisplayFormat.Hex)
+                        else if (ObjectView.DisplayFormat == DisplayFormat.Hex)
                         {
                             strValue = Convert.ToInt64(((TextBox)control).Text, 16).ToString();
                         }
@@ -248,11 +248,11 @@ namespace NorvoRa
                 string[] stringparts;
                 // A trailing "h" or "b" is removed only when it matches the current display
                 // format; "1Fh" in Hex gives "1F", while "1Fh" in Bin comes back unchanged.
-                if (Obejetview.DisplayFormat == DisplayFormat.Hex && strvalue.EndsWith("h"))
+                if (ObjectView.DisplayFormat == DisplayFormat.Hex && strvalue.EndsWith("h"))
                 {
                     stringparts = strvalue.Split('h');
                 }
-                else if (Obejetview.DisplayFormat == DisplayFormat.Bin && strvalue.EndsWith("b"))
+                else if (ObjectView.DisplayFormat == DisplayFormat.Bin && strvalue.EndsWith("b"))
                 {
                     stringparts = strvalue.Split('b');
                 }
@@ -275,7 +275,7 @@ namespace NorvoRa
             // never reach the text.
             if (e.KeyChar == ' ' || e.KeyChar == '.')
                 e.KeyChar = '\0';
-            if (Obejetview.DisplayFormat == DisplayFormat.Dec)
+            if (ObjectView.DisplayFormat == DisplayFormat.Dec)
             {
                 // A leading minus is let through at once, because "-" alone would fail the parse
                 // check below.
@@ -298,7 +298,7 @@ namespace NorvoRa
                     }
                 }
             }
-            else if (Obejetview.DisplayFormat == DisplayFormat.Bin)
+            else if (ObjectView.DisplayFormat == DisplayFormat.Bin)
             {
                 // Digits 2 to 9 are marked handled so they are dropped; the test against 8 never
                 // changes the result, because backspace lies outside this range.
@@ -320,7 +320,7 @@ namespace NorvoRa
                     }
                 }
             }
-            else if (Obejetview.DisplayFormat == DisplayFormat.Hex)
+            else if (ObjectView.DisplayFormat == DisplayFormat.Hex)
             {
                 // Hex digits in either case, backspace (8) and character 16 are kept; every other
                 // key is dropped, including "-".

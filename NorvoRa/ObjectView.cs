@@ -304,7 +304,7 @@ namespace NorvoRa
 				CustomLabelTreeTableViewRenderer.CustomLabel, CustomObjectGenericCellTreeTableViewEditor.Prompt, true);
 			UnderlyingModel.AddColumn(NorvoRa.Properties.Resources.ObjectView_ColumnNameUnit, HorizontalAlignment.Left,
 				CustomLabelTreeTableViewRenderer.CustomLabel, TextBoxTreeTableViewEditor.TextBox, false);
-			((CustomObjectGenericCellTreeTableViewEditor)UnderlyingModel.GetColumn(COLUMNIDX_VALUE).Editor).Obejetview = view;
+			((CustomObjectGenericCellTreeTableViewEditor)UnderlyingModel.GetColumn(COLUMNIDX_VALUE).Editor).ObjectView = view;
 		}
 
 		internal ObjectView View
