@@ -122,15 +122,15 @@ namespace NorvoRa
 
             // Only a model node of type ObjectTreeTableNode drives a conversion; for any other
             // node, or none, the typed text is returned as it stands.
-            var nodeinfo = node.View.GetModelNode(node) is ObjectTreeTableNode nodemodel ? nodemodel : default;
+            ObjectTreeTableNode objectNode = node.View.GetModelNode(node) as ObjectTreeTableNode;
 
-            if (nodeinfo != null)
+            if (objectNode != null)
             {
                 // The text is parsed with the Convert overload whose width fits the data type, so
                 // a value out of range throws OverflowException and bad digits throw
                 // FormatException; neither is caught here. For example, hex "FF" under I8 gives
                 // -1, since the signed overloads read a full-width pattern as two's complement.
-                switch (nodeinfo.DriveObject.DataType)
+                switch (objectNode.DriveObject.DataType)
                 {
                     case DriveObjectDataType.BOOL:
                         // In Dec format no branch matches, so the decimal text is returned
