@@ -447,14 +447,14 @@ namespace NorvoRa
 				if (_driveObject.MinValue == null)
 					return string.Empty;
 				else
-					return GetFormatedValue((long)_driveObject.MinValue, _driveObject.DataType, (_model.View.DisplayFormat == DisplayFormat.Dec ? DisplayFormat.Dec : DisplayFormat.Hex));
+					return GetFormatedValue(_driveObject.MinValue, _driveObject.DataType, (_model.View.DisplayFormat == DisplayFormat.Dec ? DisplayFormat.Dec : DisplayFormat.Hex));
 			}
 			else if (nColumnIndex == ObjectsTreeTableModel.COLUMNIDX_MAXVALUE)
 			{
 				if (_driveObject.MaxValue == null)
 					return string.Empty;
 				else
-					return GetFormatedValue((long)_driveObject.MaxValue, _driveObject.DataType, (_model.View.DisplayFormat == DisplayFormat.Dec ? DisplayFormat.Dec : DisplayFormat.Hex));
+					return GetFormatedValue(_driveObject.MaxValue, _driveObject.DataType, (_model.View.DisplayFormat == DisplayFormat.Dec ? DisplayFormat.Dec : DisplayFormat.Hex));
 			}
 			else if (nColumnIndex == ObjectsTreeTableModel.COLUMNIDX_VALUE)
 			{
