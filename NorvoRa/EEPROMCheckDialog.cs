@@ -106,11 +106,11 @@ namespace NorvoRa
 
                     if ((valuesaftermodified != null) && (valuesbforemodified != null))
                     {
-                        foreach (DriveObject pan in ((ObjectView)view).ObjectData.Objects)
+                        foreach (DriveObject driveObject in ((ObjectView)view).ObjectData.Objects)
                         {
-                            string key = string.Format("{0} {1}", pan.Assortment, pan.No);
+                            string key = string.Format("{0} {1}", driveObject.Assortment, driveObject.No);
                             // Objects are listed only when Eep equals 1.
-                            if (valuesaftermodified.ContainsKey(key) && valuesbforemodified[APEnvironment.DataManager.ActiveAxis?.SerialNumber].ContainsKey(key) && pan.Eep == 1)
+                            if (valuesaftermodified.ContainsKey(key) && valuesbforemodified[APEnvironment.DataManager.ActiveAxis?.SerialNumber].ContainsKey(key) && driveObject.Eep == 1)
                             {
                                 if ((valuesaftermodified[key] is DriveObjectValue) && (valuesbforemodified[APEnvironment.DataManager.ActiveAxis?.SerialNumber][key] is DriveObjectValue))
                                 {
@@ -119,10 +119,10 @@ namespace NorvoRa
                                         // Index and subindex are shown as uppercase hex with an H
                                         // suffix, so index 24672 gives "6060H". Values use the
                                         // view's current display format.
-                                        dataGridViewOfObject.Rows.Add(pan.Index.ToString("X") + "H", pan.Subindex.ToString("X") + "H"
-                                                                    , pan.Name
-                                                                    , ObjectTreeTableNode.GetFormatedValue(((DriveObjectValue)valuesbforemodified[APEnvironment.DataManager.ActiveAxis?.SerialNumber][key]).Value, pan.DataType, ((ObjectView)view).DisplayFormat)
-                                                                    , ObjectTreeTableNode.GetFormatedValue(((DriveObjectValue)valuesaftermodified[key]).Value, pan.DataType, ((ObjectView)view).DisplayFormat));
+                                        dataGridViewOfObject.Rows.Add(driveObject.Index.ToString("X") + "H", driveObject.Subindex.ToString("X") + "H"
+                                                                    , driveObject.Name
+                                                                    , ObjectTreeTableNode.GetFormatedValue(((DriveObjectValue)valuesbforemodified[APEnvironment.DataManager.ActiveAxis?.SerialNumber][key]).Value, driveObject.DataType, ((ObjectView)view).DisplayFormat)
+                                                                    , ObjectTreeTableNode.GetFormatedValue(((DriveObjectValue)valuesaftermodified[key]).Value, driveObject.DataType, ((ObjectView)view).DisplayFormat));
                                         haschangedparameter = true;
                                     }
                                 }
