@@ -32,10 +32,10 @@ namespace NorvoRa
         {
             // The custom color applies only to unselected rows, so the standard selection
             // highlight stays visible.
-            ITreeTableNode nodeLocal = node.View.GetModelNode(node);
+            ITreeTableNode modelNode = node.View.GetModelNode(node);
             // A new brush is created for every cell that is painted.
-            if (!node.Selected && nodeLocal is ITreeTableNodeWithCustomBackColor)
-                return new SolidBrush(((ITreeTableNodeWithCustomBackColor)nodeLocal).Color);
+            if (!node.Selected && modelNode is ITreeTableNodeWithCustomBackColor)
+                return new SolidBrush(((ITreeTableNodeWithCustomBackColor)modelNode).Color);
             else
                 return base.GetBackColorBrush(node, nColumnIndex);
         }
