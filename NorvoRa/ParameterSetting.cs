@@ -56,7 +56,7 @@ namespace NorvoRa
 				foreach (DriveParameter parameter in _parameterData.Parameters)
 					_listView.Items.Add(new ListViewItem(new string[] { parameter.Assortment.ToString(), parameter.No.ToString(),
 						parameter.Name, parameter.DefaultValue.ToString(), string.Empty })).Tag = parameter;
-				ReadAmplifier(RtexParameterCmdTypeCodes.ReadParameter);
+				SendToAmplifier(RtexParameterCmdTypeCodes.ReadParameter);
 			}
 			catch (WelvarexEditorException exception)
 			{
@@ -75,8 +75,8 @@ namespace NorvoRa
 		{
 			try
 			{
-				ReadAmplifier(RtexParameterCmdTypeCodes.WriteParameter);
-				ReadAmplifier(RtexParameterCmdTypeCodes.ReadParameter);
+				SendToAmplifier(RtexParameterCmdTypeCodes.WriteParameter);
+				SendToAmplifier(RtexParameterCmdTypeCodes.ReadParameter);
 			}
 			catch (WelvarexEditorException exception)
 			{
@@ -85,7 +85,7 @@ namespace NorvoRa
 		}
 
 		/// <summary>Sends the command for every listed parameter (a write sends its default) and shows the value answered.</summary>
-		private void ReadAmplifier(RtexParameterCmdTypeCodes code)
+		private void SendToAmplifier(RtexParameterCmdTypeCodes code)
 		{
 			foreach (ListViewItem item in _listView.Items)
 			{
