@@ -285,7 +285,7 @@ namespace NorvoRa
 
 		private static XlsxWorksheet ReadWorksheet(XmlReader xmlReader, string name, LList<string> sharedStrings)
 		{
-			LList<XlsxRow> definition = new LList<XlsxRow>();
+			LList<XlsxRow> rows = new LList<XlsxRow>();
 
 			if (xmlReader.IsStartElement(ELEMENT_WORKSHEET_NAME))
 			{
@@ -312,13 +312,13 @@ namespace NorvoRa
 										// then unnumbered become 3 and 4.
 										if (!uint.TryParse(xmlReader.GetAttribute(ATTRIBUTE_ROWINDEX_NAME), out rowIndex))
 										{
-											if (definition.Count == 0)
+											if (rows.Count == 0)
 												rowIndex = 0;
 											else
-												rowIndex = definition[definition.Count - 1].Index + 1;
+												rowIndex = rows[rows.Count - 1].Index + 1;
 										}
 
-										LDictionary<string, string> _cells = new LDictionary<string, string>();
+										LDictionary<string, string> cells = new LDictionary<string, string>();
 										
 										if (!xmlReader.IsEmptyElement)
 										{
@@ -371,7 +371,7 @@ namespace NorvoRa
 																// Each value or inline-string child is added under
 																// the same reference, so a second one in one cell
 																// would repeat the key.
-																_cells.Add(reference, cellValue);
+																cells.Add(reference, cellValue);
 																continue;
 															}
 
@@ -400,7 +400,7 @@ namespace NorvoRa
 										else
 											xmlReader.Read();
 
-										definition.Add(new XlsxRow(rowIndex, _cells));
+										rows.Add(new XlsxRow(rowIndex, cells));
 										continue;
 									}
 
@@ -432,8 +432,8 @@ namespace NorvoRa
 
 			// Rows are sorted by index because explicit r values need not appear in ascending
 			// order in the file.
-			definition.Sort(delegate(XlsxRow x, XlsxRow y) { return x.Index.CompareTo(y.Index); });
-			return new XlsxWorksheet(name, definition);
+			rows.Sort(delegate(XlsxRow x, XlsxRow y) { return x.Index.CompareTo(y.Index); });
+			return new XlsxWorksheet(name, rows);
 		}
 
 		/// <summary>
