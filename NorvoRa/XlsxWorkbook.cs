@@ -221,7 +221,7 @@ namespace NorvoRa
 						{
 							string id = xmlReader.GetAttribute(ATTRIBUTE_ID_NAME);
 							string target = xmlReader.GetAttribute(ATTRIBUTE_TARGET_NAME);
-							// Add on a duplicate Id is left to LDictionary; the shown code does
+							// Add on a duplicate Id is left to LDictionary; this reader does
 							// not guard against it.
 							workbookRelationships.Add(id, target);
 
