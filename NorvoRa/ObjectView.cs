@@ -535,8 +535,7 @@ namespace NorvoRa
 						// An entry whose read failed holds its error text; the write below replaces it.
 						if (_model.View.Values.ContainsKey(key) && _model.View.Values[key] is DriveObjectValue)
 						{
-							DriveObjectValue odvalue = (DriveObjectValue)_model.View.Values[key];
-                            odvalue.Value = svalue;
+							((DriveObjectValue)_model.View.Values[key]).Value = svalue;
 						}
 					}
 				}
