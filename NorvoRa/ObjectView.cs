@@ -136,10 +136,10 @@ namespace NorvoRa
 			#endregion
 
 			#region Paint object list table in a body.
-			LList<byte> yyColumnPercentWidths = new LList<byte>() { 15, 15, 55, 15 };
-			LList<StringAlignment> yyCellsTextAlignment = new LList<StringAlignment>() { StringAlignment.Center, StringAlignment.Center, StringAlignment.Center, StringAlignment.Center };
-			LList<StringAlignment> yyHeadersTextAlignment = new LList<StringAlignment>() { StringAlignment.Center, StringAlignment.Center, StringAlignment.Near, StringAlignment.Far };
-			_allPartsToPrint.Add(new TablePrintPainter(NorvoRa.Properties.Resources.ObjectView_PrintTitleObjectList, yyColumnPercentWidths, yyCellsTextAlignment, yyHeadersTextAlignment, lstObjects, editorFont));
+			LList<byte> columnPercentWidths = new LList<byte>() { 15, 15, 55, 15 };
+			LList<StringAlignment> headersTextAlignment = new LList<StringAlignment>() { StringAlignment.Center, StringAlignment.Center, StringAlignment.Center, StringAlignment.Center };
+			LList<StringAlignment> cellsTextAlignment = new LList<StringAlignment>() { StringAlignment.Center, StringAlignment.Center, StringAlignment.Near, StringAlignment.Far };
+			_allPartsToPrint.Add(new TablePrintPainter(NorvoRa.Properties.Resources.ObjectView_PrintTitleObjectList, columnPercentWidths, headersTextAlignment, cellsTextAlignment, lstObjects, editorFont));
 			#endregion
 			_printNext = _allPartsToPrint[0];
 		}
@@ -304,7 +304,7 @@ namespace NorvoRa
 				CustomLabelTreeTableViewRenderer.CustomLabel, CustomObjectGenericCellTreeTableViewEditor.Prompt, true);
 			UnderlyingModel.AddColumn(NorvoRa.Properties.Resources.ObjectView_ColumnNameUnit, HorizontalAlignment.Left,
 				CustomLabelTreeTableViewRenderer.CustomLabel, TextBoxTreeTableViewEditor.TextBox, false);
-			((CustomObjectGenericCellTreeTableViewEditor)UnderlyingModel.GetColumn(COLUMNIDX_VALUE).Editor).Obejetview = view;
+			((CustomObjectGenericCellTreeTableViewEditor)UnderlyingModel.GetColumn(COLUMNIDX_VALUE).Editor).ObjectView = view;
 		}
 
 		internal ObjectView View
@@ -447,14 +447,14 @@ namespace NorvoRa
 				if (_driveObject.MinValue == null)
 					return string.Empty;
 				else
-					return GetFormatedValue((long)_driveObject.MinValue, _driveObject.DataType, (_model.View.DisplayFormat == DisplayFormat.Dec ? DisplayFormat.Dec : DisplayFormat.Hex));
+					return GetFormatedValue(_driveObject.MinValue, _driveObject.DataType, (_model.View.DisplayFormat == DisplayFormat.Dec ? DisplayFormat.Dec : DisplayFormat.Hex));
 			}
 			else if (nColumnIndex == ObjectsTreeTableModel.COLUMNIDX_MAXVALUE)
 			{
 				if (_driveObject.MaxValue == null)
 					return string.Empty;
 				else
-					return GetFormatedValue((long)_driveObject.MaxValue, _driveObject.DataType, (_model.View.DisplayFormat == DisplayFormat.Dec ? DisplayFormat.Dec : DisplayFormat.Hex));
+					return GetFormatedValue(_driveObject.MaxValue, _driveObject.DataType, (_model.View.DisplayFormat == DisplayFormat.Dec ? DisplayFormat.Dec : DisplayFormat.Hex));
 			}
 			else if (nColumnIndex == ObjectsTreeTableModel.COLUMNIDX_VALUE)
 			{
@@ -535,8 +535,7 @@ namespace NorvoRa
 						// An entry whose read failed holds its error text; the write below replaces it.
 						if (_model.View.Values.ContainsKey(key) && _model.View.Values[key] is DriveObjectValue)
 						{
-							DriveObjectValue odvalue = (DriveObjectValue)_model.View.Values[key];
-                            odvalue.Value = svalue;
+							((DriveObjectValue)_model.View.Values[key]).Value = svalue;
 						}
 					}
 				}
