@@ -34,9 +34,9 @@ namespace NorvoRa {
                 this._allPartsToPrint.Add(new OfflineHeaderPrintPainter(APEnvironment.DataManager.AmpKind.Split(' ')[0], editorFont));
             }
             // Two columns with widths 85 and 15, which add up to 100, and every cell aligned Near.
-            _allPartsToPrint.Add(new TablePrintPainter(global::NorvoRa.Properties.Resources.AlarmView_PrintTitleCurrentError, new LList<byte>() {
-                            ((byte)(85)),
-                            ((byte)(15))
+            _allPartsToPrint.Add(new TablePrintPainter(Properties.Resources.AlarmView_PrintTitleCurrentError, new LList<byte>() {
+                            85,
+                            15
                         }, new LList<System.Drawing.StringAlignment>() {
                             System.Drawing.StringAlignment.Near,
                             System.Drawing.StringAlignment.Near
@@ -44,9 +44,9 @@ namespace NorvoRa {
                             System.Drawing.StringAlignment.Near,
                             System.Drawing.StringAlignment.Near
                         }, currentErrors, editorFont));
-            _allPartsToPrint.Add(new TablePrintPainter(global::NorvoRa.Properties.Resources.AlarmView_PrintTitleCurrentWarning, new LList<byte>() {
-                            ((byte)(85)),
-                            ((byte)(15))
+            _allPartsToPrint.Add(new TablePrintPainter(Properties.Resources.AlarmView_PrintTitleCurrentWarning, new LList<byte>() {
+                            85,
+                            15
                         }, new LList<System.Drawing.StringAlignment>() {
                             System.Drawing.StringAlignment.Near,
                             System.Drawing.StringAlignment.Near
@@ -56,10 +56,10 @@ namespace NorvoRa {
                         }, currentWarnings, editorFont));
             // Three columns with widths 15, 70 and 15, which add up to 100. An alarm history row
             // therefore needs three strings.
-            _allPartsToPrint.Add(new TablePrintPainter(global::NorvoRa.Properties.Resources.AlarmView_PrintTitleAlarmHistory, new LList<byte>() {
-                            ((byte)(15)),
-                            ((byte)(70)),
-                            ((byte)(15))
+            _allPartsToPrint.Add(new TablePrintPainter(Properties.Resources.AlarmView_PrintTitleAlarmHistory, new LList<byte>() {
+                            15,
+                            70,
+                            15
                         }, new LList<System.Drawing.StringAlignment>() {
                             System.Drawing.StringAlignment.Near,
                             System.Drawing.StringAlignment.Near,
@@ -70,13 +70,13 @@ namespace NorvoRa {
                             System.Drawing.StringAlignment.Near
                         }, alarmHistory, editorFont));
             // Six columns: one of width 40, then five of width 12, which add up to 100.
-            _allPartsToPrint.Add(new TablePrintPainter(global::NorvoRa.Properties.Resources.AlarmView_PrintTitleErrorInformation, new LList<byte>() {
-                            ((byte)(40)),
-                            ((byte)(12)),
-                            ((byte)(12)),
-                            ((byte)(12)),
-                            ((byte)(12)),
-                            ((byte)(12))
+            _allPartsToPrint.Add(new TablePrintPainter(Properties.Resources.AlarmView_PrintTitleErrorInformation, new LList<byte>() {
+                            40,
+                            12,
+                            12,
+                            12,
+                            12,
+                            12
                         }, new LList<System.Drawing.StringAlignment>() {
                             System.Drawing.StringAlignment.Near,
                             System.Drawing.StringAlignment.Near,
