@@ -3,8 +3,6 @@ namespace NorvoRa {
 	using _3S.CoDeSys.Core.Online;
 	using _3S.CoDeSys.OnlineCommunicationHandler;
 
-	using Resources = NorvoRa.Properties.Resources;
-
 	/// <summary>
 	/// ExtPoleAxisEditor 内部クラス：多回転データのクリアー
 	/// </summary>
