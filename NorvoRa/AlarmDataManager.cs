@@ -1793,12 +1793,12 @@ namespace NorvoRa
                                     alarmAccessoryInformation = _alarmAccessoryInformation3;
 
                                 // The low byte is tested against 0x9F to choose error or warning.
-                                byte subNumber = (byte)(AlarmCode & 0xFF);
-                                byte mainNumber = (byte)((AlarmCode & 0xFF00) >> 8);
-                                AlarmType alarmType = (subNumber <= 0x9F) ? AlarmType.Error : AlarmType.Warning;
+                                byte mainNumber = (byte)(AlarmCode & 0xFF);
+                                byte subNumber = (byte)((AlarmCode & 0xFF00) >> 8);
+                                AlarmType alarmType = (mainNumber <= 0x9F) ? AlarmType.Error : AlarmType.Warning;
                                 // The low byte is passed as the main number and the high byte as
                                 // the sub number, matching the RTEX order of the current alarm.
-                                alarms.Add(new Alarm(alarmType, subNumber, mainNumber, alarmAccessoryInformation));
+                                alarms.Add(new Alarm(alarmType, mainNumber, subNumber, alarmAccessoryInformation));
                             }
                         }
                         else
