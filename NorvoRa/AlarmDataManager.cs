@@ -1388,7 +1388,7 @@ namespace NorvoRa
             {
                 try
                 {
-                    IList<IExecuteCommandReply> executeCommandReplies = APEnvironment.OnlineCommunicationHandler.EndExecuteCommands(onlineCommHandlerResult);
+                    APEnvironment.OnlineCommunicationHandler.EndExecuteCommands(onlineCommHandlerResult);
 
                     result.SetCompleted(false, null);
                 }
