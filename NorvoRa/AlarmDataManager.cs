@@ -500,30 +500,30 @@ namespace NorvoRa
             {
                 try
                 {
-                    string alarmIdString = string.Empty;
+                    string name = string.Empty;
                     if (errorAddInfoWorksheet.Rows[i].Cells.ContainsKey("A" + errorAddInfoWorksheet.Rows[i].Index.ToString()))
-                        alarmIdString = errorAddInfoWorksheet.Rows[i].Cells["A" + errorAddInfoWorksheet.Rows[i].Index.ToString()];
-                    string alarmSubIdString = string.Empty;
+                        name = errorAddInfoWorksheet.Rows[i].Cells["A" + errorAddInfoWorksheet.Rows[i].Index.ToString()];
+                    string sizeString = string.Empty;
                     if (errorAddInfoWorksheet.Rows[i].Cells.ContainsKey("B" + errorAddInfoWorksheet.Rows[i].Index.ToString()))
-                        alarmSubIdString = errorAddInfoWorksheet.Rows[i].Cells["B" + errorAddInfoWorksheet.Rows[i].Index.ToString()];
-                    string alarmName = string.Empty;
+                        sizeString = errorAddInfoWorksheet.Rows[i].Cells["B" + errorAddInfoWorksheet.Rows[i].Index.ToString()];
+                    string displayFormat = string.Empty;
                     if (errorAddInfoWorksheet.Rows[i].Cells.ContainsKey("C" + errorAddInfoWorksheet.Rows[i].Index.ToString()))
-                        alarmName = errorAddInfoWorksheet.Rows[i].Cells["C" + errorAddInfoWorksheet.Rows[i].Index.ToString()];
-                    string parameter = string.Empty;
+                        displayFormat = errorAddInfoWorksheet.Rows[i].Cells["C" + errorAddInfoWorksheet.Rows[i].Index.ToString()];
+                    string scalingString = string.Empty;
                     if (errorAddInfoWorksheet.Rows[i].Cells.ContainsKey("D" + errorAddInfoWorksheet.Rows[i].Index.ToString()))
-                        parameter = errorAddInfoWorksheet.Rows[i].Cells["D" + errorAddInfoWorksheet.Rows[i].Index.ToString()];
-                    string value = string.Empty;
+                        scalingString = errorAddInfoWorksheet.Rows[i].Cells["D" + errorAddInfoWorksheet.Rows[i].Index.ToString()];
+                    string unit = string.Empty;
                     if (errorAddInfoWorksheet.Rows[i].Cells.ContainsKey("E" + errorAddInfoWorksheet.Rows[i].Index.ToString()))
-                        value = errorAddInfoWorksheet.Rows[i].Cells["E" + errorAddInfoWorksheet.Rows[i].Index.ToString()];
+                        unit = errorAddInfoWorksheet.Rows[i].Cells["E" + errorAddInfoWorksheet.Rows[i].Index.ToString()];
 
-                    byte alarmSubId;
-                    if (!byte.TryParse(alarmSubIdString, out alarmSubId))
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", alarmSubIdString));
-                    decimal parameterValue;
-                    if (!decimal.TryParse(parameter, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out parameterValue))
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "D", "decimal", parameter));
+                    byte size;
+                    if (!byte.TryParse(sizeString, out size))
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", sizeString));
+                    decimal scaling;
+                    if (!decimal.TryParse(scalingString, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out scaling))
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "D", "decimal", scalingString));
 
-                    errorAdditionalInformation.Add(new ErrorAdditionalInformation(alarmIdString, alarmSubId, alarmName, parameterValue, value));
+                    errorAdditionalInformation.Add(new ErrorAdditionalInformation(name, size, displayFormat, scaling, unit));
                 }
                 catch (Exception exception)
                 {
@@ -739,21 +739,21 @@ namespace NorvoRa
             {
                 try
                 {
-                    string alarmIdString = errorAddInfoWorksheet.Rows[rowsIndex][0].ToString();
-                    string alarmSubIdString = errorAddInfoWorksheet.Rows[rowsIndex][1].ToString();
-                    string alarmName = errorAddInfoWorksheet.Rows[rowsIndex][2].ToString();
-                    string parameter = errorAddInfoWorksheet.Rows[rowsIndex][3].ToString();
-                    string value = errorAddInfoWorksheet.Rows[rowsIndex][4].ToString();
+                    string name = errorAddInfoWorksheet.Rows[rowsIndex][0].ToString();
+                    string sizeString = errorAddInfoWorksheet.Rows[rowsIndex][1].ToString();
+                    string displayFormat = errorAddInfoWorksheet.Rows[rowsIndex][2].ToString();
+                    string scalingString = errorAddInfoWorksheet.Rows[rowsIndex][3].ToString();
+                    string unit = errorAddInfoWorksheet.Rows[rowsIndex][4].ToString();
 
-                    byte alarmSubId;
-                    if (!byte.TryParse(alarmSubIdString, out alarmSubId))
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", alarmSubIdString));
-                    decimal parameterValue;
+                    byte size;
+                    if (!byte.TryParse(sizeString, out size))
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", sizeString));
+                    decimal scaling;
                     // Unlike the xlsx reader, the decimal here is parsed with the current culture.
-                    if (!decimal.TryParse(parameter, out parameterValue))
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "D", "decimal", parameter));
+                    if (!decimal.TryParse(scalingString, out scaling))
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "D", "decimal", scalingString));
 
-                    errorAdditionalInformation.Add(new ErrorAdditionalInformation(alarmIdString, alarmSubId, alarmName, parameterValue, value));
+                    errorAdditionalInformation.Add(new ErrorAdditionalInformation(name, size, displayFormat, scaling, unit));
                 }
                 catch (Exception exception)
                 {
