@@ -352,15 +352,15 @@ namespace NorvoRa
                     // missing cell key reads as empty.
                     if (warningExplWorksheet.Rows[i].Cells.ContainsKey("A" + warningExplWorksheet.Rows[i].Index.ToString()))
                         warningCodeString = warningExplWorksheet.Rows[i].Cells["A" + warningExplWorksheet.Rows[i].Index.ToString()];
-                    string warningNameEngHelp = string.Empty;
-                    if (warningExplWorksheet.Rows[i].Cells.ContainsKey("B" + warningExplWorksheet.Rows[i].Index.ToString()))
-                        warningNameEngHelp = warningExplWorksheet.Rows[i].Cells["B" + warningExplWorksheet.Rows[i].Index.ToString()];
                     string warningName = string.Empty;
+                    if (warningExplWorksheet.Rows[i].Cells.ContainsKey("B" + warningExplWorksheet.Rows[i].Index.ToString()))
+                        warningName = warningExplWorksheet.Rows[i].Cells["B" + warningExplWorksheet.Rows[i].Index.ToString()];
+                    string warningCause = string.Empty;
                     if (warningExplWorksheet.Rows[i].Cells.ContainsKey("C" + warningExplWorksheet.Rows[i].Index.ToString()))
-                        warningName = warningExplWorksheet.Rows[i].Cells["C" + warningExplWorksheet.Rows[i].Index.ToString()];
-                    string warningExplanation = string.Empty;
+                        warningCause = warningExplWorksheet.Rows[i].Cells["C" + warningExplWorksheet.Rows[i].Index.ToString()];
+                    string warningTreatment = string.Empty;
                     if (warningExplWorksheet.Rows[i].Cells.ContainsKey("D" + warningExplWorksheet.Rows[i].Index.ToString()))
-                        warningExplanation = warningExplWorksheet.Rows[i].Cells["D" + warningExplWorksheet.Rows[i].Index.ToString()];
+                        warningTreatment = warningExplWorksheet.Rows[i].Cells["D" + warningExplWorksheet.Rows[i].Index.ToString()];
 
                     byte warningCode;
                     // Warning codes are hexadecimal, so "A1" parses to 161. Anything above FF
@@ -368,9 +368,9 @@ namespace NorvoRa
                     if (!byte.TryParse(warningCodeString, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out warningCode))
                         throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", warningCodeString));
 
-                    string warningNameEng = warningNameEngHelp;
-                    string warningNameExplanation = warningName;
-                    string warningExplanationComplete = warningExplanation;
+                    string warningNameComplete = warningName;
+                    string warningCauseComplete = warningCause;
+                    string warningTreatmentComplete = warningTreatment;
                     while ((i + 1) < warningExplWorksheet.Rows.Count)
                     {
                         string warningCodeStringSub = string.Empty;
@@ -380,27 +380,27 @@ namespace NorvoRa
                         // entry.
                         if (warningCodeStringSub != string.Empty)
                             break;
-                        string warningNameExplanationSub = string.Empty;
+                        string warningCauseSub = string.Empty;
                         if (warningExplWorksheet.Rows[i + 1].Cells.ContainsKey("C" + warningExplWorksheet.Rows[i + 1].Index.ToString()))
-                            warningNameExplanationSub = warningExplWorksheet.Rows[i + 1].Cells["C" + warningExplWorksheet.Rows[i + 1].Index.ToString()];
-                        string warningExplanationCompleteSub = string.Empty;
+                            warningCauseSub = warningExplWorksheet.Rows[i + 1].Cells["C" + warningExplWorksheet.Rows[i + 1].Index.ToString()];
+                        string warningTreatmentSub = string.Empty;
                         if (warningExplWorksheet.Rows[i + 1].Cells.ContainsKey("D" + warningExplWorksheet.Rows[i + 1].Index.ToString()))
-                            warningExplanationCompleteSub = warningExplWorksheet.Rows[i + 1].Cells["D" + warningExplWorksheet.Rows[i + 1].Index.ToString()];
+                            warningTreatmentSub = warningExplWorksheet.Rows[i + 1].Cells["D" + warningExplWorksheet.Rows[i + 1].Index.ToString()];
 
-                        if (warningNameExplanationSub != string.Empty)
-                            warningNameExplanation += Environment.NewLine + warningNameExplanationSub;
-                        if (warningExplanationCompleteSub != string.Empty)
-                            warningExplanationComplete += Environment.NewLine + warningExplanationCompleteSub;
+                        if (warningCauseSub != string.Empty)
+                            warningCauseComplete += Environment.NewLine + warningCauseSub;
+                        if (warningTreatmentSub != string.Empty)
+                            warningTreatmentComplete += Environment.NewLine + warningTreatmentSub;
 
                         ++i;
                     }
 
                     // A literal backslash-n typed in a cell becomes a real line break.
-                    warningNameEng = warningNameEng.Replace("\\n", Environment.NewLine);
-                    warningNameExplanation = warningNameExplanation.Replace("\\n", Environment.NewLine);
-                    warningExplanationComplete = warningExplanationComplete.Replace("\\n", Environment.NewLine);
+                    warningNameComplete = warningNameComplete.Replace("\\n", Environment.NewLine);
+                    warningCauseComplete = warningCauseComplete.Replace("\\n", Environment.NewLine);
+                    warningTreatmentComplete = warningTreatmentComplete.Replace("\\n", Environment.NewLine);
 
-                    warningExplanations.Add(new WarningExplanation(warningCode, warningNameEng, warningNameExplanation, warningExplanationComplete));
+                    warningExplanations.Add(new WarningExplanation(warningCode, warningNameComplete, warningCauseComplete, warningTreatmentComplete));
                 }
                 catch (Exception exception)
                 {
@@ -430,15 +430,15 @@ namespace NorvoRa
                     string errorSubCodeString = string.Empty;
                     if (errorExplWorksheet.Rows[i].Cells.ContainsKey("B" + errorExplWorksheet.Rows[i].Index.ToString()))
                         errorSubCodeString = errorExplWorksheet.Rows[i].Cells["B" + errorExplWorksheet.Rows[i].Index.ToString()];
-                    string errorNameExplanation = string.Empty;
+                    string errorName = string.Empty;
                     if (errorExplWorksheet.Rows[i].Cells.ContainsKey("C" + errorExplWorksheet.Rows[i].Index.ToString()))
-                        errorNameExplanation = errorExplWorksheet.Rows[i].Cells["C" + errorExplWorksheet.Rows[i].Index.ToString()];
-                    string errorExplanationComplete = string.Empty;
+                        errorName = errorExplWorksheet.Rows[i].Cells["C" + errorExplWorksheet.Rows[i].Index.ToString()];
+                    string errorCause = string.Empty;
                     if (errorExplWorksheet.Rows[i].Cells.ContainsKey("D" + errorExplWorksheet.Rows[i].Index.ToString()))
-                        errorExplanationComplete = errorExplWorksheet.Rows[i].Cells["D" + errorExplWorksheet.Rows[i].Index.ToString()];
-                    string alarmCause = string.Empty;
+                        errorCause = errorExplWorksheet.Rows[i].Cells["D" + errorExplWorksheet.Rows[i].Index.ToString()];
+                    string errorTreatment = string.Empty;
                     if (errorExplWorksheet.Rows[i].Cells.ContainsKey("E" + errorExplWorksheet.Rows[i].Index.ToString()))
-                        alarmCause = errorExplWorksheet.Rows[i].Cells["E" + errorExplWorksheet.Rows[i].Index.ToString()];
+                        errorTreatment = errorExplWorksheet.Rows[i].Cells["E" + errorExplWorksheet.Rows[i].Index.ToString()];
 
                     byte errorMainCode;
                     if (!byte.TryParse(errorMainCodeString, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out errorMainCode))
@@ -447,9 +447,9 @@ namespace NorvoRa
                     if (!byte.TryParse(errorSubCodeString, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out errorSubCode))
                         throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", errorSubCodeString));
 
-                    string errorNameExpl = errorNameExplanation;
-                    string errorExplComplete = errorExplanationComplete;
-                    string alarmCauseComplete = alarmCause;
+                    string errorNameComplete = errorName;
+                    string errorCauseComplete = errorCause;
+                    string errorTreatmentComplete = errorTreatment;
                     while ((i + 1) < errorExplWorksheet.Rows.Count)
                     {
                         string errorMainCodeStringSub = string.Empty;
@@ -458,26 +458,26 @@ namespace NorvoRa
                         // Only column A decides whether a row is a continuation line here.
                         if (errorMainCodeStringSub != string.Empty)
                             break;
-                        string errorExplanationCompleteSub = string.Empty;
+                        string errorCauseSub = string.Empty;
                         if (errorExplWorksheet.Rows[i + 1].Cells.ContainsKey("D" + errorExplWorksheet.Rows[i + 1].Index.ToString()))
-                            errorExplanationCompleteSub = errorExplWorksheet.Rows[i + 1].Cells["D" + errorExplWorksheet.Rows[i + 1].Index.ToString()];
-                        string alarmCauseSub = string.Empty;
+                            errorCauseSub = errorExplWorksheet.Rows[i + 1].Cells["D" + errorExplWorksheet.Rows[i + 1].Index.ToString()];
+                        string errorTreatmentSub = string.Empty;
                         if (errorExplWorksheet.Rows[i + 1].Cells.ContainsKey("E" + errorExplWorksheet.Rows[i + 1].Index.ToString()))
-                            alarmCauseSub = errorExplWorksheet.Rows[i + 1].Cells["E" + errorExplWorksheet.Rows[i + 1].Index.ToString()];
+                            errorTreatmentSub = errorExplWorksheet.Rows[i + 1].Cells["E" + errorExplWorksheet.Rows[i + 1].Index.ToString()];
 
-                        if (errorExplanationCompleteSub != string.Empty)
-                            errorExplComplete += Environment.NewLine + errorExplanationCompleteSub;
-                        if (alarmCauseSub != string.Empty)
-                            alarmCauseComplete += Environment.NewLine + alarmCauseSub;
+                        if (errorCauseSub != string.Empty)
+                            errorCauseComplete += Environment.NewLine + errorCauseSub;
+                        if (errorTreatmentSub != string.Empty)
+                            errorTreatmentComplete += Environment.NewLine + errorTreatmentSub;
 
                         ++i;
                     }
 
-                    errorNameExpl = errorNameExpl.Replace("\\n", Environment.NewLine);
-                    errorExplComplete = errorExplComplete.Replace("\\n", Environment.NewLine);
-                    alarmCauseComplete = alarmCauseComplete.Replace("\\n", Environment.NewLine);
+                    errorNameComplete = errorNameComplete.Replace("\\n", Environment.NewLine);
+                    errorCauseComplete = errorCauseComplete.Replace("\\n", Environment.NewLine);
+                    errorTreatmentComplete = errorTreatmentComplete.Replace("\\n", Environment.NewLine);
 
-                    errorExplanations.Add(new ErrorExplanation(errorMainCode, errorSubCode, errorNameExpl, errorExplComplete, alarmCauseComplete));
+                    errorExplanations.Add(new ErrorExplanation(errorMainCode, errorSubCode, errorNameComplete, errorCauseComplete, errorTreatmentComplete));
                 }
                 catch (Exception exception)
                 {
@@ -625,35 +625,35 @@ namespace NorvoRa
                 try
                 {
                     string warningCodeString = warningExplWorksheet.Rows[rowsIndex][0].ToString();
-                    string warningNameEngHelp = warningExplWorksheet.Rows[rowsIndex][1].ToString();
-                    string warningName = warningExplWorksheet.Rows[rowsIndex][2].ToString();
-                    string warningExplanation = warningExplWorksheet.Rows[rowsIndex][3].ToString();
+                    string warningName = warningExplWorksheet.Rows[rowsIndex][1].ToString();
+                    string warningCause = warningExplWorksheet.Rows[rowsIndex][2].ToString();
+                    string warningTreatment = warningExplWorksheet.Rows[rowsIndex][3].ToString();
 
                     byte warningCode;
                     if (!byte.TryParse(warningCodeString, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out warningCode))
                         throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", warningCodeString));
 
-                    string warningNameEng = warningNameEngHelp;
-                    string warningNameExplanation = warningName;
-                    string warningExplanationComplete = warningExplanation;
+                    string warningNameComplete = warningName;
+                    string warningCauseComplete = warningCause;
+                    string warningTreatmentComplete = warningTreatment;
                     // A continuation row here is one whose first cell is DBNull, not an empty
                     // string.
                     while (((rowsIndex + 1) < warningExplWorksheet.Rows.Count) &&
                            (warningExplWorksheet.Rows[rowsIndex + 1][0] is DBNull))
                     {
                         if (!(warningExplWorksheet.Rows[rowsIndex + 1][2] is DBNull))
-                            warningNameExplanation += Environment.NewLine + warningExplWorksheet.Rows[rowsIndex + 1][2].ToString();
+                            warningCauseComplete += Environment.NewLine + warningExplWorksheet.Rows[rowsIndex + 1][2].ToString();
                         if (!(warningExplWorksheet.Rows[rowsIndex + 1][3] is DBNull))
-                            warningExplanationComplete += Environment.NewLine + warningExplWorksheet.Rows[rowsIndex + 1][3].ToString();
+                            warningTreatmentComplete += Environment.NewLine + warningExplWorksheet.Rows[rowsIndex + 1][3].ToString();
 
                         ++rowsIndex;
                     }
 
-                    warningNameEng = warningNameEng.Replace("\\n", Environment.NewLine);
-                    warningNameExplanation = warningNameExplanation.Replace("\\n", Environment.NewLine);
-                    warningExplanationComplete = warningExplanationComplete.Replace("\\n", Environment.NewLine);
+                    warningNameComplete = warningNameComplete.Replace("\\n", Environment.NewLine);
+                    warningCauseComplete = warningCauseComplete.Replace("\\n", Environment.NewLine);
+                    warningTreatmentComplete = warningTreatmentComplete.Replace("\\n", Environment.NewLine);
 
-                    warningExplanations.Add(new WarningExplanation(warningCode, warningNameEng, warningNameExplanation, warningExplanationComplete));
+                    warningExplanations.Add(new WarningExplanation(warningCode, warningNameComplete, warningCauseComplete, warningTreatmentComplete));
                 }
                 catch (Exception exception)
                 {
@@ -682,9 +682,9 @@ namespace NorvoRa
                 {
                     string errorMainCodeString = errorExplWorksheet.Rows[rowsIndex][0].ToString();
                     string errorSubCodeString = errorExplWorksheet.Rows[rowsIndex][1].ToString();
-                    string errorNameExplanation = errorExplWorksheet.Rows[rowsIndex][2].ToString();
-                    string errorExplanationComplete = errorExplWorksheet.Rows[rowsIndex][3].ToString();
-                    string alarmCause = errorExplWorksheet.Rows[rowsIndex][4].ToString();
+                    string errorName = errorExplWorksheet.Rows[rowsIndex][2].ToString();
+                    string errorCause = errorExplWorksheet.Rows[rowsIndex][3].ToString();
+                    string errorTreatment = errorExplWorksheet.Rows[rowsIndex][4].ToString();
 
                     byte errorMainCode;
                     if (!byte.TryParse(errorMainCodeString, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out errorMainCode))
@@ -693,9 +693,9 @@ namespace NorvoRa
                     if (!byte.TryParse(errorSubCodeString, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out errorSubCode))
                         throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", errorSubCodeString));
 
-                    string errorNameExpl = errorNameExplanation;
-                    string errorExplComplete = errorExplanationComplete;
-                    string alarmCauseComplete = alarmCause;
+                    string errorNameComplete = errorName;
+                    string errorCauseComplete = errorCause;
+                    string errorTreatmentComplete = errorTreatment;
                     // A row ends the continuation only when both A and B are non-empty. Empty D or
                     // E cells still add a line break.
                     while (((rowsIndex + 1) < errorExplWorksheet.Rows.Count))
@@ -704,17 +704,17 @@ namespace NorvoRa
                         errorSubCodeString = errorExplWorksheet.Rows[rowsIndex + 1][1].ToString();
                         if ((errorMainCodeString != string.Empty) && (errorSubCodeString != string.Empty))
                             break;
-                        errorExplComplete += Environment.NewLine + errorExplWorksheet.Rows[rowsIndex + 1][3].ToString();
-                        alarmCauseComplete += Environment.NewLine + errorExplWorksheet.Rows[rowsIndex + 1][4].ToString();
+                        errorCauseComplete += Environment.NewLine + errorExplWorksheet.Rows[rowsIndex + 1][3].ToString();
+                        errorTreatmentComplete += Environment.NewLine + errorExplWorksheet.Rows[rowsIndex + 1][4].ToString();
 
                         ++rowsIndex;
                     }
 
-                    errorNameExpl = errorNameExpl.Replace("\\n", Environment.NewLine);
-                    errorExplComplete = errorExplComplete.Replace("\\n", Environment.NewLine);
-                    alarmCauseComplete = alarmCauseComplete.Replace("\\n", Environment.NewLine);
+                    errorNameComplete = errorNameComplete.Replace("\\n", Environment.NewLine);
+                    errorCauseComplete = errorCauseComplete.Replace("\\n", Environment.NewLine);
+                    errorTreatmentComplete = errorTreatmentComplete.Replace("\\n", Environment.NewLine);
 
-                    errorExplanations.Add(new ErrorExplanation(errorMainCode, errorSubCode, errorNameExpl, errorExplComplete, alarmCauseComplete));
+                    errorExplanations.Add(new ErrorExplanation(errorMainCode, errorSubCode, errorNameComplete, errorCauseComplete, errorTreatmentComplete));
                 }
                 catch (Exception exception)
                 {
