@@ -238,22 +238,22 @@ namespace NorvoRa
 
         private static readonly string FILENAME_PINASSIGNXLS = "PinAssign.xls";
         private static readonly string FILENAME_PINASSIGNXLSX = "PinAssign.xlsx";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION = "PIN NAME SELECTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION = "PIN DO SELECTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION = "PIN DI SELECTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION = "POS OUT EXCEPTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION = "POS IN EXCEPTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL = "LOGICAL SIGNAL";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN = "CN8 PIN ASSIGN";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL = "EXT SIGNAL";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION = "SCALE SELECTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN = "PIN SAME SIGN";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION = "PIN DI EXCEPTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PININHIBITION = "PIN INHIBITION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINCONTACT = "PIN CONTACT";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION = "PIN JUNCTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINSAMESET = "PIN SAME SET";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINOVERLAP = "PIN OVERLAP";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINNAMESELECTION = "PIN NAME SELECTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINDOSELECTION = "PIN DO SELECTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINDISELECTION = "PIN DI SELECTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION = "POS OUT EXCEPTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_POSINEXCEPTION = "POS IN EXCEPTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL = "LOGICAL SIGNAL";
+        private static readonly string WORKSHEETNAME_PINASSIGN_CN8PINASSIGN = "CN8 PIN ASSIGN";
+        private static readonly string WORKSHEETNAME_PINASSIGN_EXTSIGNAL = "EXT SIGNAL";
+        private static readonly string WORKSHEETNAME_PINASSIGN_SCALESELECTION = "SCALE SELECTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINSAMESIGN = "PIN SAME SIGN";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION = "PIN DI EXCEPTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PININHIBITION = "PIN INHIBITION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINCONTACT = "PIN CONTACT";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINJUNCTION = "PIN JUNCTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINSAMESET = "PIN SAME SET";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINOVERLAP = "PIN OVERLAP";
 
         /// <summary>
         /// Any missing file or worksheet aborts the whole read with null and a single error entry.
@@ -277,82 +277,82 @@ namespace NorvoRa
                 XlsxWorkbook workbook = new XlsxWorkbook();
                 workbook.ReadFromFile(excelFile);
 
-                XlsxWorksheet pinNameSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION);
+                XlsxWorksheet pinNameSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINNAMESELECTION);
                 if (pinNameSelectionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINNAMESELECTION));
                 }
 
-                XlsxWorksheet pinDoSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION);
+                XlsxWorksheet pinDoSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINDOSELECTION);
                 if (pinDoSelectionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDOSELECTION));
                 }
 
-                XlsxWorksheet pinDiSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION);
+                XlsxWorksheet pinDiSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINDISELECTION);
                 if (pinDiSelectionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDISELECTION));
                 }
 
-                XlsxWorksheet posOutExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION);
+                XlsxWorksheet posOutExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION);
                 if (posOutExceptionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION));
                 }
 
-                XlsxWorksheet posInExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION);
+                XlsxWorksheet posInExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_POSINEXCEPTION);
                 if (posInExceptionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_POSINEXCEPTION));
                 }
 
-                XlsxWorksheet logicalSignalWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL);
+                XlsxWorksheet logicalSignalWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL);
                 if (logicalSignalWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL));
                 }
 
-                XlsxWorksheet cn8PinAssignWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN);
+                XlsxWorksheet cn8PinAssignWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_CN8PINASSIGN);
                 if (cn8PinAssignWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_CN8PINASSIGN));
                 }
 
-                XlsxWorksheet extSignalWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL);
+                XlsxWorksheet extSignalWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_EXTSIGNAL);
                 if (extSignalWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_EXTSIGNAL));
                 }
 
-                XlsxWorksheet scaleSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION);
+                XlsxWorksheet scaleSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_SCALESELECTION);
                 if (scaleSelectionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_SCALESELECTION));
                 }
 
-                XlsxWorksheet pinSameSignWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN);
+                XlsxWorksheet pinSameSignWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINSAMESIGN);
                 if (pinSameSignWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINSAMESIGN));
                 }
 
-                XlsxWorksheet pinDiExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION);
+                XlsxWorksheet pinDiExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION);
                 if (pinDiExceptionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION));
                 }
 
-                XlsxWorksheet pinInhibitionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PININHIBITION);
+                XlsxWorksheet pinInhibitionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PININHIBITION);
                 if (pinInhibitionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PININHIBITION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PININHIBITION));
                 }
 
-                XlsxWorksheet pinContactWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINCONTACT);
+                XlsxWorksheet pinContactWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINCONTACT);
                 if (pinContactWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINCONTACT));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINCONTACT));
                 }
 
                 // Only the MINAS-A5N series has a junction worksheet
@@ -361,23 +361,23 @@ namespace NorvoRa
                 // pinJunction stays null in the result.
                 if (serie.Equals("MINAS-A5N"))
                 {
-                    pinJunctionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION);
+                    pinJunctionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINJUNCTION);
                     if (pinJunctionWorksheet == null)
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINJUNCTION));
                     }
                 }
 
-                XlsxWorksheet pinSameSetWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINSAMESET);
+                XlsxWorksheet pinSameSetWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINSAMESET);
                 if (pinSameSetWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINSAMESET));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINSAMESET));
                 }
 
-                XlsxWorksheet pinOverlapWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINOVERLAP);
+                XlsxWorksheet pinOverlapWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINOVERLAP);
                 if (pinOverlapWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINOVERLAP));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINOVERLAP));
                 }
 
                 LList<PinNameSelection> pinNameSelection = ReadPinAssignXlsxPinNameSelectionWorksheet(pinNameSelectionWorksheet, ref errors);
@@ -443,7 +443,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINSAMESET, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINSAMESET, row + 1, ex.Message));
                 }
             }
 
@@ -472,7 +472,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINJUNCTION, row + 1, ex.Message));
                 }
             }
 
@@ -501,7 +501,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINCONTACT, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINCONTACT, row + 1, ex.Message));
                 }
             }
 
@@ -529,7 +529,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PININHIBITION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PININHIBITION, row + 1, ex.Message));
                 }
             }
 
@@ -557,7 +557,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION, row + 1, ex.Message));
                 }
             }
 
@@ -585,7 +585,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINNAMESELECTION, row + 1, ex.Message));
                 }
             }
 
@@ -644,7 +644,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDOSELECTION, row + 1, ex.Message));
                 }
             }
 
@@ -701,7 +701,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDISELECTION, row + 1, ex.Message));
                 }
             }
 
@@ -766,7 +766,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION, row + 1, ex.Message));
                 }
             }
 
@@ -820,7 +820,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_POSINEXCEPTION, row + 1, ex.Message));
                 }
             }
 
@@ -894,7 +894,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL, row + 1, ex.Message));
                 }
             }
 
@@ -965,7 +965,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_CN8PINASSIGN, row + 1, ex.Message));
                 }
             }
 
@@ -1038,7 +1038,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_EXTSIGNAL, row + 1, ex.Message));
                 }
             }
 
@@ -1105,7 +1105,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_SCALESELECTION, row + 1, ex.Message));
                 }
             }
 
@@ -1130,7 +1130,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINSAMESIGN, row + 1, ex.Message));
                 }
             }
 
@@ -1164,7 +1164,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINOVERLAP, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINOVERLAP, row + 1, ex.Message));
                 }
             }
 
@@ -1224,7 +1224,7 @@ namespace NorvoRa
                     string worksheetName = string.Empty;
                     try
                     {
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINNAMESELECTION;
                         // The trailing "$" selects the whole worksheet by name in the OLE DB Excel
                         // syntax.
                         using (OleDbDataAdapter daPinNameSelect = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
@@ -1232,85 +1232,85 @@ namespace NorvoRa
                             daPinNameSelect.Fill(pinNameSelectionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINDOSELECTION;
                         using (OleDbDataAdapter daPinDoSelect = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinDoSelect.Fill(pinDoSelectionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINDISELECTION;
                         using (OleDbDataAdapter daPinDiSelect = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinDiSelect.Fill(pinDiSelectionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION;
                         using (OleDbDataAdapter daPosOutException = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPosOutException.Fill(posOutExceptionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_POSINEXCEPTION;
                         using (OleDbDataAdapter daPosInException = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPosInException.Fill(posInExceptionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL;
                         using (OleDbDataAdapter daLogicalSignal = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daLogicalSignal.Fill(logicalSignalWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_CN8PINASSIGN;
                         using (OleDbDataAdapter daCn8PinAssign = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daCn8PinAssign.Fill(cn8PinAssignWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_EXTSIGNAL;
                         using (OleDbDataAdapter daExtSignal = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daExtSignal.Fill(extSignalWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_SCALESELECTION;
                         using (OleDbDataAdapter daScaleSelection = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daScaleSelection.Fill(scaleSelectionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINSAMESIGN;
                         using (OleDbDataAdapter daPinSameSign = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinSameSign.Fill(pinSameSignWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION;
                         using (OleDbDataAdapter daPinDiException = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinDiException.Fill(pinDiExceptionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PININHIBITION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PININHIBITION;
                         using (OleDbDataAdapter daPinInhibition = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinInhibition.Fill(pinInhibitionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINCONTACT;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINCONTACT;
                         using (OleDbDataAdapter daPinContact = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinContact.Fill(pinContactWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINJUNCTION;
                         using (OleDbDataAdapter daPinJunction = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinJunction.Fill(pinJunctionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINSAMESET;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINSAMESET;
                         using (OleDbDataAdapter daPinSameSet = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinSameSet.Fill(pinSameSetWorksheet);
@@ -1368,7 +1368,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINSAMESET, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINSAMESET, row + 2, ex.Message));
                 }
             }
 
@@ -1391,7 +1391,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINJUNCTION, row + 2, ex.Message));
                 }
             }
 
@@ -1414,7 +1414,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINCONTACT, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINCONTACT, row + 2, ex.Message));
                 }
             }
 
@@ -1437,7 +1437,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PININHIBITION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PININHIBITION, row + 2, ex.Message));
                 }
             }
 
@@ -1450,7 +1450,7 @@ namespace NorvoRa
             // MonitorData receives null for this list instead of an empty one.
             if (pinDiExceptionWorksheet.Columns.Count < 2)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION, 2, pinDiExceptionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION, 2, pinDiExceptionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1468,7 +1468,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION, row + 2, ex.Message));
                 }
             }
 
@@ -1479,7 +1479,7 @@ namespace NorvoRa
         {
             if (pinDoSelectionWorksheet.Columns.Count < 5)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION, 5, pinDoSelectionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDOSELECTION, 5, pinDoSelectionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1518,7 +1518,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDOSELECTION, row + 2, ex.Message));
                 }
             }
 
@@ -1529,7 +1529,7 @@ namespace NorvoRa
         {
             if (pinDiSelectionWorksheet.Columns.Count < 6)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION, 6, pinDiSelectionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDISELECTION, 6, pinDiSelectionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1567,7 +1567,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDISELECTION, row + 2, ex.Message));
                 }
             }
 
@@ -1578,7 +1578,7 @@ namespace NorvoRa
         {
             if (pinNameSelectionWorksheet.Columns.Count < 2)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION, 2, pinNameSelectionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINNAMESELECTION, 2, pinNameSelectionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1596,7 +1596,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINNAMESELECTION, row + 2, ex.Message));
                 }
             }
 
@@ -1609,7 +1609,7 @@ namespace NorvoRa
             // reads as empty.
             if (posOutExceptionWorksheet.Columns.Count < 3)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION, 3, posOutExceptionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION, 3, posOutExceptionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1657,7 +1657,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION, row + 2, ex.Message));
                 }
             }
 
@@ -1668,7 +1668,7 @@ namespace NorvoRa
         {
             if (posInExceptionWorksheet.Columns.Count < 3)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION, 3, posInExceptionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_POSINEXCEPTION, 3, posInExceptionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1707,7 +1707,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_POSINEXCEPTION, row + 2, ex.Message));
                 }
             }
 
@@ -1718,7 +1718,7 @@ namespace NorvoRa
         {
             if (logicalSignalWorksheet.Columns.Count < 13)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL, 13, logicalSignalWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL, 13, logicalSignalWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1759,7 +1759,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL, row + 2, ex.Message));
                 }
             }
 
@@ -1770,7 +1770,7 @@ namespace NorvoRa
         {
             if (cn8PinAssignWorksheet.Columns.Count < 13)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN, 13, cn8PinAssignWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_CN8PINASSIGN, 13, cn8PinAssignWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1809,7 +1809,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_CN8PINASSIGN, row + 2, ex.Message));
                 }
             }
 
@@ -1820,7 +1820,7 @@ namespace NorvoRa
         {
             if (extSignalWorksheet.Columns.Count < 13)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL, 13, extSignalWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_EXTSIGNAL, 13, extSignalWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1859,7 +1859,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_EXTSIGNAL, row + 2, ex.Message));
                 }
             }
 
@@ -1871,7 +1871,7 @@ namespace NorvoRa
             // Index 2 (column C) is skipped. Indices 3 to 7 map to columns D to H.
             if (scaleSelectionWorksheet.Columns.Count < 8)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION, 8, scaleSelectionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_SCALESELECTION, 8, scaleSelectionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1911,7 +1911,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_SCALESELECTION, row + 2, ex.Message));
                 }
             }
 
@@ -1936,7 +1936,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINSAMESIGN, row + 2, ex.Message));
                 }
             }
 
