@@ -2038,9 +2038,9 @@ namespace NorvoRa
                         {
                             double actualSpeed = 0;
 
-                            int? commandSpeed = replies[1].Reply == null || replies[1].Reply.Length < 4 ? (int?)null : BitConverter.ToInt32(replies[1].Reply, 0);
-                            uint? encoderFeedbackPulses = replies[6].Reply == null || replies[6].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[6].Reply, 0);
-                            uint? encoderMaximumResolution = replies[7].Reply == null || replies[7].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[7].Reply, 0);
+                            int? velocityActualValue = replies[1].Reply == null || replies[1].Reply.Length < 4 ? (int?)null : BitConverter.ToInt32(replies[1].Reply, 0);
+                            uint? motorRevolutions = replies[6].Reply == null || replies[6].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[6].Reply, 0);
+                            uint? shaftRevolutions = replies[7].Reply == null || replies[7].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[7].Reply, 0);
                             uint? encoderResolution = replies[5].Reply == null || replies[5].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[5].Reply, 0);
                             uint? encoderType = replies[8].Reply == null || replies[8].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[8].Reply, 0);
                             // The gear ratio (motor over shaft revolutions) is divided in floating
@@ -2048,14 +2048,14 @@ namespace NorvoRa
                             // missing, the result stays null. The .Value access below then throws,
                             // and the catch completes the request with that exception instead of
                             // producing a speed.
-                            double? encoderVersion = encoderFeedbackPulses!=null && encoderMaximumResolution !=null ? ((double)encoderFeedbackPulses / encoderMaximumResolution ): (double?)null;
+                            double? gearRatio = motorRevolutions!=null && shaftRevolutions !=null ? ((double)motorRevolutions / shaftRevolutions ): (double?)null;
 
-                            // Worked example: commandSpeed = 1048576, encoderResolution = 1048576,
-                            // encoderVersion = 1 gives 60 * 1048576 / (1048576 * 1) = 60. A zero
-                            // encoderVersion divides by zero in double arithmetic and yields
+                            // Worked example: velocityActualValue = 1048576, encoderResolution = 1048576,
+                            // gearRatio = 1 gives 60 * 1048576 / (1048576 * 1) = 60. A zero
+                            // gearRatio divides by zero in double arithmetic and yields
                             // infinity. The (int) cast below then does not produce a meaningful
                             // number.
-                            actualSpeed = 60d * commandSpeed.Value / (((double)encoderResolution.Value) * ((double)encoderVersion.Value));
+                            actualSpeed = 60d * velocityActualValue.Value / (((double)encoderResolution.Value) * ((double)gearRatio.Value));
 
                             readInternalStateVariablesResult.CommandPositionDeviation = replies[0].Reply == null || replies[0].Reply.Length < 4 ? (int?)null : BitConverter.ToInt32(replies[0].Reply, 0);
                             readInternalStateVariablesResult.ActualSpeed = (int)actualSpeed;
