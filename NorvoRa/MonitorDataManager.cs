@@ -1955,16 +1955,16 @@ namespace NorvoRa
                         // The reply handler reads these replies by position (0 to 8), so the order
                         // of these commands must not change. Each command sends a 4-byte buffer,
                         // which is the reply width the handler expects for 32-bit values.
-                        executeCommands.Add(new ExecuteCommand(1, 0x60F4, 0, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x606C, 0, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x6074, 0, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x4D29, 0, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x6079, 0, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x608F, 1, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x6091, 1, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x6091, 2, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x17CC, 1, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x17CC, 1, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x60F4, 0, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x606C, 0, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6074, 0, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4D29, 0, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6079, 0, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x608F, 1, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6091, 1, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6091, 2, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x17CC, 1, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x17CC, 1, new byte[4]));
                     }
                     else if (readInternalStateVariablesResult.Step == ReadInternalStateVariablesAsyncResult.ReadMonitorInfoStep.ReadOtherMonitorInfo)
                     {
@@ -1973,14 +1973,14 @@ namespace NorvoRa
                         // match.
                         if (APEnvironment.DataManager.ActiveSeries == "MINAS-A5B")
                         {
-                            executeCommands.Add(new ExecuteCommand(1, 0x6063, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6063, 0, new byte[4]));
                         }
                         else
                         {
-                            executeCommands.Add(new ExecuteCommand(1, 0x4F04, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x6063, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f41, 1, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f41, 2, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4F04, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6063, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f41, 1, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f41, 2, new byte[4]));
                         }
                     }
                 }
@@ -2162,7 +2162,7 @@ namespace NorvoRa
                                 // Item2 values 0 to 99, and for Item1 values up to 15, because
                                 // higher values overlap the 0x3000 prefix bits.
                                 ushort parameterAddress = (ushort)(0x3000 | (parameter.Item1 << 8) | ((parameter.Item2 / 10) << 4) | (parameter.Item2 % 10));
-                                executeCommands.Add(new ExecuteCommand(1, parameterAddress, 0, new byte[4]));
+                                executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, parameterAddress, 0, new byte[4]));
                             }
                         }
                         else
@@ -2170,12 +2170,12 @@ namespace NorvoRa
                             // The signal handler reads replies 0 to 5 by position in this order:
                             // logical input and output, ext input and output, physical input and
                             // output.
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f21, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f22, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f23, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f24, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f25, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f26, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f21, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f22, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f23, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f24, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f25, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f26, 0, new byte[4]));
                         }
                     }
                     else
