@@ -734,34 +734,34 @@ namespace NorvoRa
 
                     // Rows missing any of A to C are skipped without an error. Column D is
                     // optional: an unparsable D only shows a message and does not reject the row,
-                    // leaving invNo2 at 0.
+                    // leaving pinNumber2 at 0.
                     if (val1 != string.Empty && val2 != string.Empty && val3 != string.Empty)
                     {
-                        byte bitNo;
-                        if (!byte.TryParse(val1, out bitNo))
+                        byte paramClassNumber;
+                        if (!byte.TryParse(val1, out paramClassNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", val1));
                         }
 
-                        byte expNo;
-                        if (!byte.TryParse(val2, out expNo))
+                        byte paramNumber;
+                        if (!byte.TryParse(val2, out paramNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", val2));
                         }
 
-                        byte invNo;
-                        if (!byte.TryParse(val3, out invNo))
+                        byte pinNumber;
+                        if (!byte.TryParse(val3, out pinNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "C", "byte", val3));
                         }
 
-                        byte invNo2;
-                        if (!byte.TryParse(val4, out invNo2))
+                        byte pinNumber2;
+                        if (!byte.TryParse(val4, out pinNumber2))
                         {
                             APEnvironment.Engine.MessageService.Error(string.Format(Properties.Resources.ErrorExcelInvalidValue, "D", "byte", val4));
                         }
 
-                        posOutException.Add(new PosException(bitNo, expNo, invNo, invNo2));
+                        posOutException.Add(new PosException(paramClassNumber, paramNumber, pinNumber, pinNumber2));
                     }
                 }
                 catch (Exception ex)
@@ -797,25 +797,25 @@ namespace NorvoRa
                     // which reports the row.
                     if (val1 != string.Empty && val2 != string.Empty && val3 != string.Empty)
                     {
-                        byte bitNo;
-                        if (!byte.TryParse(val1, out bitNo))
+                        byte paramClassNumber;
+                        if (!byte.TryParse(val1, out paramClassNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", val1));
                         }
 
-                        byte expNo;
-                        if (!byte.TryParse(val2, out expNo))
+                        byte paramNumber;
+                        if (!byte.TryParse(val2, out paramNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", val2));
                         }
 
-                        byte invNo;
-                        if (!byte.TryParse(val3, out invNo))
+                        byte pinNumber;
+                        if (!byte.TryParse(val3, out pinNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "C", "byte", val3));
                         }
 
-                        posInException.Add(new PosException(bitNo, expNo, invNo));
+                        posInException.Add(new PosException(paramClassNumber, paramNumber, pinNumber));
                     }
                 }
                 catch (Exception ex)
@@ -1623,36 +1623,36 @@ namespace NorvoRa
                     string val2 = posOutExceptionWorksheet.Rows[row][1].ToString();
                     string val3 = posOutExceptionWorksheet.Rows[row][2].ToString();
                     // An empty D cell fails TryParse and only shows a message, keeping the row
-                    // with invNo2 = 0.
+                    // with pinNumber2 = 0.
                     string val4 = posOutExceptionWorksheet.Columns.Count > 3 ? posOutExceptionWorksheet.Rows[row][3].ToString() : string.Empty;
 
                     if (val1 != string.Empty && val2 != string.Empty && val3 != string.Empty)
                     {
-                        byte bitNo;
-                        if (!byte.TryParse(val1, out bitNo))
+                        byte paramClassNumber;
+                        if (!byte.TryParse(val1, out paramClassNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", val1));
                         }
 
-                        byte expNo;
-                        if (!byte.TryParse(val2, out expNo))
+                        byte paramNumber;
+                        if (!byte.TryParse(val2, out paramNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", val2));
                         }
 
-                        byte invNo;
-                        if (!byte.TryParse(val3, out invNo))
+                        byte pinNumber;
+                        if (!byte.TryParse(val3, out pinNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "C", "byte", val3));
                         }
 
-                        byte invNo2;
-                        if (!byte.TryParse(val4, out invNo2))
+                        byte pinNumber2;
+                        if (!byte.TryParse(val4, out pinNumber2))
                         {
                             APEnvironment.Engine.MessageService.Error(string.Format(Properties.Resources.ErrorExcelInvalidValue, "D", "byte", val4));
                         }
 
-                        posOutException.Add(new PosException(bitNo, expNo, invNo, invNo2));
+                        posOutException.Add(new PosException(paramClassNumber, paramNumber, pinNumber, pinNumber2));
                     }
                 }
                 catch (Exception ex)
@@ -1684,25 +1684,25 @@ namespace NorvoRa
 
                     if (val1 != string.Empty && val2 != string.Empty && val3 != string.Empty)
                     {
-                        byte bitNo;
-                        if (!byte.TryParse(val1, out bitNo))
+                        byte paramClassNumber;
+                        if (!byte.TryParse(val1, out paramClassNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", val1));
                         }
 
-                        byte expNo;
-                        if (!byte.TryParse(val2, out expNo))
+                        byte paramNumber;
+                        if (!byte.TryParse(val2, out paramNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", val2));
                         }
 
-                        byte invNo;
-                        if (!byte.TryParse(val3, out invNo))
+                        byte pinNumber;
+                        if (!byte.TryParse(val3, out pinNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "C", "byte", val3));
                         }
 
-                        posInException.Add(new PosException(bitNo, expNo, invNo));
+                        posInException.Add(new PosException(paramClassNumber, paramNumber, pinNumber));
                     }
                 }
                 catch (Exception ex)
