@@ -1053,55 +1053,55 @@ namespace NorvoRa
             {
                 try
                 {
-                    string ctrlId = string.Empty;
+                    string number = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("A" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        ctrlId = scaleSelectionWorksheet.Rows[row].Cells["A" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        number = scaleSelectionWorksheet.Rows[row].Cells["A" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string remarks = string.Empty;
+                    string meaning = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("B" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        remarks = scaleSelectionWorksheet.Rows[row].Cells["B" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        meaning = scaleSelectionWorksheet.Rows[row].Cells["B" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string pcPinName = string.Empty;
+                    string unit = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("D" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        pcPinName = scaleSelectionWorksheet.Rows[row].Cells["D" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        unit = scaleSelectionWorksheet.Rows[row].Cells["D" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string pcPinNo = string.Empty;
+                    string size = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("E" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        pcPinNo = scaleSelectionWorksheet.Rows[row].Cells["E" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        size = scaleSelectionWorksheet.Rows[row].Cells["E" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string com1 = string.Empty;
+                    string scale = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("F" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        com1 = scaleSelectionWorksheet.Rows[row].Cells["F" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        scale = scaleSelectionWorksheet.Rows[row].Cells["F" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string com2 = string.Empty;
+                    string display = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("G" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        com2 = scaleSelectionWorksheet.Rows[row].Cells["G" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        display = scaleSelectionWorksheet.Rows[row].Cells["G" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string dim1 = string.Empty;
+                    string order = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("H" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        dim1 = scaleSelectionWorksheet.Rows[row].Cells["H" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        order = scaleSelectionWorksheet.Rows[row].Cells["H" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
                     // All three numeric cells are required here, so an empty row also throws and
                     // is reported as an error, unlike the other worksheets.
-                    byte ctrlIDValue;
-                    if (!byte.TryParse(ctrlId, out ctrlIDValue))
+                    byte numberValue;
+                    if (!byte.TryParse(number, out numberValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", ctrlId));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", number));
                     }
 
-                    byte pcPinNoValue;
-                    if (!byte.TryParse(pcPinNo, out pcPinNoValue))
+                    byte sizeValue;
+                    if (!byte.TryParse(size, out sizeValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "E", "byte", pcPinNo));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "E", "byte", size));
                     }
 
-                    short dim1Value;
-                    if (!short.TryParse(dim1, out dim1Value))
+                    short orderValue;
+                    if (!short.TryParse(order, out orderValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "H", "short", dim1));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "H", "short", order));
                     }
 
-                    scaleSelection.Add(new ScaleSelection(ctrlIDValue, remarks, pcPinName, pcPinNoValue, com1, com2, dim1Value));
+                    scaleSelection.Add(new ScaleSelection(numberValue, meaning, unit, sizeValue, scale, display, orderValue));
                 }
                 catch (Exception ex)
                 {
@@ -1881,33 +1881,33 @@ namespace NorvoRa
             {
                 try
                 {
-                    string ctrlId = scaleSelectionWorksheet.Rows[row][0].ToString();
-                    string remarks = scaleSelectionWorksheet.Rows[row][1].ToString();
-                    string pcPinName = scaleSelectionWorksheet.Rows[row][3].ToString();
-                    string pcPinNo = scaleSelectionWorksheet.Rows[row][4].ToString();
-                    string com1 = scaleSelectionWorksheet.Rows[row][5].ToString();
-                    string com2 = scaleSelectionWorksheet.Rows[row][6].ToString();
-                    string dim1 = scaleSelectionWorksheet.Rows[row][7].ToString();
+                    string number = scaleSelectionWorksheet.Rows[row][0].ToString();
+                    string meaning = scaleSelectionWorksheet.Rows[row][1].ToString();
+                    string unit = scaleSelectionWorksheet.Rows[row][3].ToString();
+                    string size = scaleSelectionWorksheet.Rows[row][4].ToString();
+                    string scale = scaleSelectionWorksheet.Rows[row][5].ToString();
+                    string display = scaleSelectionWorksheet.Rows[row][6].ToString();
+                    string order = scaleSelectionWorksheet.Rows[row][7].ToString();
 
-                    byte ctrlIDValue;
-                    if (!byte.TryParse(ctrlId, out ctrlIDValue))
+                    byte numberValue;
+                    if (!byte.TryParse(number, out numberValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", ctrlId));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", number));
                     }
 
-                    byte pcPinNoValue;
-                    if (!byte.TryParse(pcPinNo, out pcPinNoValue))
+                    byte sizeValue;
+                    if (!byte.TryParse(size, out sizeValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "E", "byte", pcPinNo));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "E", "byte", size));
                     }
 
-                    short dim1Value;
-                    if (!short.TryParse(dim1, out dim1Value))
+                    short orderValue;
+                    if (!short.TryParse(order, out orderValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "H", "short", dim1));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "H", "short", order));
                     }
 
-                    scaleSelection.Add(new ScaleSelection(ctrlIDValue, remarks, pcPinName, pcPinNoValue, com1, com2, dim1Value));
+                    scaleSelection.Add(new ScaleSelection(numberValue, meaning, unit, sizeValue, scale, display, orderValue));
                 }
                 catch (Exception ex)
                 {
