@@ -2055,7 +2055,7 @@ namespace NorvoRa
                             // gearRatio divides by zero in double arithmetic and yields
                             // infinity. The (int) cast below then does not produce a meaningful
                             // number.
-                            actualSpeed = 60d * velocityActualValue.Value / (((double)encoderResolution.Value) * ((double)gearRatio.Value));
+                            actualSpeed = 60d * velocityActualValue.Value / (((double)encoderResolution.Value) * gearRatio.Value);
 
                             readInternalStateVariablesResult.CommandPositionDeviation = replies[0].Reply == null || replies[0].Reply.Length < 4 ? (int?)null : BitConverter.ToInt32(replies[0].Reply, 0);
                             readInternalStateVariablesResult.ActualSpeed = (int)actualSpeed;
