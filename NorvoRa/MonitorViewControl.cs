@@ -28,7 +28,7 @@ namespace NorvoRa
         /// Each table argument is a list of rows of cell strings; the column widths and alignments
         /// below must match the number of cells in each row.
         /// </summary>
-        internal MonitorViewPrintPainter(string controlMode, LList<LList<string>> physicalInput, LList<LList<string>> logicalInput, LList<LList<string>> physicalOutput, LList<LList<string>> logicalOutput, LList<LList<string>> internalState, LList<LList<string>> pulsesummationEx, LList<LList<string>> encoderExternalScale, Font editorFont)
+        internal MonitorViewPrintPainter(string controlMode, LList<LList<string>> physicalInput, LList<LList<string>> logicalInput, LList<LList<string>> physicalOutput, LList<LList<string>> logicalOutput, LList<LList<string>> internalState, LList<LList<string>> pulsesummation, LList<LList<string>> encoderExternalScale, Font editorFont)
         {
             _allPartsToPrint = new LList<AbstractPartPrintPainter>();
 
@@ -54,7 +54,7 @@ namespace NorvoRa
             // The three value tables use widths 70, 15 and 15, again adding up to 100, with the
             // value column right-aligned.
             _allPartsToPrint.Add(new TablePrintPainter(Properties.Resources.MonitorView_PrintTitleInternalState, new LList<byte> { 70, 15, 15 }, new LList<StringAlignment> { StringAlignment.Center, StringAlignment.Center, StringAlignment.Center }, new LList<StringAlignment> { StringAlignment.Near, StringAlignment.Far, StringAlignment.Center }, internalState, editorFont));
-            _allPartsToPrint.Add(new TablePrintPainter(Properties.Resources.MonitorView_PrintTitlePulsesummation, new LList<byte> { 70, 15, 15 }, new LList<StringAlignment> { StringAlignment.Center, StringAlignment.Center, StringAlignment.Center }, new LList<StringAlignment> { StringAlignment.Near, StringAlignment.Far, StringAlignment.Center }, pulsesummationEx, editorFont));
+            _allPartsToPrint.Add(new TablePrintPainter(Properties.Resources.MonitorView_PrintTitlePulsesummation, new LList<byte> { 70, 15, 15 }, new LList<StringAlignment> { StringAlignment.Center, StringAlignment.Center, StringAlignment.Center }, new LList<StringAlignment> { StringAlignment.Near, StringAlignment.Far, StringAlignment.Center }, pulsesummation, editorFont));
             _allPartsToPrint.Add(new TablePrintPainter(Properties.Resources.MonitorView_PrintTitleIEncoderExternalScale, new LList<byte> { 70, 15, 15 }, new LList<StringAlignment> { StringAlignment.Center, StringAlignment.Center, StringAlignment.Center }, new LList<StringAlignment> { StringAlignment.Near, StringAlignment.Far, StringAlignment.Center }, encoderExternalScale, editorFont));
 
             // Printing starts with the header, which is always the first part added, so the list
