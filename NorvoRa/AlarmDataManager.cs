@@ -26,18 +26,18 @@ namespace NorvoRa
         /// Diagnosis history object. Subindex 1 gives the maximum number of messages, 2 the newest
         /// slot, and 3 the reset. Messages start at subindex 6.
         /// </summary>
-        private const ushort ECAT__DIAGNOSIS_HISTORY_INDEX = 4339;
+        private const ushort ECAT__DIAGNOSIS_HISTORY_INDEX = (ushort)EcatObjectIds.DiagnosisHistory;
         private const ushort ECAT__DIAGNOSIS_HISTORY_SUBINDEX__DIAGNOSIS_MAXIMUM_MESSAGES = 1;
         private const ushort ECAT__DIAGNOSIS_HISTORY_SUBINDEX__DIAGNOSIS_NEWEST_MESSAGE = 2;
         private const ushort ECAT__DIAGNOSIS_HISTORY_SUBINDEX__DIAGNOSIS_RESET = 3;
         private const byte ECAT__DIAGNOSIS_HISTORY_SUBINDEX__DIAGNOSIS_MESSAGES_BEGIN = 6;
-        private const ushort ECAT__AMPLIFIERALARM_DETAILINFO_INDEX = 19872;
+        private const ushort ECAT__AMPLIFIERALARM_DETAILINFO_INDEX = (ushort)EcatObjectIds.AlarmAccessoryInformation;
         private const ushort ECAT__AMPLIFIERALARM_DETAILINFO_SUBINDEX_00 = 0;
         /// <summary>
         /// Writing 1 to 3 here selects which alarm the detail object at 19872 shows. Detail
         /// subindices start at 3.
         /// </summary>
-        private const ushort ECAT__ALARM_INDEX = 17160;
+        private const ushort ECAT__ALARM_INDEX = (ushort)EcatObjectIds.SelectAlarmAccessoryInformation;
         private const ushort ECAT__ALARM_HISTORYNUMBER_SUBINDEX = 0;
         private const byte ECAT__ALARM_HISTORYNUMBER_CURRENT = 1;
         private const byte ECAT__ALARM_HISTORYNUMBER_PREV1 = 2;
