@@ -238,22 +238,22 @@ namespace NorvoRa
 
         private static readonly string FILENAME_PINASSIGNXLS = "PinAssign.xls";
         private static readonly string FILENAME_PINASSIGNXLSX = "PinAssign.xlsx";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION = "PIN NAME SELECTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION = "PIN DO SELECTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION = "PIN DI SELECTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION = "POS OUT EXCEPTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION = "POS IN EXCEPTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL = "LOGICAL SIGNAL";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN = "CN8 PIN ASSIGN";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL = "EXT SIGNAL";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION = "SCALE SELECTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN = "PIN SAME SIGN";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION = "PIN DI EXCEPTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PININHIBITION = "PIN INHIBITION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINCONTACT = "PIN CONTACT";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION = "PIN JUNCTION";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINSAMESET = "PIN SAME SET";
-        private static readonly string WORKSHEETNAME_ALARMMESSAGE_PINOVERLAP = "PIN OVERLAP";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINNAMESELECTION = "PIN NAME SELECTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINDOSELECTION = "PIN DO SELECTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINDISELECTION = "PIN DI SELECTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION = "POS OUT EXCEPTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_POSINEXCEPTION = "POS IN EXCEPTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL = "LOGICAL SIGNAL";
+        private static readonly string WORKSHEETNAME_PINASSIGN_CN8PINASSIGN = "CN8 PIN ASSIGN";
+        private static readonly string WORKSHEETNAME_PINASSIGN_EXTSIGNAL = "EXT SIGNAL";
+        private static readonly string WORKSHEETNAME_PINASSIGN_SCALESELECTION = "SCALE SELECTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINSAMESIGN = "PIN SAME SIGN";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION = "PIN DI EXCEPTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PININHIBITION = "PIN INHIBITION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINCONTACT = "PIN CONTACT";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINJUNCTION = "PIN JUNCTION";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINSAMESET = "PIN SAME SET";
+        private static readonly string WORKSHEETNAME_PINASSIGN_PINOVERLAP = "PIN OVERLAP";
 
         /// <summary>
         /// Any missing file or worksheet aborts the whole read with null and a single error entry.
@@ -277,82 +277,82 @@ namespace NorvoRa
                 XlsxWorkbook workbook = new XlsxWorkbook();
                 workbook.ReadFromFile(excelFile);
 
-                XlsxWorksheet pinNameSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION);
+                XlsxWorksheet pinNameSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINNAMESELECTION);
                 if (pinNameSelectionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINNAMESELECTION));
                 }
 
-                XlsxWorksheet pinDoSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION);
+                XlsxWorksheet pinDoSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINDOSELECTION);
                 if (pinDoSelectionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDOSELECTION));
                 }
 
-                XlsxWorksheet pinDiSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION);
+                XlsxWorksheet pinDiSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINDISELECTION);
                 if (pinDiSelectionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDISELECTION));
                 }
 
-                XlsxWorksheet posOutExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION);
+                XlsxWorksheet posOutExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION);
                 if (posOutExceptionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION));
                 }
 
-                XlsxWorksheet posInExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION);
+                XlsxWorksheet posInExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_POSINEXCEPTION);
                 if (posInExceptionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_POSINEXCEPTION));
                 }
 
-                XlsxWorksheet logicalSignalWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL);
+                XlsxWorksheet logicalSignalWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL);
                 if (logicalSignalWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL));
                 }
 
-                XlsxWorksheet cn8PinAssignWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN);
+                XlsxWorksheet cn8PinAssignWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_CN8PINASSIGN);
                 if (cn8PinAssignWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_CN8PINASSIGN));
                 }
 
-                XlsxWorksheet extSignalWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL);
+                XlsxWorksheet extSignalWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_EXTSIGNAL);
                 if (extSignalWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_EXTSIGNAL));
                 }
 
-                XlsxWorksheet scaleSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION);
+                XlsxWorksheet scaleSelectionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_SCALESELECTION);
                 if (scaleSelectionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_SCALESELECTION));
                 }
 
-                XlsxWorksheet pinSameSignWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN);
+                XlsxWorksheet pinSameSignWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINSAMESIGN);
                 if (pinSameSignWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINSAMESIGN));
                 }
 
-                XlsxWorksheet pinDiExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION);
+                XlsxWorksheet pinDiExceptionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION);
                 if (pinDiExceptionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION));
                 }
 
-                XlsxWorksheet pinInhibitionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PININHIBITION);
+                XlsxWorksheet pinInhibitionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PININHIBITION);
                 if (pinInhibitionWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PININHIBITION));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PININHIBITION));
                 }
 
-                XlsxWorksheet pinContactWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINCONTACT);
+                XlsxWorksheet pinContactWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINCONTACT);
                 if (pinContactWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINCONTACT));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINCONTACT));
                 }
 
                 // Only the MINAS-A5N series has a junction worksheet
@@ -361,23 +361,23 @@ namespace NorvoRa
                 // pinJunction stays null in the result.
                 if (serie.Equals("MINAS-A5N"))
                 {
-                    pinJunctionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION);
+                    pinJunctionWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINJUNCTION);
                     if (pinJunctionWorksheet == null)
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINJUNCTION));
                     }
                 }
 
-                XlsxWorksheet pinSameSetWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINSAMESET);
+                XlsxWorksheet pinSameSetWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINSAMESET);
                 if (pinSameSetWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINSAMESET));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINSAMESET));
                 }
 
-                XlsxWorksheet pinOverlapWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_ALARMMESSAGE_PINOVERLAP);
+                XlsxWorksheet pinOverlapWorksheet = workbook.Worksheets.Find(x => x.Name == WORKSHEETNAME_PINASSIGN_PINOVERLAP);
                 if (pinOverlapWorksheet == null)
                 {
-                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINOVERLAP));
+                    throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelWorksheetMissing, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINOVERLAP));
                 }
 
                 LList<PinNameSelection> pinNameSelection = ReadPinAssignXlsxPinNameSelectionWorksheet(pinNameSelectionWorksheet, ref errors);
@@ -443,7 +443,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINSAMESET, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINSAMESET, row + 1, ex.Message));
                 }
             }
 
@@ -472,7 +472,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINJUNCTION, row + 1, ex.Message));
                 }
             }
 
@@ -501,7 +501,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINCONTACT, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINCONTACT, row + 1, ex.Message));
                 }
             }
 
@@ -529,7 +529,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PININHIBITION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PININHIBITION, row + 1, ex.Message));
                 }
             }
 
@@ -557,7 +557,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION, row + 1, ex.Message));
                 }
             }
 
@@ -585,7 +585,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINNAMESELECTION, row + 1, ex.Message));
                 }
             }
 
@@ -644,7 +644,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDOSELECTION, row + 1, ex.Message));
                 }
             }
 
@@ -701,7 +701,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINDISELECTION, row + 1, ex.Message));
                 }
             }
 
@@ -734,39 +734,39 @@ namespace NorvoRa
 
                     // Rows missing any of A to C are skipped without an error. Column D is
                     // optional: an unparsable D only shows a message and does not reject the row,
-                    // leaving invNo2 at 0.
+                    // leaving pinNumber2 at 0.
                     if (val1 != string.Empty && val2 != string.Empty && val3 != string.Empty)
                     {
-                        byte bitNo;
-                        if (!byte.TryParse(val1, out bitNo))
+                        byte paramClassNumber;
+                        if (!byte.TryParse(val1, out paramClassNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", val1));
                         }
 
-                        byte expNo;
-                        if (!byte.TryParse(val2, out expNo))
+                        byte paramNumber;
+                        if (!byte.TryParse(val2, out paramNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", val2));
                         }
 
-                        byte invNo;
-                        if (!byte.TryParse(val3, out invNo))
+                        byte pinNumber;
+                        if (!byte.TryParse(val3, out pinNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "C", "byte", val3));
                         }
 
-                        byte invNo2;
-                        if (!byte.TryParse(val4, out invNo2))
+                        byte pinNumber2;
+                        if (!byte.TryParse(val4, out pinNumber2))
                         {
                             APEnvironment.Engine.MessageService.Error(string.Format(Properties.Resources.ErrorExcelInvalidValue, "D", "byte", val4));
                         }
 
-                        posOutException.Add(new PosException(bitNo, expNo, invNo, invNo2));
+                        posOutException.Add(new PosException(paramClassNumber, paramNumber, pinNumber, pinNumber2));
                     }
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION, row + 1, ex.Message));
                 }
             }
 
@@ -797,30 +797,30 @@ namespace NorvoRa
                     // which reports the row.
                     if (val1 != string.Empty && val2 != string.Empty && val3 != string.Empty)
                     {
-                        byte bitNo;
-                        if (!byte.TryParse(val1, out bitNo))
+                        byte paramClassNumber;
+                        if (!byte.TryParse(val1, out paramClassNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", val1));
                         }
 
-                        byte expNo;
-                        if (!byte.TryParse(val2, out expNo))
+                        byte paramNumber;
+                        if (!byte.TryParse(val2, out paramNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", val2));
                         }
 
-                        byte invNo;
-                        if (!byte.TryParse(val3, out invNo))
+                        byte pinNumber;
+                        if (!byte.TryParse(val3, out pinNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "C", "byte", val3));
                         }
 
-                        posInException.Add(new PosException(bitNo, expNo, invNo));
+                        posInException.Add(new PosException(paramClassNumber, paramNumber, pinNumber));
                     }
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_POSINEXCEPTION, row + 1, ex.Message));
                 }
             }
 
@@ -894,7 +894,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL, row + 1, ex.Message));
                 }
             }
 
@@ -965,7 +965,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_CN8PINASSIGN, row + 1, ex.Message));
                 }
             }
 
@@ -1038,7 +1038,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_EXTSIGNAL, row + 1, ex.Message));
                 }
             }
 
@@ -1053,59 +1053,59 @@ namespace NorvoRa
             {
                 try
                 {
-                    string ctrlId = string.Empty;
+                    string number = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("A" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        ctrlId = scaleSelectionWorksheet.Rows[row].Cells["A" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        number = scaleSelectionWorksheet.Rows[row].Cells["A" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string remarks = string.Empty;
+                    string meaning = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("B" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        remarks = scaleSelectionWorksheet.Rows[row].Cells["B" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        meaning = scaleSelectionWorksheet.Rows[row].Cells["B" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string pcPinName = string.Empty;
+                    string unit = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("D" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        pcPinName = scaleSelectionWorksheet.Rows[row].Cells["D" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        unit = scaleSelectionWorksheet.Rows[row].Cells["D" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string pcPinNo = string.Empty;
+                    string size = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("E" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        pcPinNo = scaleSelectionWorksheet.Rows[row].Cells["E" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        size = scaleSelectionWorksheet.Rows[row].Cells["E" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string com1 = string.Empty;
+                    string scale = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("F" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        com1 = scaleSelectionWorksheet.Rows[row].Cells["F" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        scale = scaleSelectionWorksheet.Rows[row].Cells["F" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string com2 = string.Empty;
+                    string display = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("G" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        com2 = scaleSelectionWorksheet.Rows[row].Cells["G" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        display = scaleSelectionWorksheet.Rows[row].Cells["G" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
-                    string dim1 = string.Empty;
+                    string order = string.Empty;
                     if (scaleSelectionWorksheet.Rows[row].Cells.ContainsKey("H" + scaleSelectionWorksheet.Rows[row].Index.ToString()))
-                        dim1 = scaleSelectionWorksheet.Rows[row].Cells["H" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
+                        order = scaleSelectionWorksheet.Rows[row].Cells["H" + scaleSelectionWorksheet.Rows[row].Index.ToString()];
 
                     // All three numeric cells are required here, so an empty row also throws and
                     // is reported as an error, unlike the other worksheets.
-                    byte ctrlIDValue;
-                    if (!byte.TryParse(ctrlId, out ctrlIDValue))
+                    byte numberValue;
+                    if (!byte.TryParse(number, out numberValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", ctrlId));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", number));
                     }
 
-                    byte pcPinNoValue;
-                    if (!byte.TryParse(pcPinNo, out pcPinNoValue))
+                    byte sizeValue;
+                    if (!byte.TryParse(size, out sizeValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "E", "byte", pcPinNo));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "E", "byte", size));
                     }
 
-                    short dim1Value;
-                    if (!short.TryParse(dim1, out dim1Value))
+                    short orderValue;
+                    if (!short.TryParse(order, out orderValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "H", "short", dim1));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "H", "short", order));
                     }
 
-                    scaleSelection.Add(new ScaleSelection(ctrlIDValue, remarks, pcPinName, pcPinNoValue, com1, com2, dim1Value));
+                    scaleSelection.Add(new ScaleSelection(numberValue, meaning, unit, sizeValue, scale, display, orderValue));
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_SCALESELECTION, row + 1, ex.Message));
                 }
             }
 
@@ -1130,7 +1130,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINSAMESIGN, row + 1, ex.Message));
                 }
             }
 
@@ -1164,7 +1164,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_ALARMMESSAGE_PINOVERLAP, row + 1, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLSX, WORKSHEETNAME_PINASSIGN_PINOVERLAP, row + 1, ex.Message));
                 }
             }
 
@@ -1224,7 +1224,7 @@ namespace NorvoRa
                     string worksheetName = string.Empty;
                     try
                     {
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINNAMESELECTION;
                         // The trailing "$" selects the whole worksheet by name in the OLE DB Excel
                         // syntax.
                         using (OleDbDataAdapter daPinNameSelect = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
@@ -1232,85 +1232,85 @@ namespace NorvoRa
                             daPinNameSelect.Fill(pinNameSelectionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINDOSELECTION;
                         using (OleDbDataAdapter daPinDoSelect = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinDoSelect.Fill(pinDoSelectionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINDISELECTION;
                         using (OleDbDataAdapter daPinDiSelect = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinDiSelect.Fill(pinDiSelectionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION;
                         using (OleDbDataAdapter daPosOutException = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPosOutException.Fill(posOutExceptionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_POSINEXCEPTION;
                         using (OleDbDataAdapter daPosInException = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPosInException.Fill(posInExceptionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL;
                         using (OleDbDataAdapter daLogicalSignal = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daLogicalSignal.Fill(logicalSignalWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_CN8PINASSIGN;
                         using (OleDbDataAdapter daCn8PinAssign = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daCn8PinAssign.Fill(cn8PinAssignWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_EXTSIGNAL;
                         using (OleDbDataAdapter daExtSignal = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daExtSignal.Fill(extSignalWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_SCALESELECTION;
                         using (OleDbDataAdapter daScaleSelection = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daScaleSelection.Fill(scaleSelectionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINSAMESIGN;
                         using (OleDbDataAdapter daPinSameSign = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinSameSign.Fill(pinSameSignWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION;
                         using (OleDbDataAdapter daPinDiException = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinDiException.Fill(pinDiExceptionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PININHIBITION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PININHIBITION;
                         using (OleDbDataAdapter daPinInhibition = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinInhibition.Fill(pinInhibitionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINCONTACT;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINCONTACT;
                         using (OleDbDataAdapter daPinContact = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinContact.Fill(pinContactWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINJUNCTION;
                         using (OleDbDataAdapter daPinJunction = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinJunction.Fill(pinJunctionWorksheet);
                         }
 
-                        worksheetName = WORKSHEETNAME_ALARMMESSAGE_PINSAMESET;
+                        worksheetName = WORKSHEETNAME_PINASSIGN_PINSAMESET;
                         using (OleDbDataAdapter daPinSameSet = new OleDbDataAdapter(string.Format("SELECT * FROM [{0}$]", worksheetName), cnn))
                         {
                             daPinSameSet.Fill(pinSameSetWorksheet);
@@ -1368,7 +1368,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINSAMESET, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINSAMESET, row + 2, ex.Message));
                 }
             }
 
@@ -1391,7 +1391,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINJUNCTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINJUNCTION, row + 2, ex.Message));
                 }
             }
 
@@ -1414,7 +1414,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINCONTACT, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINCONTACT, row + 2, ex.Message));
                 }
             }
 
@@ -1437,7 +1437,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PININHIBITION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PININHIBITION, row + 2, ex.Message));
                 }
             }
 
@@ -1450,7 +1450,7 @@ namespace NorvoRa
             // MonitorData receives null for this list instead of an empty one.
             if (pinDiExceptionWorksheet.Columns.Count < 2)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION, 2, pinDiExceptionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION, 2, pinDiExceptionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1468,7 +1468,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDIEXCEPTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDIEXCEPTION, row + 2, ex.Message));
                 }
             }
 
@@ -1479,7 +1479,7 @@ namespace NorvoRa
         {
             if (pinDoSelectionWorksheet.Columns.Count < 5)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION, 5, pinDoSelectionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDOSELECTION, 5, pinDoSelectionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1518,7 +1518,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDOSELECTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDOSELECTION, row + 2, ex.Message));
                 }
             }
 
@@ -1529,7 +1529,7 @@ namespace NorvoRa
         {
             if (pinDiSelectionWorksheet.Columns.Count < 6)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION, 6, pinDiSelectionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDISELECTION, 6, pinDiSelectionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1567,7 +1567,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINDISELECTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINDISELECTION, row + 2, ex.Message));
                 }
             }
 
@@ -1578,7 +1578,7 @@ namespace NorvoRa
         {
             if (pinNameSelectionWorksheet.Columns.Count < 2)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION, 2, pinNameSelectionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINNAMESELECTION, 2, pinNameSelectionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1596,7 +1596,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINNAMESELECTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINNAMESELECTION, row + 2, ex.Message));
                 }
             }
 
@@ -1609,7 +1609,7 @@ namespace NorvoRa
             // reads as empty.
             if (posOutExceptionWorksheet.Columns.Count < 3)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION, 3, posOutExceptionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION, 3, posOutExceptionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1623,41 +1623,41 @@ namespace NorvoRa
                     string val2 = posOutExceptionWorksheet.Rows[row][1].ToString();
                     string val3 = posOutExceptionWorksheet.Rows[row][2].ToString();
                     // An empty D cell fails TryParse and only shows a message, keeping the row
-                    // with invNo2 = 0.
+                    // with pinNumber2 = 0.
                     string val4 = posOutExceptionWorksheet.Columns.Count > 3 ? posOutExceptionWorksheet.Rows[row][3].ToString() : string.Empty;
 
                     if (val1 != string.Empty && val2 != string.Empty && val3 != string.Empty)
                     {
-                        byte bitNo;
-                        if (!byte.TryParse(val1, out bitNo))
+                        byte paramClassNumber;
+                        if (!byte.TryParse(val1, out paramClassNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", val1));
                         }
 
-                        byte expNo;
-                        if (!byte.TryParse(val2, out expNo))
+                        byte paramNumber;
+                        if (!byte.TryParse(val2, out paramNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", val2));
                         }
 
-                        byte invNo;
-                        if (!byte.TryParse(val3, out invNo))
+                        byte pinNumber;
+                        if (!byte.TryParse(val3, out pinNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "C", "byte", val3));
                         }
 
-                        byte invNo2;
-                        if (!byte.TryParse(val4, out invNo2))
+                        byte pinNumber2;
+                        if (!byte.TryParse(val4, out pinNumber2))
                         {
                             APEnvironment.Engine.MessageService.Error(string.Format(Properties.Resources.ErrorExcelInvalidValue, "D", "byte", val4));
                         }
 
-                        posOutException.Add(new PosException(bitNo, expNo, invNo, invNo2));
+                        posOutException.Add(new PosException(paramClassNumber, paramNumber, pinNumber, pinNumber2));
                     }
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_POSOUTEXCEPTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_POSOUTEXCEPTION, row + 2, ex.Message));
                 }
             }
 
@@ -1668,7 +1668,7 @@ namespace NorvoRa
         {
             if (posInExceptionWorksheet.Columns.Count < 3)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION, 3, posInExceptionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_POSINEXCEPTION, 3, posInExceptionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1684,30 +1684,30 @@ namespace NorvoRa
 
                     if (val1 != string.Empty && val2 != string.Empty && val3 != string.Empty)
                     {
-                        byte bitNo;
-                        if (!byte.TryParse(val1, out bitNo))
+                        byte paramClassNumber;
+                        if (!byte.TryParse(val1, out paramClassNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", val1));
                         }
 
-                        byte expNo;
-                        if (!byte.TryParse(val2, out expNo))
+                        byte paramNumber;
+                        if (!byte.TryParse(val2, out paramNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "B", "byte", val2));
                         }
 
-                        byte invNo;
-                        if (!byte.TryParse(val3, out invNo))
+                        byte pinNumber;
+                        if (!byte.TryParse(val3, out pinNumber))
                         {
                             throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "C", "byte", val3));
                         }
 
-                        posInException.Add(new PosException(bitNo, expNo, invNo));
+                        posInException.Add(new PosException(paramClassNumber, paramNumber, pinNumber));
                     }
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_POSINEXCEPTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_POSINEXCEPTION, row + 2, ex.Message));
                 }
             }
 
@@ -1718,7 +1718,7 @@ namespace NorvoRa
         {
             if (logicalSignalWorksheet.Columns.Count < 13)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL, 13, logicalSignalWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL, 13, logicalSignalWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1759,7 +1759,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_LOGICALSIGNAL, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_LOGICALSIGNAL, row + 2, ex.Message));
                 }
             }
 
@@ -1770,7 +1770,7 @@ namespace NorvoRa
         {
             if (cn8PinAssignWorksheet.Columns.Count < 13)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN, 13, cn8PinAssignWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_CN8PINASSIGN, 13, cn8PinAssignWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1809,7 +1809,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_CN8PINASSIGN, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_CN8PINASSIGN, row + 2, ex.Message));
                 }
             }
 
@@ -1820,7 +1820,7 @@ namespace NorvoRa
         {
             if (extSignalWorksheet.Columns.Count < 13)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL, 13, extSignalWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_EXTSIGNAL, 13, extSignalWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1859,7 +1859,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_EXTSIGNAL, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_EXTSIGNAL, row + 2, ex.Message));
                 }
             }
 
@@ -1871,7 +1871,7 @@ namespace NorvoRa
             // Index 2 (column C) is skipped. Indices 3 to 7 map to columns D to H.
             if (scaleSelectionWorksheet.Columns.Count < 8)
             {
-                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION, 8, scaleSelectionWorksheet.Columns.Count));
+                errors.Add(string.Format(Properties.Resources.ErrorExcelInvalidNumberOfColumns, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_SCALESELECTION, 8, scaleSelectionWorksheet.Columns.Count));
                 return null;
             }
 
@@ -1881,37 +1881,37 @@ namespace NorvoRa
             {
                 try
                 {
-                    string ctrlId = scaleSelectionWorksheet.Rows[row][0].ToString();
-                    string remarks = scaleSelectionWorksheet.Rows[row][1].ToString();
-                    string pcPinName = scaleSelectionWorksheet.Rows[row][3].ToString();
-                    string pcPinNo = scaleSelectionWorksheet.Rows[row][4].ToString();
-                    string com1 = scaleSelectionWorksheet.Rows[row][5].ToString();
-                    string com2 = scaleSelectionWorksheet.Rows[row][6].ToString();
-                    string dim1 = scaleSelectionWorksheet.Rows[row][7].ToString();
+                    string number = scaleSelectionWorksheet.Rows[row][0].ToString();
+                    string meaning = scaleSelectionWorksheet.Rows[row][1].ToString();
+                    string unit = scaleSelectionWorksheet.Rows[row][3].ToString();
+                    string size = scaleSelectionWorksheet.Rows[row][4].ToString();
+                    string scale = scaleSelectionWorksheet.Rows[row][5].ToString();
+                    string display = scaleSelectionWorksheet.Rows[row][6].ToString();
+                    string order = scaleSelectionWorksheet.Rows[row][7].ToString();
 
-                    byte ctrlIDValue;
-                    if (!byte.TryParse(ctrlId, out ctrlIDValue))
+                    byte numberValue;
+                    if (!byte.TryParse(number, out numberValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", ctrlId));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "A", "byte", number));
                     }
 
-                    byte pcPinNoValue;
-                    if (!byte.TryParse(pcPinNo, out pcPinNoValue))
+                    byte sizeValue;
+                    if (!byte.TryParse(size, out sizeValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "E", "byte", pcPinNo));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "E", "byte", size));
                     }
 
-                    short dim1Value;
-                    if (!short.TryParse(dim1, out dim1Value))
+                    short orderValue;
+                    if (!short.TryParse(order, out orderValue))
                     {
-                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "H", "short", dim1));
+                        throw new WelvarexEditorException(string.Format(Properties.Resources.ErrorExcelInvalidValue, "H", "short", order));
                     }
 
-                    scaleSelection.Add(new ScaleSelection(ctrlIDValue, remarks, pcPinName, pcPinNoValue, com1, com2, dim1Value));
+                    scaleSelection.Add(new ScaleSelection(numberValue, meaning, unit, sizeValue, scale, display, orderValue));
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_SCALESELECTION, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_SCALESELECTION, row + 2, ex.Message));
                 }
             }
 
@@ -1936,7 +1936,7 @@ namespace NorvoRa
                 }
                 catch (Exception ex)
                 {
-                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_ALARMMESSAGE_PINSAMESIGN, row + 2, ex.Message));
+                    errors.Add(string.Format(Properties.Resources.ErrorExcelReadRow, FILENAME_PINASSIGNXLS, WORKSHEETNAME_PINASSIGN_PINSAMESIGN, row + 2, ex.Message));
                 }
             }
 
@@ -1955,16 +1955,16 @@ namespace NorvoRa
                         // The reply handler reads these replies by position (0 to 8), so the order
                         // of these commands must not change. Each command sends a 4-byte buffer,
                         // which is the reply width the handler expects for 32-bit values.
-                        executeCommands.Add(new ExecuteCommand(1, 0x60F4, 0, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x606C, 0, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x6074, 0, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x4D29, 0, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x6079, 0, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x608F, 1, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x6091, 1, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x6091, 2, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x17CC, 1, new byte[4]));
-                        executeCommands.Add(new ExecuteCommand(1, 0x17CC, 1, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x60F4, 0, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x606C, 0, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6074, 0, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4D29, 0, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6079, 0, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x608F, 1, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6091, 1, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6091, 2, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x17CC, 1, new byte[4]));
+                        executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x17CC, 1, new byte[4]));
                     }
                     else if (readInternalStateVariablesResult.Step == ReadInternalStateVariablesAsyncResult.ReadMonitorInfoStep.ReadOtherMonitorInfo)
                     {
@@ -1973,14 +1973,14 @@ namespace NorvoRa
                         // match.
                         if (APEnvironment.DataManager.ActiveSeries == "MINAS-A5B")
                         {
-                            executeCommands.Add(new ExecuteCommand(1, 0x6063, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6063, 0, new byte[4]));
                         }
                         else
                         {
-                            executeCommands.Add(new ExecuteCommand(1, 0x4F04, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x6063, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f41, 1, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f41, 2, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4F04, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x6063, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f41, 1, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f41, 2, new byte[4]));
                         }
                     }
                 }
@@ -2038,9 +2038,9 @@ namespace NorvoRa
                         {
                             double actualSpeed = 0;
 
-                            int? commandSpeed = replies[1].Reply == null || replies[1].Reply.Length < 4 ? (int?)null : BitConverter.ToInt32(replies[1].Reply, 0);
-                            uint? encoderFeedbackPulses = replies[6].Reply == null || replies[6].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[6].Reply, 0);
-                            uint? encoderMaximumResolution = replies[7].Reply == null || replies[7].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[7].Reply, 0);
+                            int? velocityActualValue = replies[1].Reply == null || replies[1].Reply.Length < 4 ? (int?)null : BitConverter.ToInt32(replies[1].Reply, 0);
+                            uint? motorRevolutions = replies[6].Reply == null || replies[6].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[6].Reply, 0);
+                            uint? shaftRevolutions = replies[7].Reply == null || replies[7].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[7].Reply, 0);
                             uint? encoderResolution = replies[5].Reply == null || replies[5].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[5].Reply, 0);
                             uint? encoderType = replies[8].Reply == null || replies[8].Reply.Length < 4 ? (uint?)null : BitConverter.ToUInt32(replies[8].Reply, 0);
                             // The gear ratio (motor over shaft revolutions) is divided in floating
@@ -2048,14 +2048,14 @@ namespace NorvoRa
                             // missing, the result stays null. The .Value access below then throws,
                             // and the catch completes the request with that exception instead of
                             // producing a speed.
-                            double? encoderVersion = encoderFeedbackPulses!=null && encoderMaximumResolution !=null ? ((double)encoderFeedbackPulses / encoderMaximumResolution ): (double?)null;
+                            double? gearRatio = motorRevolutions!=null && shaftRevolutions !=null ? ((double)motorRevolutions / shaftRevolutions ): (double?)null;
 
-                            // Worked example: commandSpeed = 1048576, encoderResolution = 1048576,
-                            // encoderVersion = 1 gives 60 * 1048576 / (1048576 * 1) = 60. A zero
-                            // encoderVersion divides by zero in double arithmetic and yields
+                            // Worked example: velocityActualValue = 1048576, encoderResolution = 1048576,
+                            // gearRatio = 1 gives 60 * 1048576 / (1048576 * 1) = 60. A zero
+                            // gearRatio divides by zero in double arithmetic and yields
                             // infinity. The (int) cast below then does not produce a meaningful
                             // number.
-                            actualSpeed = 60d * commandSpeed.Value / (((double)encoderResolution.Value) * ((double)encoderVersion.Value));
+                            actualSpeed = 60d * velocityActualValue.Value / (((double)encoderResolution.Value) * gearRatio.Value);
 
                             readInternalStateVariablesResult.CommandPositionDeviation = replies[0].Reply == null || replies[0].Reply.Length < 4 ? (int?)null : BitConverter.ToInt32(replies[0].Reply, 0);
                             readInternalStateVariablesResult.ActualSpeed = (int)actualSpeed;
@@ -2162,7 +2162,7 @@ namespace NorvoRa
                                 // Item2 values 0 to 99, and for Item1 values up to 15, because
                                 // higher values overlap the 0x3000 prefix bits.
                                 ushort parameterAddress = (ushort)(0x3000 | (parameter.Item1 << 8) | ((parameter.Item2 / 10) << 4) | (parameter.Item2 % 10));
-                                executeCommands.Add(new ExecuteCommand(1, parameterAddress, 0, new byte[4]));
+                                executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, parameterAddress, 0, new byte[4]));
                             }
                         }
                         else
@@ -2170,12 +2170,12 @@ namespace NorvoRa
                             // The signal handler reads replies 0 to 5 by position in this order:
                             // logical input and output, ext input and output, physical input and
                             // output.
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f21, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f22, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f23, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f24, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f25, 0, new byte[4]));
-                            executeCommands.Add(new ExecuteCommand(1, 0x4f26, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f21, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f22, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f23, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f24, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f25, 0, new byte[4]));
+                            executeCommands.Add(new ExecuteCommand(ExecuteCommand.EXECUTE_COMMAND_READ_SDO, 0x4f26, 0, new byte[4]));
                         }
                     }
                     else
