@@ -385,4 +385,3 @@ namespace Welvarex
         }
     }
 }
-#pragma warning restore 1591

@@ -1,4 +1,0 @@
-#pragma warning disable 1591
-namespace NorvoRa {
-}
-#pragma warning restore 1591

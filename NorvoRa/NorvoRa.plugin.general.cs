@@ -1,6 +1,0 @@
-using NorvoRa;
-
-#pragma warning disable 1591
-namespace NorvoRa {
-}
-#pragma warning restore 1591
