@@ -48,7 +48,7 @@ namespace NorvoRa
             get
             {
                 // Needs an online connection and at least one axis, like the monitor command.
-                return WelvarexCommandCategory.InactiveIsVisable();
+                return WelvarexCommandCategory.IsOnlineWithAxes();
             }
         }
         #endregion

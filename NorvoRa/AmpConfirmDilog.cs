@@ -21,7 +21,7 @@ namespace NorvoRa
             AMPInfoDataGridView.Rows.Add(ampInfo);
         }
 
-        internal void SetnOkButtonEnable()
+        internal void DisableOkButton()
         {
             // Only ever disables OK; nothing in this class enables it again, so the dialog can
             // then only be cancelled or closed.

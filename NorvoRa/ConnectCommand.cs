@@ -198,7 +198,7 @@ namespace NorvoRa
 								// shown.
 								if (ampInfo[0].Equals(Properties.Resources.AMPInit_AlreadyUsed))
 								{
-									ampDialog.SetnOkButtonEnable();
+									ampDialog.DisableOkButton();
 								}
 								ampDialog.SetAmpInfo(ampInfo);
 								// 初期化確認ダイアログの表示

@@ -54,7 +54,7 @@ namespace NorvoRa
 			get {return ((_lvDriverSeries.SelectedItems.Count > 0) ? _lvDriverSeries.SelectedItems[0].Text : string.Empty);}
 		}
 
-		private void A6NDriverSelectionDialog_Load(object sender, System.EventArgs e)
+		private void DriveModleSelectionDialog_Load(object sender, System.EventArgs e)
 		{
 			// Puts the family string in front of the resource title.
 			Text = toptext + Text;
@@ -121,7 +121,7 @@ namespace NorvoRa
 			this.KeyPreview = true;
 			this.Name = "DriveModleSelectionDialog";
 			this.ShowIcon = false;
-			this.Load += new System.EventHandler(this.A6NDriverSelectionDialog_Load);
+			this.Load += new System.EventHandler(this.DriveModleSelectionDialog_Load);
 			this.ResumeLayout(false);
 		}
 		#endregion

@@ -48,7 +48,7 @@ namespace NorvoRa
             {
                 // Unlike the other view commands, this needs an online connection and at least one
                 // axis, not just an active axis.
-                return WelvarexCommandCategory.InactiveIsVisable();
+                return WelvarexCommandCategory.IsOnlineWithAxes();
             }
         }
 		#endregion

@@ -59,7 +59,7 @@ namespace NorvoRa
         /// True only when online with at least one axis; both monitor and alarm commands use this
         /// as their Enabled state.
         /// </summary>
-        public static bool InactiveIsVisable()
+        public static bool IsOnlineWithAxes()
         {
             if (APEnvironment.DataManager.Online && APEnvironment.DataManager.Axes.Count > 0)
                 return true;
