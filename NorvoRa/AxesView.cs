@@ -106,19 +106,19 @@ namespace NorvoRa
                 return;
 
             var dataManager = APEnvironment.DataManager;
-            var _mon_parViews = new LList<IView>();
+            var driveViews = new LList<IView>();
             foreach (var item in APEnvironment.Engine.Frame.GetViews())
             {
                 if (item is AlarmView || item is MonitorView || item is ParameterView || item is ObjectView)
-                    _mon_parViews.Add(item);
+                    driveViews.Add(item);
             }
 
             // The prompt appears only if such views are open; with none, the change goes ahead as
             // if OK was chosen.
-            var _select = (_mon_parViews.Count > 0) ? ((IMessageService3)APEnvironment.Engine.MessageService).Prompt(Properties.Resources.AxesView_PromptChangeActiveAxis, PromptChoice.OKCancel, PromptResult.OK, "PromptChangeActiveAxis") : PromptResult.OK;
-            if (_select == PromptResult.OK)
+            var choice = (driveViews.Count > 0) ? ((IMessageService3)APEnvironment.Engine.MessageService).Prompt(Properties.Resources.AxesView_PromptChangeActiveAxis, PromptChoice.OKCancel, PromptResult.OK, "PromptChangeActiveAxis") : PromptResult.OK;
+            if (choice == PromptResult.OK)
             {
-                _mon_parViews.ForEach((view) =>
+                driveViews.ForEach((view) =>
                 {
                     APEnvironment.Engine.Frame.CloseView(view);
                 });

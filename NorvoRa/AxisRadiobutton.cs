@@ -18,10 +18,10 @@ namespace NorvoRa
 		/// Stores only the axis number; the button caption stays "ID: 1" until a caller changes it
 		/// through GetRadioButton.
 		/// </summary>
-		public AxisRadiobutton(int i)
+		public AxisRadiobutton(int axisId)
 		{
 			InitializeComponent();
-			AxisId = i;
+			AxisId = axisId;
 		}
 
 		public int AxisId
