@@ -152,11 +152,11 @@ namespace NorvoRa
             // Each call starts from None, so a model that matches no pattern gives None.
             DriveTypeValue = DriveType.None;
             // A6NEシリーズ、A6NFシリーズ、A5Nシリーズ
-            foreach (var a6N in RTEXSERIES)
+            foreach (var pattern in RTEXSERIES)
             {
                 // A match on a later pattern overrides an earlier one. ECAT patterns are checked
                 // after RTEX, so ECAT wins when both match.
-                if (Regex.IsMatch(ampKind, a6N))
+                if (Regex.IsMatch(ampKind, pattern))
                 {
                     // This writes the shared static DriveTypeValue.
                     DriveTypeValue = DriveType.RTEX;
@@ -165,9 +165,9 @@ namespace NorvoRa
             }
 
             // A6 or A5
-            foreach (var a6 in ECATSERIES)
+            foreach (var pattern in ECATSERIES)
             {
-                if (Regex.IsMatch(ampKind, a6))
+                if (Regex.IsMatch(ampKind, pattern))
                 {
                     DriveTypeValue = DriveType.ECAT;
                     break;

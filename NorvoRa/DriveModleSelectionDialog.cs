@@ -15,26 +15,26 @@ namespace NorvoRa
 
 		private System.ComponentModel.IContainer components = null;
 
-		public DriveModleSelectionDialog(string str)
+		public DriveModleSelectionDialog(string series)
 		{
-			toptext = str;
+			toptext = series;
 
 			InitializeComponent();
 
-			string DriverDir = string.Format("{0}{1}{2}", Helper.INIDEFBASEDIR, "\\", str);
+			string DriverDir = string.Format("{0}{1}{2}", Helper.INIDEFBASEDIR, "\\", series);
 			// A missing folder leaves the list empty, so nothing is preselected.
 			if(Directory.Exists(DriverDir))
 			{
-				string[] ss = Directory.GetFiles(DriverDir);
-				foreach(string s in ss)
+				string[] files = Directory.GetFiles(DriverDir);
+				foreach(string file in files)
 				{
-					string serie = Path.GetFileNameWithoutExtension(s);
+					string serie = Path.GetFileNameWithoutExtension(file);
 					// Only files whose name ends in "standard", in any case, are offered. The item
 					// text drops the extension; the tag keeps the full path.
 					if (serie.EndsWith("standard", StringComparison.OrdinalIgnoreCase))
 					{
 						ListViewItem item = new ListViewItem(serie);
-						item.Tag = s;
+						item.Tag = file;
 
 						_lvDriverSeries.Items.Add(item);
 					}

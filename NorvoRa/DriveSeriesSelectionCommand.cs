@@ -99,16 +99,16 @@ namespace NorvoRa
                 {
                     // Example: base dir + "\\" + "X" gives the folder for series X. A missing
                     // folder leaves count at 0.
-                    string serie_termral_dir = string.Format("{0}{1}{2}", Helper.INIDEFBASEDIR, "\\", dlg.SelectedSerie);
-                    if (Directory.Exists(serie_termral_dir))
+                    string serie_dir = string.Format("{0}{1}{2}", Helper.INIDEFBASEDIR, "\\", dlg.SelectedSerie);
+                    if (Directory.Exists(serie_dir))
                     {
-                        string[] termral_files = Directory.GetFiles(serie_termral_dir);
-                        foreach (string termral_file in termral_files)
+                        string[] serie_files = Directory.GetFiles(serie_dir);
+                        foreach (string serie_file in serie_files)
                         {
-                            string termral_file_name = Path.GetFileNameWithoutExtension(termral_file);
+                            string serie_file_name = Path.GetFileNameWithoutExtension(serie_file);
                             // Counts files whose names end in "standard", ignoring case; this
                             // count decides whether a model has to be picked.
-                            if (termral_file_name.EndsWith("standard", StringComparison.OrdinalIgnoreCase))
+                            if (serie_file_name.EndsWith("standard", StringComparison.OrdinalIgnoreCase))
                             {
                                 count++;
                             }
@@ -117,10 +117,10 @@ namespace NorvoRa
                     // Two or more candidates mean the user must choose a model.
                     if (count >= 2)
                     {
-                        using DriveModleSelectionDialog dlg_mode_select = new DriveModleSelectionDialog(dlg.SelectedSerie);
-                        if (dlg_mode_select.ShowDialog(APEnvironment.FrameForm) == DialogResult.OK)
+                        using DriveModleSelectionDialog dlg_model_select = new DriveModleSelectionDialog(dlg.SelectedSerie);
+                        if (dlg_model_select.ShowDialog(APEnvironment.FrameForm) == DialogResult.OK)
                         {
-                            APEnvironment.DataManager.AmpKind = dlg_mode_select.SelectedSerie;
+                            APEnvironment.DataManager.AmpKind = dlg_model_select.SelectedSerie;
                             APEnvironment.DataManager.SetOffline(dlg.SelectedSerie);
 
                             APEnvironment.Engine.Frame.OpenView(AxesViewFactory.Guid, null);

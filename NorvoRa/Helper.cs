@@ -256,28 +256,28 @@ namespace NorvoRa
 		/// <summary>
 		/// Driveのシリズ翻訳
 		/// </summary>
-		/// <param name="aMPNo"></param>
+		/// <param name="ampNo"></param>
 		/// <param name="folderName"></param>
 		/// <returns></returns>
-		internal static string TranslateAMPNo(string aMPNo, out string folderName)
+		internal static string TranslateAMPNo(string ampNo, out string folderName)
 		{
 			// Unmatched or null input returns empty strings. A6NE and A6NF return different series
 			// names but share the same A6N folder.
 			string retStr = string.Empty;
 			folderName = string.Empty;
-			if (aMPNo != null)
+			if (ampNo != null)
 			{
-				if (Regex.IsMatch(aMPNo, Constants.MATCHA5NREGEX))
+				if (Regex.IsMatch(ampNo, Constants.MATCHA5NREGEX))
 				{
 					retStr = Constants.A5NSERIES;
 					folderName = Constants.A5NSERIES;
 				}
-				else if (Regex.IsMatch(aMPNo, Constants.MATCHA6NEREGEX))
+				else if (Regex.IsMatch(ampNo, Constants.MATCHA6NEREGEX))
 				{
 					retStr = Constants.A6NESERIES;
 					folderName = Constants.A6NSERIES;
 				}
-				else if (Regex.IsMatch(aMPNo, Constants.MATCHA6NFREGEX))
+				else if (Regex.IsMatch(ampNo, Constants.MATCHA6NFREGEX))
 				{
 					retStr = Constants.A6NFSERIES;
 					folderName = Constants.A6NSERIES;
