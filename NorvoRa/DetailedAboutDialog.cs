@@ -64,12 +64,12 @@ namespace NorvoRa {
 				_netVersionLabel2.Text = Environment.Version.ToString();
 
 				foreach (Guid guid in ComponentManager.Singleton.PlugInCache.GetPlugInsFast()) {
-					IEnumerable<Version> _enum = ComponentManager.Singleton.PlugInCache.GetPlugInVersionsFast(guid);
+					IEnumerable<Version> versions = ComponentManager.Singleton.PlugInCache.GetPlugInVersionsFast(guid);
 					VersionConstraint vc = APEnvironment.Profile.GetVersionConstraint(guid);
-					if (_enum == null || vc == null) {
+					if (versions == null || vc == null) {
 						continue;
 					}
-					Version v = vc.FindVersionFast(_enum);
+					Version v = vc.FindVersionFast(versions);
 					if (v == null) {
 						continue;
 					}
@@ -97,13 +97,13 @@ namespace NorvoRa {
 
 		#region Private helper functions
 
-		private static string TabbedOutput(string st1, string st2) {
+		private static string TabbedOutput(string label, string value) {
 			var	sb = new LStringBuilder();
-			sb.Append(st1);
+			sb.Append(label);
 			sb.Append(' ');
 			while (sb.Length < 80)  sb.Append('.');
 			sb.Append(' ');
-			sb.Append(st2);
+			sb.Append(value);
 			return sb.ToString();
 		}
 
@@ -286,12 +286,12 @@ namespace NorvoRa {
 							tw.WriteLine();
 							foreach (Guid guid in ComponentManager.Singleton.PlugInCache.GetPlugInsFast()) {
 								try {
-									IEnumerable<Version> _enum = ComponentManager.Singleton.PlugInCache.GetPlugInVersionsFast(guid);
+									IEnumerable<Version> versions = ComponentManager.Singleton.PlugInCache.GetPlugInVersionsFast(guid);
 									VersionConstraint vc = APEnvironment.Profile.GetVersionConstraint(guid);
-									if (_enum == null || vc == null) {
+									if (versions == null || vc == null) {
 										continue;
 									}
-									Version v = vc.FindVersionFast(_enum);
+									Version v = vc.FindVersionFast(versions);
 									if (v == null) {
 										continue;
 									}

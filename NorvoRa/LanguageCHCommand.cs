@@ -22,7 +22,7 @@ namespace NorvoRa
         /// <summary>
         /// Counts how many BatchCommand reads have applied the UI culture; it stops after two.
         /// </summary>
-        private static int _firstonce = 0;
+        private static int _cultureSetCount = 0;
 
         public override string Name
         {
@@ -60,7 +60,7 @@ namespace NorvoRa
                 string language = Helper.GetCurrentCulture();
                     
                     
-                if (LanguageCHCommand._firstonce<2)
+                if (LanguageCHCommand._cultureSetCount<2)
                 {
                     // A culture of LANGUAGEZH maps to LANGUAGEZHCHS, LANGUAGEJA stays as it is,
                     // and anything else falls back to LANGUAGEEN.
@@ -71,7 +71,7 @@ namespace NorvoRa
 						else if (language.Equals(CultureUtil.LANGUAGEJA))
                             Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(CultureUtil.LANGUAGEJA);
 						 else Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(CultureUtil.LANGUAGEEN);
-                    ++LanguageCHCommand._firstonce;                  
+                    ++LanguageCHCommand._cultureSetCount;                  
                 }   
                 // The same array is returned on every read, whether or not the culture step ran.
                 return BATCH_COMMAND; 

@@ -238,13 +238,13 @@ namespace Welvarex
             /// GUID of the standard command that this customization replaces. It must match that
             /// command's GUID or the replacement has no effect.
             /// </summary>
-            private static Guid gUID_HOMEPAGE_CMD = new Guid("{96897ABE-7708-40af-B691-002366D5CACF}");
+            private static Guid GUID_HOMEPAGE_CMD = new Guid("{96897ABE-7708-40af-B691-002366D5CACF}");
 
             public static string URL = string.Empty;
 
             public Guid OriginalCommandGuid
             {
-                get { return gUID_HOMEPAGE_CMD; }
+                get { return GUID_HOMEPAGE_CMD; }
             }
 
             public string[] CreateBatchArguments(bool bInvokedByContextMenu, IStandardCommand originalCommand)
