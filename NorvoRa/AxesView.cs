@@ -74,8 +74,7 @@ namespace NorvoRa
                 strID = strID + "...";
             }
 
-            Size size = TextRenderer.MeasureText(strName, btn.Font);
-            if (size.Width >= btn.Width - 15)
+            if (TextRenderer.MeasureText(strName, btn.Font).Width >= btn.Width - 15)
             {
                 truncated = true;
                 while (strName.Length > 0 && TextRenderer.MeasureText(strName + "...", btn.Font).Width >= btn.Width - 15)

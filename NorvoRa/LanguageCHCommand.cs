@@ -82,8 +82,7 @@ namespace NorvoRa
         {
             // This only sets the startup culture, so the change applies on the next start rather
             // than to the running UI.
-            CultureInfo cultureinfo = new CultureInfo("zh-CHS", true);
-            ComponentManager.Singleton.SpecificStartupCulture = cultureinfo;
+            ComponentManager.Singleton.SpecificStartupCulture = new CultureInfo("zh-CHS", true);
         }
 	}
 }

@@ -51,8 +51,7 @@ namespace NorvoRa
         {
 
             // Only the startup culture changes; the current session's language is left as it is.
-            CultureInfo cultureinfo = new CultureInfo("en", true);
-            ComponentManager.Singleton.SpecificStartupCulture = cultureinfo;
+            ComponentManager.Singleton.SpecificStartupCulture = new CultureInfo("en", true);
         }
     }
 }

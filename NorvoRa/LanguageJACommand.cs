@@ -52,8 +52,7 @@ namespace NorvoRa
         public override void ExecuteBatch(string[] arguments)
         {
             // Sets the startup culture, which takes effect when the environment starts next.
-            CultureInfo cultureinfo = new CultureInfo("ja", true);
-            ComponentManager.Singleton.SpecificStartupCulture = cultureinfo;
+            ComponentManager.Singleton.SpecificStartupCulture = new CultureInfo("ja", true);
         }
     }
 }
