@@ -209,7 +209,7 @@ namespace NorvoRa
 									if (!Regex.IsMatch(ampInfo[1], Constants.ECATSERIES[2]))
 									{
 										// 選択された軸の初期化された場合ドライブ種類判定
-										if (Constants.GetDriveType(ampInfo[1]) != 0)
+										if (Constants.GetDriveType(ampInfo[1]) != Constants.DriveType.None)
 										{
 											// パラメータダイアログの表示
 											parameterSetting = new ParameterSetting();

@@ -55,13 +55,13 @@ namespace NorvoRa
             // Ticks are 100 ns units, so dividing by 10,000,000 gives whole seconds; the timeout
             // is therefore checked at one-second resolution. For example, with a timeout of 3 the
             // loop gives up once 4 whole seconds have passed.
-            long lStart = DateTime.Now.Ticks / 10000000;
+            long lStart = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
             // Each 5 ms slice goes through the overridden WaitOne(int, bool), so pending window
             // messages are pumped between slices and the UI stays responsive while the reply is
             // awaited.
             while (!WaitOne(5, false))
             {
-                long lEnd = DateTime.Now.Ticks / 10000000;
+                long lEnd = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
                 // The comparison is strictly greater, so a timeout value of 0 still waits until
                 // the seconds counter has advanced by at least 2. A wrap-round of DateTime.Now or
                 // a clock change can shorten or lengthen the wait.
